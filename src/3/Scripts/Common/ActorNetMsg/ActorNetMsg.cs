@@ -1,0 +1,8 @@
+using NetIOLayer;
+
+public class ActorNetMsg
+{
+    public virtual void Do(Actor actor)
+    {
+    }
+}

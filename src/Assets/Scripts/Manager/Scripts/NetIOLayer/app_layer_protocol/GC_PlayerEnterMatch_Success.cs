@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Concurrent;
+using System.Text;
+using LitJson;
+
+
+namespace NetIOLayer
+{
+    public class GC_PlayerEnterMatch_Success : Message
+    {
+        public const int MSG_ID = 7954;
+        public const string CONST_MSG_HEADER = "#1f12-";
+
+        public int data;
+
+        public override string GetMsgHeader()
+        {
+            return CONST_MSG_HEADER;
+        }
+
+        public override MessageCategory GetMsgCategory()
+        {
+            return MessageCategory.GateToClient;
+        }
+
+        public static GC_PlayerEnterMatch_Success AllocateMessage()
+        {
+            return new GC_PlayerEnterMatch_Success();
+        }
+
+        public static void RecycleMessage(Message msg)
+        {
+        }
+
+        public GC_PlayerEnterMatch_Success()
+        {
+            msg_id = MSG_ID;
+            msg_sn = 0;
+            msg_sign = 0;
+            data = 0;
+        }
+
+        public void EncodeToJson(JsonWriter writer)
+        {
+            VerifyFieldLength();
+            writer.WriteObjectStart();
+            if (data != 0)
+            {
+                writer.WritePropertyName("d");
+                writer.Write(data);
+            }
+
+            writer.WriteObjectEnd();
+        }
+
+        public bool DecodeFromJson(JsonData jsonData)
+        {
+            if (!jsonData.IsObject)
+            {
+                return false;
+            }
+
+            if (jsonData.ContainsKey("d"))
+            {
+                var cur = jsonData["d"];
+                if (cur.IsInt) data = (int) cur;
+            }
+
+            return true;
+        }
+
+        public override string EncodeToString()
+        {
+            JsonWriter writer = new();
+            EncodeToJson(writer);
+            StringBuilder sb = new(CONST_MSG_HEADER, 2048);
+            sb.Append(msg_sn.ToString("x")).Append("-").Append(msg_sign.ToString("x")).Append("=");
+            sb.Append(writer.ToString()).Append("\n");
+            return sb.ToString();
+        }
+
+        public override bool DecodeFromString(string msg)
+        {
+            try
+            {
+                if (!msg.StartsWith(CONST_MSG_HEADER))
+                {
+                    return false;
+                }
+
+                int header_len = ParseMsgHeader(msg);
+                msg_id = MSG_ID;
+                JsonData jsonData = JsonMapper.ToObject(msg.Substring(header_len));
+                return DecodeFromJson(jsonData);
+            }
+            catch (Exception e)
+            {
+                MyLogger.LogError(e.ToString());
+            }
+
+            return false;
+        }
+
+        public override void RandFillSelf()
+        {
+            msg_sn = ProtocolHelper.GetRandNumber();
+            msg_sign = ProtocolHelper.GetRandNumber();
+            data = ProtocolHelper.GetRandNumber();
+        }
+
+        public override void ResetMsg()
+        {
+            msg_sn = 0;
+            msg_sign = 0;
+            data = 0;
+        }
+
+        public override bool GetShortFlag()
+        {
+            return false;
+        }
+
+        public void VerifyFieldLength()
+        {
+        }
+    }
+}

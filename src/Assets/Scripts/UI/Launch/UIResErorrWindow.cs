@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UIResErrorWindow : UIWindow
+{
+    public void OnOK()
+    {
+
+    }
+
+    public void OnCancel()
+    {
+
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIPetSkillForgeResIcon : UIIcon
+{
+    public UILabelRequirementItem countLabel;
+}

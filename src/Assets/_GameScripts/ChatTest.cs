@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ChatSystem
+{
+	public class ChatTest : MonoBehaviour
+	{
+
+	}
+}

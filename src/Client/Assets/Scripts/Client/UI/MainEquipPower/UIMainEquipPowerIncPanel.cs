@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIMainEquipPowerIncPanel : MonoBehaviour
+{
+    public UILabel curValueLabel;
+    public UILabel incValueLabel;
+}

@@ -1,0 +1,138 @@
+using System;
+
+using System.Text;
+using UnityEngine;
+using LitJson;
+
+namespace NetIOLayer
+{
+	public  class FC_PVP_NoticeFightMaxLeftSeconds_Msg : Message
+	{
+	    public const int MSG_ID = 8336; 	// #2090
+	    public const string CONST_MSG_HEADER = "#2090-";
+
+	    public int data;
+
+	    public override string GetMsgHeader()
+	    {
+	        return CONST_MSG_HEADER;
+	    }
+
+	    public override MessageCategory GetMsgCategory()
+	    {
+	        return MessageCategory.FightToClient;
+	    }
+
+        static public FC_PVP_NoticeFightMaxLeftSeconds_Msg AllocateMessage()
+        {
+            return new FC_PVP_NoticeFightMaxLeftSeconds_Msg();
+        }
+
+        static public void RecycleMessage(Message msg)
+        {
+	    }
+
+	    public FC_PVP_NoticeFightMaxLeftSeconds_Msg()
+	    {
+		    msg_id = MSG_ID;
+		    msg_sn = 0;
+		    msg_sign = 0;
+
+    		data = 0;
+	    }
+
+	    public void EncodeToJson(JsonWriter writer)
+	    {
+	        VerifyFieldLength();
+
+		    writer.WriteObjectStart();
+        
+            if (data != 0)
+            {
+	            writer.WritePropertyName("d");
+	            writer.Write(data);
+	        }
+		    writer.WriteObjectEnd();
+	    }
+
+	    public bool DecodeFromJson(JsonData jsonData)
+	    {
+            if (!jsonData.IsObject)
+            {
+                return false;
+            }
+
+	        if (jsonData.ContainsKey("d"))
+		    {
+	            JsonData field_data = jsonData["d"];
+                if (field_data.IsInt)
+                {
+                    data = (int)field_data;
+                }
+	        }
+	        return true;
+        }
+
+	    public override string EncodeToString()
+	    {
+	        JsonWriter sw = new JsonWriter();
+	        EncodeToJson(sw);
+
+	        StringBuilder msg_buffer = new StringBuilder(CONST_MSG_HEADER, 2048);
+		    msg_buffer.Append(msg_sn.ToString("x")).Append("-").Append(msg_sign.ToString("x")).Append("=");
+		    msg_buffer.Append(sw.ToString()).Append("\n");
+        
+	        return msg_buffer.ToString();
+	    }
+
+	    override public bool DecodeFromString(string msg)
+	    {
+		    try
+		    {
+                if (!msg.StartsWith(CONST_MSG_HEADER))
+			    {
+				    return false;
+			    }
+
+                int content_offset = ParseMsgHeader(msg);
+
+                msg_id = MSG_ID;
+			    JsonData jsonData = JsonMapper.ToObject(msg.Substring(content_offset));
+			    return DecodeFromJson(jsonData);
+		    }
+		    catch (Exception ex)
+		    {
+			    MyLogger.LogError(ex.ToString());
+		    }
+
+		    return false;
+	    }
+
+	    override public void RandFillSelf()
+	    {
+		    msg_sn = ProtocolHelper.GetRandNumber();
+		    msg_sign = ProtocolHelper.GetRandNumber();
+
+    		data = ProtocolHelper.GetRandNumber();
+	    }
+
+	    override public void ResetMsg()
+	    {
+		    msg_sn = 0;
+		    msg_sign = 0;
+
+    		data = 0;
+	    }
+
+	    override public bool GetShortFlag()
+	    {
+		    return false;
+	    }
+
+	    public void VerifyFieldLength()
+	    {     
+	    }
+
+        
+    }
+}

@@ -1,0 +1,6 @@
+public class DataLog
+{
+    public string condition;
+    public string stackTrace;
+    public UnityEngine.LogType type;
+}

@@ -1,0 +1,5 @@
+public class DataWebInterfaceResult {
+    public string ret;
+    public string msg;
+    public int userId;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TransformFollowSlot : MonoBehaviour
+{
+    public Transform target;
+
+    private void Update()
+    {
+        transform.position = target.position;
+    }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Text;
+using NetNodeHelper;
+using LitJson;
+
+namespace NetIOLayer
+{
+    //客户端和服务器强制对齐角色位置 barcast
+    public class FC_PVP_EnforceSetActorPosition_Msg : Message
+    {
+        public const int MSG_ID = 8201;
+        public const string CONST_MSG_HEADER = "#2009-";
+        public ActorPositionMsg data;   //数据
+
+        public override string GetMsgHeader()
+        {
+            return CONST_MSG_HEADER;
+        }
+
+        public override MessageCategory GetMsgCategory()
+        {
+            return MessageCategory.FightToClient;
+        }
+
+        public static FC_PVP_EnforceSetActorPosition_Msg AllocateMessage()
+        {
+            return new FC_PVP_EnforceSetActorPosition_Msg();
+        }
+
+        public static void RecycleMessage(Message msg)
+        {
+        }
+
+        public FC_PVP_EnforceSetActorPosition_Msg()
+        {
+            msg_id = MSG_ID;
+            msg_sn = 0;
+            msg_sign = 0;
+            data = new ActorPositionMsg();
+        }
+
+        public void EncodeToJson(JsonWriter writer)
+        {
+            VerifyFieldLength();
+            writer.WriteObjectStart();
+            writer.WritePropertyName("d");
+            data.EncodeToJson(writer);
+            writer.WriteObjectEnd();
+        }
+
+        public bool DecodeFromJson(JsonData jsonData)
+        {
+            if (!jsonData.IsObject)
+                return false;
+
+            if (jsonData.ContainsKey("d"))
+            {
+                JsonData element = jsonData["d"];
+                data.DecodeFromJson(element);
+            }
+            return true;
+        }
+
+        public override string EncodeToString()
+        {
+            JsonWriter writer = new JsonWriter();
+            EncodeToJson(writer);
+            StringBuilder sb = new StringBuilder(CONST_MSG_HEADER, 2048);
+            sb.Append(msg_sn.ToString("x")).Append("-").Append(msg_sign.ToString("x")).Append("=");
+            sb.Append(writer.ToString()).Append("\n");
+            return sb.ToString();
+        }
+
+        public override bool DecodeFromString(string msg)
+        {
+            try
+            {
+                if (!msg.StartsWith(CONST_MSG_HEADER))
+                    return false;
+
+                int startIndex;
+                startIndex = ParseMsgHeader(msg);
+                msg_id = MSG_ID;
+                JsonData jsonData = JsonMapper.ToObject(msg.Substring(startIndex));
+                return DecodeFromJson(jsonData);
+            }
+            catch (Exception e)
+            {
+                MyLogger.LogError(e.ToString());
+            }
+            return false;
+        }
+
+        public override void RandFillSelf()
+        {
+            msg_sn = ProtocolHelper.GetRandNumber();
+            msg_sign = ProtocolHelper.GetRandNumber();
+            data.RandFillSelf();
+        }
+
+        public override void ResetMsg()
+        {
+            msg_sn = 0;
+            msg_sign = 0;
+            data.ResetMsg();
+        }
+
+        public override bool GetShortFlag()
+        {
+            return false;
+        }
+
+        public void VerifyFieldLength()
+        {
+            data.VerifyFieldLength();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIBattleMiniMapBG : MonoBehaviour
+{
+    public Transform slotPointList;
+    public UIWidget region;
+}

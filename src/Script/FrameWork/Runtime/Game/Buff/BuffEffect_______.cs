@@ -1,0 +1,15 @@
+public class BuffEffect_暴击率变更值 : BuffEffect
+{
+    int mLayer;
+    public override void Enter()
+    {
+        mLayer = buff.layer;
+        actor.property.SetModifierValue(EActorProperty.CriticalPercent, info.a.floatValue, mLayer);
+    }
+
+    public override void Leave()
+    {
+        base.OnTrigger();
+        actor.property.SetModifierValue(EActorProperty.CriticalPercent, -info.a.floatValue, mLayer);
+    }
+}

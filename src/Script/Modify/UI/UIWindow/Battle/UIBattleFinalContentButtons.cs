@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIBattleFinalContentButtons : MonoBehaviour
+{
+	public UIButton left;
+	public UIButton right;
+}

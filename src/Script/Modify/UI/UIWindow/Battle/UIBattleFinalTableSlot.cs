@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIBattleFinalTableSlot : UITableSlot
+{
+	public int maxCount;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SceneBuilding : MonoBehaviour
+{
+    void Start()
+    {
+        if (!SceneShareLightmap.useShareLightmap)
+        {
+            gameObject.AddComponent<SceneObjectProjectionShadow>();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using cfg.common;
+
+public class BTConditionTargetInActive : BTNode
+{
+    public override EResult Do()
+    {
+        Actor target = SingletonObject<ActorSelectionMgr>.Get().GetSelectedActor();
+        if (target == null || target.isDied || !target.IsVisible())
+        {
+            return EResult.Success;
+        }
+
+        return EResult.Failed;
+    }
+}

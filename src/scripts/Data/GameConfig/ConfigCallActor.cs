@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ConfigCallActor
+{
+    public int skinID;
+    public Transform slot;
+}

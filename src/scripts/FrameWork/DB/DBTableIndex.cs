@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DBTableIndex : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+}

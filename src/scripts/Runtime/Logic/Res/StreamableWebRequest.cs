@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class StreamableWebRequest
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}
