@@ -407,7 +407,7 @@ public class DataHero
     }
 
     // 获取战斗力
-    public int GetFightPower(bool includeCurCtrlPet) {
+    public int GetFightPower(bool bIncludePet) {
         int power = 0;
         if (levelInfo != null) {
             power += levelInfo.force;
@@ -426,7 +426,7 @@ public class DataHero
 				power += skill.configSkillLevelInfo.force;
 			}
         }
-        if(includeCurCtrlPet)
+        if(bIncludePet)
         {
             power += SingletonObject<DataCenterPet>.Get().GetCurCtrlPetFightPower();
         }

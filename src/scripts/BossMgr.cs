@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using cfg.common;
 
 public class BossMgr : SingletonObject<BossMgr>
 {

@@ -131,11 +131,11 @@ public class NetBattleActor
                     SingletonObject<DataCenterBattle>.Get().prevSelectedBuffID = 0;
                     if (isRelive)
                     {
-                        newActor.PlaySentence("复活", null);
+                        newActor.PlaySentence("复活");
                     }
                     else if (SingletonObject<DataCenterBattle>.Get().sceneProgressCurIndex == 1)
                     {
-                        newActor.PlaySentence("出场", null);
+                        newActor.PlaySentence("出场");
                         ResLoader.LoadFromAllAsync("EffectPublic", "tp_role_in", newActor.transform);
                         newActor.PlayAudioClip("tp_role_in");
                     }

@@ -1,5 +1,4 @@
 using System;
-using GF;
 using LitJson;
 
 namespace NetIOLayer

@@ -1,5 +1,4 @@
 using UnityEngine;
-using cfg.common;
 
 public class BTActionKeepDistance : BTNodeCD
 {

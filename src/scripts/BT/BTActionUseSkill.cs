@@ -1,4 +1,3 @@
-using cfg.common;
 
 public class BTActionUseSkill : BTNodeCD
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using static UIBindEventManager;
 using UnityEngine.UI;
 
 public class UIBattleLevelSkillItem : UIIcon

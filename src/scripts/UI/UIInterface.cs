@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using UnityEngine;
 
 using NetIOLayer;
-using CSLibraryV1.SevenPVPv1;
 
 public class UIInterface
 {

@@ -2,7 +2,6 @@
 using System;
 using StringBuilder = System.Text.StringBuilder;
 using NetIOLayer;
-using GameData;
 using LitJson;
 
 namespace NetIOLayer

@@ -1,5 +1,3 @@
-using Framework;
-using Framework.BehaviourTree;
 using NetIOLayer;
 using System.Collections.Generic;
 using UnityEngine;

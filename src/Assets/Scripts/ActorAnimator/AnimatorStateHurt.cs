@@ -1,7 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using com.u3d.bases.debug;
-using cfg.common;
 
 public class AnimatorStateHurt : AnimatorState
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using cfg.common;
 
 public class AnimatorStateIdle : AnimatorState
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using com.u3d.bases.debug;
-using cfg.common;
 
 public class AnimatorStateSkill : AnimatorState
 {

@@ -61,7 +61,7 @@ public class LevelStartor : SingletonObject<LevelStartor>
         Time.timeScale = 1.0f;
         if (!SingletonObject<Config>.Get().IsLoadFinished())
         {
-            yield return StartCoroutine(SingletonObject<Config>.Get().LoadAll());
+            yield return StartCoroutine(SingletonObject<Config>.Get().LoadAll(null));
         }
 
         GameObject uiroot = ResLoader.LoadFromAll("UI", "UIRoot");
@@ -184,7 +184,7 @@ public class LevelStartor : SingletonObject<LevelStartor>
         NetIOLayer.GateHelper.SetLoginAuthData(0, "");
         SingletonObject<UI>.Get().ShowWindow(EWindow.UILoginWindow);
         SingletonObject<UI>.Get().ShowWindow(EWindow.UITouchEffectWindow);
-        if (SingletonObject<VersionMgr>.Get() != null && SingletonObject<VersionMgr>.Get().updateType != VersionMgr.UpdateType.NoNeedUpdate && SingletonObject<VersionMgr>.Get().IsCheckForApkUpdateEnabled() && !string.IsNullOrEmpty(Constant.OverrideApkPatchUrl))
+        if (SingletonObject<VersionMgr>.Get() != null && SingletonObject<VersionMgr>.Get().updateType != VersionMgr.EUpdateType.None && SingletonObject<VersionMgr>.Get().IsCheckForApkUpdateEnabled() && !string.IsNullOrEmpty(Constant.OverrideApkPatchUrl))
         {
             SingletonObject<UI>.Get().ShowWindow(EWindow.UIInstallerDownloadConfirmWindow);
         }

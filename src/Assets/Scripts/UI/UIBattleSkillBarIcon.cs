@@ -51,7 +51,7 @@ public class UIBattleSkillBarIcon : UIIcon
 
     public void SyncShortKey()
     {
-        mShortKey = SingletonObject<DataCenterSetting>.Get().GetShortKeyCode(EShortKey.SKILL1 + mIndex);
+        mShortKey = SingletonObject<DataCenterSetting>.Get().GetShortKeyCode(EShortKey.Skill1 + mIndex);
         shortKeyLabel.text = Util.KeyCodeToString(mShortKey);
     }
 

@@ -57,7 +57,7 @@ public class UIBattleSkillJoyStickEventSender : MonoBehaviour
 
     async void OnPress(bool _isPress)
     {
-        if (mSkillIcon.GetSkillInfo().GetSkillDirectorType() == ESkillDirectorType.None)
+        if (mSkillIcon.GetSkillInfo().GetSkillDirectorType() == ESkillDirectorType.Null)
         {
             return;
         }

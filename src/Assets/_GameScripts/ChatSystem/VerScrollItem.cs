@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using XLua;
+using ChatSystem.Utils;
 
 namespace ChatSystem
 {

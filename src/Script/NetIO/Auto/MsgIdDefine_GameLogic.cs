@@ -40,7 +40,7 @@ namespace NetIOLayer
 
         public CG_ClearEnterCopyMapToken_Cmd()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -141,7 +141,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);
@@ -235,7 +235,7 @@ namespace NetIOLayer
 
         public CG_Login_Request()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -295,7 +295,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);
@@ -373,7 +373,7 @@ namespace NetIOLayer
 
         public GC_Login_Response()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -433,7 +433,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);

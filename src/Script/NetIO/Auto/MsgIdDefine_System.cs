@@ -39,7 +39,7 @@ namespace NetIOLayer
 
         public SC_HeartBeat_Pong()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -140,7 +140,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);
@@ -225,7 +225,7 @@ namespace NetIOLayer
 
         public CS_ExchangeSecretKey_Cmd()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -291,7 +291,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);
@@ -375,7 +375,7 @@ namespace NetIOLayer
 
         public SC_ExchangeSecretKey_Msg()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -441,7 +441,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);
@@ -525,7 +525,7 @@ namespace NetIOLayer
 
         public GC_KickPlayerSession_Cmd()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -591,7 +591,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);
@@ -667,7 +667,7 @@ namespace NetIOLayer
 
         public CG_DeviceEnter_Msg()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -727,7 +727,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);
@@ -805,7 +805,7 @@ namespace NetIOLayer
 
         public CG_ActionPoint_Msg()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -865,7 +865,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);
@@ -947,7 +947,7 @@ namespace NetIOLayer
 
         public CS_VerifyAuth_Cmd()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -1048,7 +1048,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);
@@ -1139,7 +1139,7 @@ namespace NetIOLayer
 
         public SC_VerifyAuth_Rst()
         {
-            msg_id = (uint)MSG_ID;
+            msg_id = MSG_ID;
             msg_sn = 0;
             msg_sign = 0;
 
@@ -1199,7 +1199,7 @@ namespace NetIOLayer
                 }
 
                 int json_start_index = ParseMsgHeader(msg);
-                this.msg_id = (uint)MSG_ID;
+                this.msg_id = MSG_ID;
 
                 JsonData jsonData = JsonMapper.ToObject(msg.Substring(json_start_index));
                 return this.DecodeFromJson(jsonData);

@@ -3,7 +3,6 @@ using System;
 using NetIOLayer;
 using ChatSystem;
 using System.Collections.Generic;
-using cnc.proto;
 
 /// <summary>
 /// 每个频道聊天记录

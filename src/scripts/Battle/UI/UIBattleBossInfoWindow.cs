@@ -1,4 +1,3 @@
-using TsonapeTools.Unity;
 using UnityEngine;
 
 public class UIBattleBossInfoWindow : UIWindow

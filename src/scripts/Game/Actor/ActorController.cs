@@ -88,7 +88,7 @@ public class ActorController : SingletonObject<ActorController>
 			UnityEngine.AI.NavMeshHit Hit;
 			if (UnityEngine.AI.NavMesh.Raycast(selfActor.GetPos(), selfActor.GetPos() + dir * 100, out Hit, -1))
 			{
-				if (selfActor.curSkillType == EActorState.Attack)
+				if (selfActor.curSkillType == EActorSkill.Skill0)
 				{
 					selfActor.SetCurSkillType(EActorSkill.Null);
 				}
@@ -141,7 +141,7 @@ public class ActorController : SingletonObject<ActorController>
 			{
 				Vector3 dir = (clickActor.GetPos() - selfActor.GetPos()).normalized;
 				Vector3 nextPos = selfActor.GetPos() + dir * (dis - skillRange);
-				if (selfActor.curSkillType == EActorState.Attack)
+				if (selfActor.curSkillType == EActorSkill.Skill0)
 				{
 					selfActor.SetCurSkillType(EActorSkill.Null);
 				}
@@ -184,7 +184,7 @@ public class ActorController : SingletonObject<ActorController>
 				{
 					Vector3 dir = (clickActor.GetPos() - selfActor.GetPos()).normalized;
 					Vector3 nextPos = selfActor.GetPos() + dir * (dis - skillRange);
-					if (selfActor.curSkillType == EActorState.Attack)
+					if (selfActor.curSkillType == EActorSkill.Skill0)
 					{
 						selfActor.SetCurSkillType(EActorSkill.Null);
 					}
@@ -208,7 +208,7 @@ public class ActorController : SingletonObject<ActorController>
 			if (Util.VecDis(point, selfActor.GetPos()) > 0.1f)
 			{
 				// 如果点击地面换武器 则触发以普通武器完成跟随
-				if (selfActor.curSkillType == EActorState.Attack)
+				if (selfActor.curSkillType == EActorSkill.Skill0)
 				{
 					selfActor.SetCurSkillType(EActorSkill.Null);
 				}

@@ -1,6 +1,5 @@
 using IngameDebugConsole;
 using NetIOLayer;
-using LevelActorState;
 
 public class NetHallShopGoods
 {
@@ -35,7 +34,7 @@ public class NetHallShopGoods
 
     public static bool OnGC_BuyGoods_Msg(GC_BuyGoods_Msg msg)
     {
-        if (msg.data.response_code != EMsgResponseCode.EMRC_Succeed)
+        if (msg.data.response_code != EResponseCode.Success)
         {
             Net.Get().ProcessErrorResponse(msg.data.response_code);
         }

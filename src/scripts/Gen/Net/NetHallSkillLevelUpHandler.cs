@@ -1,6 +1,5 @@
 using IngameDebugConsole;
 using NetIOLayer;
-using LevelActorState;
 
 public class NetHallSkillLevelUp
 {

@@ -1,6 +1,5 @@
 using IngameDebugConsole;
 using NetIOLayer;
-using LevelActorState;
 
 public class NetHallSkin
 {
@@ -15,7 +14,7 @@ public class NetHallSkin
 	// 协议回调
 	public static bool OnGC_SetCtrlSkin_Msg(GC_SetCtrlSkin_Msg msg)
 	{
-		if (msg.data.response_code == EMsgResponseCode.EMRC_Succeed)
+		if (msg.data.response_code == EResponseCode.Success)
 		{
 			UIInterface.ShowMsgSuccess("角色切换成功");
 			SingletonObject<DataCenterHero>.Get().selectedHeroIDFromNet = ConfigSkin.SkinIDToHeroID(msg.data.skin_id);

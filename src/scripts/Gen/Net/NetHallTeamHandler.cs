@@ -1,6 +1,5 @@
 using IngameDebugConsole;
 using NetIOLayer;
-using LevelActorState;
 
 public class NetHallTeam
 {
@@ -78,7 +77,7 @@ public class NetHallTeam
 
 	public static bool OnGC_PullTeamData_Rst(GC_PullTeamData_Rst msg)
 	{
-		if (msg.data != EMsgResponseCode.EMRC_Succeed)
+		if (msg.data != EResponseCode.Success)
 		{
 			Net.Get().CloseGateLongConnector("PullTeamFailed");
 			return true;
@@ -88,7 +87,7 @@ public class NetHallTeam
 
 	public static bool OnGC_CreateTeam_Rst(GC_CreateTeam_Rst msg)
 	{
-		if (msg.data.response_code != EMsgResponseCode.EMRC_Succeed)
+		if (msg.data.response_code != EResponseCode.Success)
 		{
 			Net.Get().ProcessErrorResponse(msg.data.response_code);
 			Net.Get().CloseGateLongConnector("CreateTeamFailed");
@@ -100,7 +99,7 @@ public class NetHallTeam
 
 	public static bool OnGC_JoinTeam_Rst(GC_JoinTeam_Rst msg)
 	{
-		if (msg.data.response_code != EMsgResponseCode.EMRC_Succeed)
+		if (msg.data.response_code != EResponseCode.Success)
 		{
 			Net.Get().ProcessErrorResponse(msg.data.response_code);
 			Net.Get().CloseGateLongConnector("JoinTeamFailed");

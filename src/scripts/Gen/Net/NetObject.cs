@@ -136,12 +136,12 @@ public class NetObject : SingletonObject<NetObject>
     public void StartAutoConnect()
     {
         mCheckConnection = true;
-        mLeftCheckNetConnectTime = Constants.RECONNECTION_DELAY_TIME_5s;
+        mLeftCheckNetConnectTime = Constant.RECONNECTION_DELAY_TIME_5s;
     }
 
     public void DelayAutoConnect()
     {
-        mLeftCheckNetConnectTime = Constants.RECONNECTION_DELAY_TIME_10s;
+        mLeftCheckNetConnectTime = Constant.RECONNECTION_DELAY_TIME_10s;
     }
 
     public void StopAutoConnect()
@@ -171,7 +171,7 @@ public class NetObject : SingletonObject<NetObject>
         {
             if (Net.Get().IsServerConnectionFailed())
             {
-                mLeftCheckNetConnectTime = Constants.RECONNECTION_DELAY_TIME_5s;
+                mLeftCheckNetConnectTime = Constant.RECONNECTION_DELAY_TIME_5s;
                 if (SingletonObject<DataCenterEnterMapToken>.Get().GetEnterCopyMapToken() != null)
                 {
                     ConnectToFight();
@@ -183,7 +183,7 @@ public class NetObject : SingletonObject<NetObject>
             }
             else
             {
-                mLeftCheckNetConnectTime = Constants.RECONNECTION_DELAY_TIME_1s;
+                mLeftCheckNetConnectTime = Constant.RECONNECTION_DELAY_TIME_1s;
             }
         }
     }

@@ -391,7 +391,7 @@ public class ActorMgr : SingletonObject<ActorMgr>
 
     private List<Actor> mTmpList = new List<Actor>();
 
-    public bool FindEscapePoint(Actor center, float range, float maxEscapeDis, ref Vector3 result)
+    public bool FindEscapePoint(Actor center, float range, float maxEscapeDis, out Vector3 result)
     {
         mTmpList.Clear();
         foreach (Actor current in mActors)

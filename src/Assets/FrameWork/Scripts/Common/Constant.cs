@@ -21,6 +21,9 @@ public class Constant
     public const string SOUND_待机 = "待机";
 
     public const float NET_MOVE_SENDTIMER = 0.2f;
+    public const float RECONNECTION_DELAY_TIME_1s = 1f;
+    public const float RECONNECTION_DELAY_TIME_5s = 5f;
+    public const float RECONNECTION_DELAY_TIME_10s = 10f;
 
     public const float WINDOW_FADE_TIME = 0.5f;
 

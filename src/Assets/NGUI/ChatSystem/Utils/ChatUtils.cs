@@ -19,11 +19,11 @@ namespace ChatSystem.Utils
         {
             return new Vector2(v4.x + v4.y, v4.z + v4.w);
         }
-        public static DateTime UtcSecondsToDateTime(double sec)
+        public static DateTime UtcSecondsToDateTime(this double sec)
         {
             return Util.UtcSecondsToDateTime(sec);
         }
-        public static double DateTimeToUtcSeconds(DateTime date)
+        public static double DateTimeToUtcSeconds(this DateTime date)
         {
             return Util.DateTimeToUtcSeconds(date);
         }

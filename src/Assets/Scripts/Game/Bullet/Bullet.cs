@@ -469,7 +469,7 @@ public class Bullet : MonoBehaviour
         else if (owner != null && owner.actorInfo != null && owner.actorInfo.GetHitEffectFeedback() != null)
         {
             string path = owner.actorInfo.GetHitEffectFeedback().GetEffect("stone");
-            go = await ResLoader.LoadFromAllAsync("HitEffects", path, null);
+            go = await ResLoader.LoadFromAllAsync("HitEffects", path, (Transform)null);
         }
         if (go != null)
         {

@@ -94,7 +94,7 @@ public class UIResItems : MonoBehaviour
 	{
 		if (SingletonObject<LevelStartor>.Get().domain == LevelStartor.EDomain.Lobby)
 		{
-			Net.Get().SendCG_ActionPoint_Msg(NetIOLayer.EClientRecordPoint.StoreOpenFromLobby);
+			Net.Get().SendCG_ActionPoint_Msg(EClientRecordPoint.StoreOpenFromLobby);
 		}
 		var window = await UIInterface.ShowWindow( EWindow.UIShopWindow );
 		if (window != null )

@@ -14,7 +14,7 @@ public class KeyboardMgr : SingletonObject<KeyboardMgr>
 
             if (Input.GetKey(KeyCode.LeftAlt) && Input.GetKey(KeyCode.Keypad1) && Input.GetKey(KeyCode.Keypad9))
             {
-                NetIOLayer.Net.Get().SendCF_PVP_PullCopyMapDebugInfo_Cmd();
+                Net.Get().SendCF_PVP_PullCopyMapDebugInfo_Cmd();
             }
         }
     }

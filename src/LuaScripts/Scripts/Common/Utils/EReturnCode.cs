@@ -1,10 +1,36 @@
+// 客户端检查的结果码
+public enum EReturnCode
+{
+    Success,                        // 成功
+    EquipLevelFull,                 // 装备强化已满
+    PlayerLevelShortage,            // 玩家等级不足
+    MtrlShortage,                   // 材料不足
+    SkillLevelFull,                 // 技能等级已满
+    DiamondShortage,                // 钻石不足
+    BuyCountReachLimit,             // 购买次数已达上限
+    PwdNotEqual,                    // 两次密码不同
+    PwdIsEnemy,                     // 密码为空
+    AccountIsEmpty,                 // 账号为空
+    IDIsEmpty,                      // 身份证号为空
+    IDFormatIsWrong,                // 身份证号格式不对
+    ValidateCodeIsEmpty,            // 验证码为空
+    ValidateCodeFormatIsWrong,      // 验证码格式不对
+    RealNameIsEmpty,                // 真实姓名为空
+    PhoneNumberIsEmpty,             // 手机号为空
+    PhoneNumberFormatIsWrong,       // 手机号格式不对
+    NicknameIsEmpty,                // 昵称为空
+    NicknameIsInvalid,              // 昵称不可用
+    UserAgreementIsNotChecked,      // 未勾选用户协议
+    PolicyIsNotChecked,             // 未勾选隐私政策
+}
+
 public class EReturnCodeFunc
 {
     public static string EnumToStr(EReturnCode code)
     {
         switch (code)
         {
-            case EReturnCode.SUCCESS:
+            case EReturnCode.Success:
                 return "成功";
             case EReturnCode.EquipLevelFull:
                 return "装备强化完成";

@@ -1,3 +1,11 @@
+// buff 图标的位置（Buff 表 buffSlot）
+public enum EBuffSlot
+{
+    MainIcon,       // 头像
+    HPBar,          // 血条
+    HeadSlot0,      // 头顶
+}
+
 public class EBuffSlotFunc
 {
     public static EBuffSlot StrToEnum(string str)

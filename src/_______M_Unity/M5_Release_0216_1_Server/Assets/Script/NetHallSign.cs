@@ -1,6 +1,4 @@
 using NetIOLayer;
-using MSGBASE = NetIOLayer.MsgBase.Msg;
-using SOCKETERR = NetIOLayer.ESocketError;
 
 public class NetHallSign
 {

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Rendering;
-using TsonapeTools.Unity;
-using Aldarel.apeUI;
 using System;
 using System.Threading.Tasks;
 using System.Linq;

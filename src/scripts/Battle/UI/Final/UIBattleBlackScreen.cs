@@ -1,5 +1,4 @@
 using System.Collections;
-using TsonapeTools.Unity;
 using UnityEngine;
 
 public class UIBattleBlackScreen : UIWindow

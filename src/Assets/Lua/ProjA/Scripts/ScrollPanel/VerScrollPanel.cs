@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ChatSystem.Utils;
-using ProjA;
-using ProjA.Chat.Config;
-using ProjA.Chat.Data;
 using UnityEngine;
 using XLua;
 

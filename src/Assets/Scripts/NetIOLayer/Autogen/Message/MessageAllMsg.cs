@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using LitJson;
 using Random = UnityEngine.Random;
-using LitFramework;
 
 
 

@@ -131,7 +131,7 @@ public class UIBattleFinalFrontFailed : UIBattleFinalFront
             if (channel != null)
             {
                 Net.Get().SendCF_PVP_StartWatchADWhenDead_Msg();
-                int delayTime = SingletonObject<Config>.Get().world_param.GetParamValue("WatchADDelayDeadWaitFinishCopy");
+                int delayTime = SingletonObject<Config>.Get().world_param.GetParamValue("WatchADDelayDeadWaitFinishCopy", 0);
                 mLeftSeconds += delayTime;
                 mNetLeftSeconds += delayTime;
 

@@ -99,7 +99,7 @@ public class UIBattleFinalFrontSuccess : UIBattleFinalFront
 	
 	public void OnNext()
 	{
-        if (mTicketItem != null && SingletonObject<DataCenterItem>.Get().HasEnoughItem(mTicketItem.itemID, mTicketItem.itemCount) != NetIOLayer.EBackpackResult.Okay)
+        if (mTicketItem != null && SingletonObject<DataCenterItem>.Get().HasEnoughItem(mTicketItem.itemID, mTicketItem.itemCount) != NetIOLayer.EResponseCode.Success)
         {
             SingletonObject<UI>.Get().ShowMsgError("没有足够的门票");
             return;

@@ -2,8 +2,6 @@ using System.Xml.Serialization;
 using UnityEngine;
 
 using NetIOLayer;
-using Variables;
-using MessageOperation;
 using Google.Protobuf;
 using UnityEngine.UI;
 

@@ -3,8 +3,6 @@ using UnityEngine;
 using DG.Tweening;
 
 using NetIOLayer;
-using Variables;
-using MessageOperation;
 using Google.Protobuf;
 using UnityEngine.UI;
 

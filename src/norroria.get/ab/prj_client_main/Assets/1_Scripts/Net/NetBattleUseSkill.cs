@@ -3,8 +3,6 @@ using System.Xml.Serialization;
 using UnityEngine;
 
 using NetIOLayer;
-using Variables;
-using MessageOperation;
 using Google.Protobuf;
 
 public class NetBattleUseSkill

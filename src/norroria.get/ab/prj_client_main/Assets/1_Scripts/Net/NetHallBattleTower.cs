@@ -2,10 +2,7 @@ using System.Xml.Serialization;
 using UnityEngine;
 
 using NetIOLayer;
-using Variables;
-using MessageOperation;
 using Google.Protobuf;
-using utils;
 
 public class NetHallBattleTower
 {

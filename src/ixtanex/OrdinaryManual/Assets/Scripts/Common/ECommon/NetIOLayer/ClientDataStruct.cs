@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LitJson;
 using NetIOLayer;
-using LocalData;
 namespace NetIOLayer
 {
     public class SavePlayerTowerPassData

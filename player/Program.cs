@@ -1,0 +1,154 @@
+// The Unity player's part: sets up the stand-in engine, creates each scene's root objects and runs the frames.
+// Input lines on standard input: "key <KeyCode> down|up", "mouse <button> down|up", "pos <x> <y>", "click <Root/Child/...>", "quit".
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+public static class Player
+{
+    static readonly ConcurrentQueue<string> sInput = new ConcurrentQueue<string>();
+
+    public static int Main(string[] args)
+    {
+        int frames = -1;
+        bool exportConfig = false;
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--frames" && i + 1 < args.Length)
+            {
+                frames = int.Parse(args[++i]);
+            }
+            else if (args[i] == "--export-config")
+            {
+                exportConfig = true;
+            }
+        }
+
+        string root = FindProjectRoot();
+        string persistent = Path.Combine(Path.GetTempPath(), "yxlr-player");
+        if (exportConfig)
+        {
+            // The Unity editor's menu: write the binary tables from the text ones.
+            EngineHost.Setup(Path.Combine(root, "src", "Assets"), persistent, RuntimePlatform.WindowsEditor);
+            Config.BinaryExport();
+            return 0;
+        }
+        EngineHost.Setup(Path.Combine(root, "src", "Assets"), persistent, RuntimePlatform.WindowsPlayer);
+        RegisterScenes();
+
+        Thread reader = new Thread(ReadInput);
+        reader.IsBackground = true;
+        reader.Start();
+
+        EngineHost.LoadFirstScene("Installer");
+        const float frameTime = 1f / 30f;
+        Stopwatch clock = Stopwatch.StartNew();
+        for (int n = 0; (frames < 0 || n < frames) && !EngineHost.quitRequested; n++)
+        {
+            ApplyInput();
+            EngineHost.Frame(frameTime);
+            int wait = (int)((n + 1) * frameTime * 1000 - clock.ElapsedMilliseconds);
+            if (wait > 0)
+            {
+                Thread.Sleep(wait);
+            }
+        }
+        return 0;
+    }
+
+    // The root objects each scene carries in the game's project.
+    public static void RegisterScenes()
+    {
+        EngineHost.RegisterScene("Installer", () => new GameObject("UIInstaller").AddComponent<UIInstaller>());
+        EngineHost.RegisterScene("Login", () => CreateLevel(LevelStartor.EDomain.Login));
+        EngineHost.RegisterScene("Main", () => CreateLevel(LevelStartor.EDomain.Lobby));
+        EngineHost.RegisterScene("BattleLoading", () => CreateLevel(LevelStartor.EDomain.Loading));
+        EngineHost.RegisterScene("Battle", () => CreateLevel(LevelStartor.EDomain.Battle));
+        EngineHost.RegisterScene("Debug", () => CreateLevel(LevelStartor.EDomain.Debug));
+    }
+
+    static void CreateLevel(LevelStartor.EDomain domain)
+    {
+        GameObject level = new GameObject("LevelStartor");
+        level.SetActive(false);
+        level.AddComponent<LevelStartor>().domain = domain;
+        level.SetActive(true);
+
+        if (domain == LevelStartor.EDomain.Battle || domain == LevelStartor.EDomain.Debug)
+        {
+            GameObject main = new GameObject("Main Camera");
+            main.tag = "MainCamera";
+            main.AddComponent<Camera>();
+        }
+
+        GameObject ui = new GameObject("UI");
+        ui.SetActive(false);
+        Camera uiCamera = new GameObject("Camera").AddComponent<Camera>();
+        uiCamera.transform.SetParent(ui.transform, false);
+        ui.AddComponent<UI>().uiCamera = uiCamera;
+        ui.SetActive(true);
+    }
+
+    static void ReadInput()
+    {
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            sInput.Enqueue(line.Trim());
+        }
+    }
+
+    static void ApplyInput()
+    {
+        string line;
+        while (sInput.TryDequeue(out line))
+        {
+            string[] parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+            {
+                continue;
+            }
+            if (parts[0] == "key" && parts.Length == 3 && Enum.TryParse(parts[1], out KeyCode key))
+            {
+                EngineHost.SetKey(key, parts[2] == "down");
+            }
+            else if (parts[0] == "mouse" && parts.Length == 3)
+            {
+                EngineHost.SetMouseButton(int.Parse(parts[1]), parts[2] == "down");
+            }
+            else if (parts[0] == "pos" && parts.Length == 3)
+            {
+                EngineHost.SetMousePosition(new Vector3(float.Parse(parts[1]), float.Parse(parts[2]), 0));
+            }
+            else if (parts[0] == "click" && parts.Length == 2)
+            {
+                GameObject target = EngineHost.FindByPath(parts[1]);
+                if (target != null)
+                {
+                    UICamera.Notify(target, "OnClick", null);
+                }
+                else
+                {
+                    Console.WriteLine("[player] no object at " + parts[1]);
+                }
+            }
+            else if (parts[0] == "quit")
+            {
+                Application.Quit();
+            }
+        }
+    }
+
+    static string FindProjectRoot()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (dir != null && !File.Exists(Path.Combine(dir, "Assembly-CSharp.csproj")))
+        {
+            dir = Path.GetDirectoryName(dir);
+        }
+        return dir ?? Directory.GetCurrentDirectory();
+    }
+}

@@ -1,0 +1,4 @@
+// ColorMgr.buttonBorderColor 的下标
+public enum EButtonColorIndex
+{
+}

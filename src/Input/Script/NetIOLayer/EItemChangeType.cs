@@ -1,0 +1,8 @@
+namespace NetIOLayer
+{
+    // 道具变化类型
+    public enum EItemChangeType
+    {
+        Invalid = 0,
+    }
+}

@@ -1,0 +1,4 @@
+// 装备部位（ConfigEquipmentStat.equipment_part）
+public enum EActorEquip
+{
+}

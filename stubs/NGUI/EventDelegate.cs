@@ -1,0 +1,60 @@
+// Stand-in for NGUI's EventDelegate: a handler wired to a widget event, either a C# callback or a method named on a target behaviour (as prefabs wire them), with optional arguments.
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    public MonoBehaviour target;
+    public string methodName;
+    public object[] parameters;
+
+    readonly Callback mCallback;
+
+    public EventDelegate(Callback call) { mCallback = call; }
+
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        this.target = target;
+        this.methodName = methodName;
+    }
+
+    // Calls the handler; false when there is nothing to call.
+    public bool Execute()
+    {
+        if (mCallback != null)
+        {
+            mCallback();
+            return true;
+        }
+        if (target == null || string.IsNullOrEmpty(methodName))
+            return false;
+        int argc = parameters == null ? 0 : parameters.Length;
+        for (System.Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (m.Name == methodName && m.GetParameters().Length == argc)
+                {
+                    m.Invoke(target, argc == 0 ? null : parameters);
+                    return true;
+                }
+            }
+        }
+        Debug.LogError("EventDelegate: " + target.GetType().Name + "." + methodName + " not found");
+        return false;
+    }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null)
+            return;
+        foreach (EventDelegate d in list.ToArray())
+        {
+            if (d != null)
+                d.Execute();
+        }
+    }
+}

@@ -1,0 +1,73 @@
+// Stand-in for NGUI's UICamera: the UI camera(s), the touches (the mouse is touch -1, its position taken from Input each frame), the touch being handled, and Notify, which delivers an event by SendMessage.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+    public class MouseOrTouch
+    {
+        public Vector2 pos;
+        public GameObject current;
+    }
+
+    static readonly List<UICamera> sList = new List<UICamera>();
+    static readonly Dictionary<int, MouseOrTouch> sTouches = new Dictionary<int, MouseOrTouch>();
+    static Camera sCurrentCamera;
+
+    // The touch and its id while an event is being handled (set by whoever delivers input).
+    public static MouseOrTouch currentTouch;
+    public static int currentTouchID = -100;
+
+    // The camera of the first enabled UICamera.
+    public static Camera mainCamera
+    {
+        get
+        {
+            foreach (UICamera c in sList)
+            {
+                Camera cam = c.GetComponent<Camera>();
+                if (cam != null)
+                    return cam;
+            }
+            return null;
+        }
+    }
+
+    // The camera handling the current event; the main UI camera when none is set.
+    public static Camera currentCamera
+    {
+        get { return sCurrentCamera != null ? sCurrentCamera : mainCamera; }
+        set { sCurrentCamera = value; }
+    }
+
+    void OnEnable() { sList.Add(this); }
+
+    void OnDisable() { sList.Remove(this); }
+
+    void Update()
+    {
+        if (sList.Count == 0 || sList[0] != this)
+            return;
+        MouseOrTouch mouse = GetTouch(-1, true);
+        Vector2 p = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        mouse.pos = p;
+    }
+
+    public static MouseOrTouch GetTouch(int id, bool createIfMissing)
+    {
+        MouseOrTouch t;
+        if (!sTouches.TryGetValue(id, out t) && createIfMissing)
+        {
+            t = new MouseOrTouch();
+            sTouches[id] = t;
+        }
+        return t;
+    }
+
+    // Sends the event to the object's behaviours (no error when none handles it).
+    public static void Notify(GameObject go, string funcName, object obj)
+    {
+        if (go != null && go.activeInHierarchy)
+            go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+    }
+}

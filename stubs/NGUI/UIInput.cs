@@ -1,0 +1,58 @@
+// Stand-in for NGUI's UIInput: an editable text value; the selected input is UIInput.selection, and a change runs onChange with UIInput.current set.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIInput : MonoBehaviour
+{
+    public static UIInput current;
+    public static UIInput selection;
+
+    public string defaultText = "";
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    string mValue = "";
+
+    public string value
+    {
+        get { return mValue; }
+        set { Set(value, true); }
+    }
+
+    public bool isSelected
+    {
+        get { return selection == this; }
+        set
+        {
+            if (value)
+                selection = this;
+            else if (selection == this)
+                selection = null;
+        }
+    }
+
+    // Sets the text; with notify, runs onChange when it differs.
+    public void Set(string value, bool notify)
+    {
+        value = value ?? "";
+        if (mValue == value)
+            return;
+        mValue = value;
+        if (notify)
+        {
+            UIInput prev = current;
+            current = this;
+            try { EventDelegate.Execute(onChange); }
+            finally { current = prev; }
+        }
+    }
+
+    void OnSelect(bool isSelected)
+    {
+        this.isSelected = isSelected;
+    }
+
+    void OnDisable()
+    {
+        isSelected = false;
+    }
+}

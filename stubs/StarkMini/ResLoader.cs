@@ -1,0 +1,276 @@
+// Stand-in for StarkMini.ResLoader (ByteDance SDK's Addressables loader). Keys are "<stream>/<asset>" in lower case, served from
+// Application.dataPath + "/FrameWork/ResourcesAsset": a text file there (.txt/.bytes/.lua ...) is a TextAsset; a prefab, texture, font,
+// material or audio clip is a blank placeholder named as the asset (a prefab carries the game's MonoBehaviour of that name, if any).
+// A key that is a folder (a label such as "lua" or "login") gives every asset under it. Loads finish at once, except scenes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.ResourceManagement.AsyncOperations;
+using UnityEngine.ResourceManagement.ResourceProviders;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
+
+namespace StarkMini
+{
+    public static class ResLoader
+    {
+        private static readonly string[] sTextExtensions = { ".txt", ".bytes", ".lua", ".json", ".xml", ".csv", ".mono" };
+
+        private static string sScannedRoot;
+        // lower-case "<dir>/<name without extension>" -> files; and every file by lower-case relative path.
+        private static Dictionary<string, List<string>> sByKey;
+        private static List<KeyValuePair<string, string>> sAllFiles;
+        private static readonly Dictionary<string, Object> sLoaded = new Dictionary<string, Object>();
+        private static Dictionary<string, Type> sBehaviours;
+
+        private static string Root
+        {
+            get { return Path.Combine(Application.dataPath, "FrameWork", "ResourcesAsset"); }
+        }
+
+        public static AsyncOperationHandle<T> LoadAssetAsync<T>(string key) where T : Object
+        {
+            T asset = LoadResource<T>(key);
+            var op = new AsyncOp<T>();
+            op.Complete(asset, asset != null);
+            return new AsyncOperationHandle<T>(op);
+        }
+
+        public static AsyncOperationHandle<IList<T>> LoadAssetsAsync<T>(string key, Action<T> onEachLoaded = null,
+            Action<IList<T>> onAllLoaded = null, bool releaseOnFailure = true) where T : Object
+        {
+            IList<T> assets = LoadResources<T>(key);
+            if (onEachLoaded != null)
+            {
+                foreach (T asset in assets)
+                {
+                    onEachLoaded(asset);
+                }
+            }
+            if (onAllLoaded != null)
+            {
+                onAllLoaded(assets);
+            }
+            var op = new AsyncOp<IList<T>>();
+            op.Complete(assets, assets.Count > 0);
+            return new AsyncOperationHandle<IList<T>>(op);
+        }
+
+        public static T LoadResource<T>(string key) where T : Object
+        {
+            key = key.ToLowerInvariant();
+            string cacheKey = typeof(T).FullName + ":" + key;
+            Object cached;
+            if (sLoaded.TryGetValue(cacheKey, out cached) && cached != null)
+            {
+                return (T)cached;
+            }
+            List<string> files;
+            Files().TryGetValue(key, out files);
+            T asset = null;
+            if (files != null)
+            {
+                foreach (string file in files)
+                {
+                    asset = FromFile(file) as T;
+                    if (asset != null)
+                    {
+                        break;
+                    }
+                }
+            }
+            if (asset == null)
+            {
+                asset = Placeholder(typeof(T), key.Substring(key.LastIndexOf('/') + 1)) as T;
+            }
+            if (asset != null)
+            {
+                sLoaded[cacheKey] = asset;
+            }
+            return asset;
+        }
+
+        // Every asset under the folder named by the key (e.g. "lua": all scripts under ResourcesAsset/lua).
+        public static IList<T> LoadResources<T>(string key) where T : Object
+        {
+            string prefix = key.ToLowerInvariant().TrimEnd('/') + "/";
+            Files();
+            var list = new List<T>();
+            foreach (var entry in sAllFiles)
+            {
+                if (entry.Key.StartsWith(prefix, StringComparison.Ordinal))
+                {
+                    T asset = FromFile(entry.Value) as T;
+                    if (asset != null)
+                    {
+                        list.Add(asset);
+                    }
+                }
+            }
+            return list;
+        }
+
+        public static Task<bool> IsAssetExistAsync(string key)
+        {
+            key = key.ToLowerInvariant();
+            bool exists = Files().ContainsKey(key) || FindBehaviourType(key.Substring(key.LastIndexOf('/') + 1)) != null;
+            return Task.FromResult(exists);
+        }
+
+        // The scene is the key's last part; its case is taken from a file of that name under ResourcesAsset when there is one.
+        public static AsyncOperationHandle<SceneInstance> LoadSceneAsync(string key)
+        {
+            key = key.ToLowerInvariant();
+            string sceneName = key.Substring(key.LastIndexOf('/') + 1);
+            List<string> files;
+            if (Files().TryGetValue(key, out files))
+            {
+                sceneName = Path.GetFileNameWithoutExtension(files[0]);
+            }
+            AsyncOperation loading = SceneManager.LoadSceneAsync(sceneName);
+            var op = new AsyncOp<SceneInstance>(() => loading.progress);
+            loading.completed += _ => op.Complete(new SceneInstance(), true);
+            return new AsyncOperationHandle<SceneInstance>(op);
+        }
+
+        private static Dictionary<string, List<string>> Files()
+        {
+            string root = Root;
+            if (sByKey != null && sScannedRoot == root)
+            {
+                return sByKey;
+            }
+            sScannedRoot = root;
+            sByKey = new Dictionary<string, List<string>>();
+            sAllFiles = new List<KeyValuePair<string, string>>();
+            sLoaded.Clear();
+            if (Directory.Exists(root))
+            {
+                foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
+                {
+                    if (file.EndsWith(".meta", StringComparison.OrdinalIgnoreCase))
+                    {
+                        continue;
+                    }
+                    string relative = Path.GetRelativePath(root, file).Replace('\\', '/').ToLowerInvariant();
+                    sAllFiles.Add(new KeyValuePair<string, string>(relative, file));
+                    string dir = Path.GetDirectoryName(relative).Replace('\\', '/');
+                    string key = (dir.Length > 0 ? dir + "/" : "") + Path.GetFileNameWithoutExtension(relative);
+                    List<string> same;
+                    if (!sByKey.TryGetValue(key, out same))
+                    {
+                        same = new List<string>();
+                        sByKey[key] = same;
+                    }
+                    same.Add(file);
+                }
+            }
+            return sByKey;
+        }
+
+        // A text file is a TextAsset named as Unity names it (file name less its last extension; a .lua file keeps ".lua").
+        private static Object FromFile(string file)
+        {
+            string ext = Path.GetExtension(file).ToLowerInvariant();
+            string fileName = Path.GetFileName(file);
+            if (Array.IndexOf(sTextExtensions, ext) >= 0)
+            {
+                string name = ext == ".lua" || ext == ".mono" ? fileName : Path.GetFileNameWithoutExtension(file);
+                return new TextAsset(File.ReadAllBytes(file), name);
+            }
+            string assetName = Path.GetFileNameWithoutExtension(file);
+            switch (ext)
+            {
+                case ".png":
+                case ".jpg":
+                case ".jpeg":
+                case ".tga":
+                    var texture = new Texture2D(1, 1);
+                    texture.LoadImage(File.ReadAllBytes(file));
+                    texture.name = assetName;
+                    return texture;
+                case ".prefab": return Placeholder(typeof(GameObject), assetName);
+                case ".mat": return Placeholder(typeof(Material), assetName);
+                case ".ttf":
+                case ".otf":
+                case ".fontsettings": return Placeholder(typeof(Font), assetName);
+                case ".wav":
+                case ".mp3":
+                case ".ogg": return Placeholder(typeof(AudioClip), assetName);
+                default: return null;
+            }
+        }
+
+        // A blank asset of the asked kind; a text asked for but absent stays absent.
+        private static Object Placeholder(Type type, string name)
+        {
+            Object asset;
+            if (type == typeof(GameObject))
+            {
+                Type behaviour = FindBehaviourType(name);
+                GameObject prefab = EngineHost.NewAsset(behaviour != null ? behaviour.Name : name);
+                if (behaviour != null)
+                {
+                    prefab.AddComponent(behaviour);
+                }
+                return prefab;
+            }
+            if (type == typeof(Texture) || type == typeof(Texture2D))
+            {
+                asset = new Texture2D(1, 1);
+            }
+            else if (type == typeof(Material))
+            {
+                asset = new Material(Shader.Find("Standard"));
+            }
+            else if (type == typeof(Font))
+            {
+                asset = new Font();
+            }
+            else if (type == typeof(AudioClip))
+            {
+                asset = new AudioClip();
+            }
+            else
+            {
+                return null;
+            }
+            asset.name = name;
+            return asset;
+        }
+
+        // The game's MonoBehaviour named as the asset (any case): Assembly-CSharp's first, then those of the other loaded assemblies.
+        private static Type FindBehaviourType(string name)
+        {
+            if (sBehaviours == null)
+            {
+                sBehaviours = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+                var assemblies = AppDomain.CurrentDomain.GetAssemblies().OrderBy(a => a.GetName().Name == "Assembly-CSharp" ? 0 : 1);
+                foreach (var assembly in assemblies)
+                {
+                    Type[] types;
+                    try
+                    {
+                        types = assembly.GetTypes();
+                    }
+                    catch (System.Reflection.ReflectionTypeLoadException e)
+                    {
+                        types = e.Types.Where(t => t != null).ToArray();
+                    }
+                    foreach (Type t in types)
+                    {
+                        if (!t.IsAbstract && !t.IsGenericTypeDefinition && typeof(MonoBehaviour).IsAssignableFrom(t) && !sBehaviours.ContainsKey(t.Name))
+                        {
+                            sBehaviours[t.Name] = t;
+                        }
+                    }
+                }
+            }
+            Type found;
+            return sBehaviours.TryGetValue(name, out found) ? found : null;
+        }
+    }
+}

@@ -1,0 +1,76 @@
+// Stand-in for UnityEngine.Resources and TextAsset: texts from the folders named "Resources" under Application.dataPath; other assets come through StarkMini.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] mBytes;
+
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { mBytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        public TextAsset(byte[] bytes, string name) { mBytes = bytes ?? new byte[0]; this.name = name; }
+
+        public string text { get { return Encoding.UTF8.GetString(mBytes); } }
+        public byte[] bytes { get { return mBytes; } }
+
+        public override string ToString() { return text; }
+    }
+
+    public static class Resources
+    {
+        static readonly string[] sTextExtensions = { ".txt", ".bytes", ".json", ".xml", ".csv", ".lua", ".html", ".htm", ".yaml", ".fnt" };
+
+        static string[] sRoots;
+        static string sRootsOf;
+
+        static string[] Roots()
+        {
+            if (sRoots != null && sRootsOf == Application.dataPath)
+                return sRoots;
+            sRootsOf = Application.dataPath;
+            sRoots = string.IsNullOrEmpty(sRootsOf) || !Directory.Exists(sRootsOf) ? new string[0]
+                : Directory.GetDirectories(sRootsOf, "Resources", SearchOption.AllDirectories);
+            return sRoots;
+        }
+
+        static TextAsset ReadText(string file)
+        {
+            return new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            if (!typeof(T).IsAssignableFrom(typeof(TextAsset)))
+                return null;
+            foreach (string root in Roots())
+                foreach (string ext in sTextExtensions)
+                {
+                    string file = Path.Combine(root, path + ext);
+                    if (File.Exists(file))
+                        return (T)(Object)ReadText(file);
+                }
+            return null;
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            var list = new List<T>();
+            if (!typeof(T).IsAssignableFrom(typeof(TextAsset)))
+                return list.ToArray();
+            foreach (string root in Roots())
+            {
+                string dir = Path.Combine(root, path);
+                if (!Directory.Exists(dir))
+                    continue;
+                foreach (string file in Directory.GetFiles(dir))
+                    if (Array.IndexOf(sTextExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0)
+                        list.Add((T)(Object)ReadText(file));
+            }
+            return list.ToArray();
+        }
+    }
+}
