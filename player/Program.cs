@@ -62,12 +62,31 @@ public static class Player
     // The root objects each scene carries in the game's project.
     public static void RegisterScenes()
     {
-        EngineHost.RegisterScene("Installer", () => new GameObject("UIInstaller").AddComponent<UIInstaller>());
+        EngineHost.RegisterScene("Installer", CreateInstaller);
         EngineHost.RegisterScene("Login", () => CreateLevel(LevelStartor.EDomain.Login));
         EngineHost.RegisterScene("Main", () => CreateLevel(LevelStartor.EDomain.Lobby));
         EngineHost.RegisterScene("BattleLoading", () => CreateLevel(LevelStartor.EDomain.Loading));
         EngineHost.RegisterScene("Battle", () => CreateLevel(LevelStartor.EDomain.Battle));
         EngineHost.RegisterScene("Debug", () => CreateLevel(LevelStartor.EDomain.Debug));
+    }
+
+    static void CreateInstaller()
+    {
+        GameObject root = new GameObject("UIInstaller");
+        root.SetActive(false);
+        UIInstaller installer = root.AddComponent<UIInstaller>();
+        installer.loadingNode = new GameObject("Loading");
+        installer.loadingNode.transform.SetParent(root.transform, false);
+        installer.loadingLabel = AddChild<UILabel>(installer.loadingNode, "Label");
+        installer.loadingSlider = AddChild<UIProgressBar>(installer.loadingNode, "Progress");
+        root.SetActive(true);
+    }
+
+    static T AddChild<T>(GameObject parent, string name) where T : Component
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent.transform, false);
+        return child.AddComponent<T>();
     }
 
     static void CreateLevel(LevelStartor.EDomain domain)
@@ -86,8 +105,8 @@ public static class Player
 
         GameObject ui = new GameObject("UI");
         ui.SetActive(false);
-        Camera uiCamera = new GameObject("Camera").AddComponent<Camera>();
-        uiCamera.transform.SetParent(ui.transform, false);
+        Camera uiCamera = AddChild<Camera>(ui, "Camera");
+        uiCamera.gameObject.AddComponent<UICamera>();
         ui.AddComponent<UI>().uiCamera = uiCamera;
         ui.SetActive(true);
     }

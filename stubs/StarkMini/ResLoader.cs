@@ -19,10 +19,6 @@ namespace StarkMini
     {
         private static readonly string[] sTextExtensions = { ".txt", ".bytes", ".lua", ".json", ".xml", ".csv", ".mono" };
 
-        private static string sScannedRoot;
-        // lower-case "<dir>/<name without extension>" -> files; and every file by lower-case relative path.
-        private static Dictionary<string, List<string>> sByKey;
-        private static List<KeyValuePair<string, string>> sAllFiles;
         private static readonly Dictionary<string, Object> sLoaded = new Dictionary<string, Object>();
         private static Dictionary<string, Type> sBehaviours;
 
@@ -62,29 +58,24 @@ namespace StarkMini
         public static T LoadResource<T>(string key) where T : Object
         {
             key = key.ToLowerInvariant();
-            string cacheKey = typeof(T).FullName + ":" + key;
+            string cacheKey = Root + "|" + typeof(T).FullName + ":" + key;
             Object cached;
             if (sLoaded.TryGetValue(cacheKey, out cached) && cached != null)
             {
                 return (T)cached;
             }
-            List<string> files;
-            Files().TryGetValue(key, out files);
             T asset = null;
-            if (files != null)
+            foreach (string file in FilesOf(key))
             {
-                foreach (string file in files)
+                asset = FromFile(file) as T;
+                if (asset != null)
                 {
-                    asset = FromFile(file) as T;
-                    if (asset != null)
-                    {
-                        break;
-                    }
+                    break;
                 }
             }
             if (asset == null)
             {
-                asset = Placeholder(typeof(T), key.Substring(key.LastIndexOf('/') + 1)) as T;
+                asset = Placeholder(typeof(T), key.Substring(key.LastIndexOf('/') + 1), IsWindowKey(key)) as T;
             }
             if (asset != null)
             {
@@ -96,14 +87,13 @@ namespace StarkMini
         // Every asset under the folder named by the key (e.g. "lua": all scripts under ResourcesAsset/lua).
         public static IList<T> LoadResources<T>(string key) where T : Object
         {
-            string prefix = key.ToLowerInvariant().TrimEnd('/') + "/";
-            Files();
             var list = new List<T>();
-            foreach (var entry in sAllFiles)
+            string dir = FindDirectory(key.TrimEnd('/'));
+            if (dir != null)
             {
-                if (entry.Key.StartsWith(prefix, StringComparison.Ordinal))
+                foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
                 {
-                    T asset = FromFile(entry.Value) as T;
+                    T asset = FromFile(file) as T;
                     if (asset != null)
                     {
                         list.Add(asset);
@@ -116,7 +106,7 @@ namespace StarkMini
         public static Task<bool> IsAssetExistAsync(string key)
         {
             key = key.ToLowerInvariant();
-            bool exists = Files().ContainsKey(key) || FindBehaviourType(key.Substring(key.LastIndexOf('/') + 1)) != null;
+            bool exists = FilesOf(key).Count > 0 || FindBehaviourType(key.Substring(key.LastIndexOf('/') + 1)) != null;
             return Task.FromResult(exists);
         }
 
@@ -125,8 +115,8 @@ namespace StarkMini
         {
             key = key.ToLowerInvariant();
             string sceneName = key.Substring(key.LastIndexOf('/') + 1);
-            List<string> files;
-            if (Files().TryGetValue(key, out files))
+            List<string> files = FilesOf(key);
+            if (files.Count > 0)
             {
                 sceneName = Path.GetFileNameWithoutExtension(files[0]);
             }
@@ -136,39 +126,44 @@ namespace StarkMini
             return new AsyncOperationHandle<SceneInstance>(op);
         }
 
-        private static Dictionary<string, List<string>> Files()
+        // The folder at a relative path, each part matched in any case; null when there is none.
+        private static string FindDirectory(string relative)
         {
-            string root = Root;
-            if (sByKey != null && sScannedRoot == root)
+            string dir = Root;
+            if (!Directory.Exists(dir))
             {
-                return sByKey;
+                return null;
             }
-            sScannedRoot = root;
-            sByKey = new Dictionary<string, List<string>>();
-            sAllFiles = new List<KeyValuePair<string, string>>();
-            sLoaded.Clear();
-            if (Directory.Exists(root))
+            foreach (string part in relative.Split('/'))
             {
-                foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
+                if (part.Length == 0)
                 {
-                    if (file.EndsWith(".meta", StringComparison.OrdinalIgnoreCase))
-                    {
-                        continue;
-                    }
-                    string relative = Path.GetRelativePath(root, file).Replace('\\', '/').ToLowerInvariant();
-                    sAllFiles.Add(new KeyValuePair<string, string>(relative, file));
-                    string dir = Path.GetDirectoryName(relative).Replace('\\', '/');
-                    string key = (dir.Length > 0 ? dir + "/" : "") + Path.GetFileNameWithoutExtension(relative);
-                    List<string> same;
-                    if (!sByKey.TryGetValue(key, out same))
-                    {
-                        same = new List<string>();
-                        sByKey[key] = same;
-                    }
-                    same.Add(file);
+                    continue;
+                }
+                dir = Directory.GetDirectories(dir).FirstOrDefault(d => string.Equals(Path.GetFileName(d), part, StringComparison.OrdinalIgnoreCase));
+                if (dir == null)
+                {
+                    return null;
                 }
             }
-            return sByKey;
+            return dir;
+        }
+
+        // The files a key names: in the key's folder, those whose name less its last extension is the key's last part (any case).
+        private static List<string> FilesOf(string key)
+        {
+            int slash = key.LastIndexOf('/');
+            string dir = FindDirectory(slash < 0 ? "" : key.Substring(0, slash));
+            string name = key.Substring(slash + 1);
+            if (dir == null)
+            {
+                return new List<string>();
+            }
+            return Directory.GetFiles(dir)
+                .Where(f => !f.EndsWith(".meta", StringComparison.OrdinalIgnoreCase)
+                    && string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase))
+                .OrderBy(f => f, StringComparer.Ordinal)
+                .ToList();
         }
 
         // A text file is a TextAsset named as Unity names it (file name less its last extension; a .lua file keeps ".lua").
@@ -205,12 +200,12 @@ namespace StarkMini
         }
 
         // A blank asset of the asked kind; a text asked for but absent stays absent.
-        private static Object Placeholder(Type type, string name)
+        private static Object Placeholder(Type type, string name, bool window = false)
         {
             Object asset;
             if (type == typeof(GameObject))
             {
-                Type behaviour = FindBehaviourType(name);
+                Type behaviour = FindBehaviourType(name) ?? (window ? FindBehaviourType("UIWindow") : null);
                 GameObject prefab = EngineHost.NewAsset(behaviour != null ? behaviour.Name : name);
                 if (behaviour != null)
                 {
@@ -240,6 +235,13 @@ namespace StarkMini
             }
             asset.name = name;
             return asset;
+        }
+
+        // "ui/<name>/<name>": a window's prefab (a window of the game's Lua has no class of its own: its placeholder is a plain UIWindow).
+        private static bool IsWindowKey(string key)
+        {
+            string[] parts = key.Split('/');
+            return parts.Length == 3 && parts[0] == "ui" && parts[1] == parts[2];
         }
 
         // The game's MonoBehaviour named as the asset (any case): Assembly-CSharp's first, then those of the other loaded assemblies.

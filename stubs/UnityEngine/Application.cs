@@ -11,11 +11,9 @@ namespace UnityEngine
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
     public static class Application
     {
@@ -28,18 +26,31 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.WindowsPlayer;
         public static bool isEditor
         {
-            get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; }
+            get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; }
         }
-        public static string version { get; set; } = "1.0.0";
+        public static string version { get; internal set; } = "1.0.0";
         public static int targetFrameRate { get; set; } = -1;
 
         public static void Quit() { EngineHost.quitRequested = true; }
 
         public static void OpenURL(string url) { Console.WriteLine("[Application.OpenURL] " + url); }
 
+        static bool sInLogEvent;
+
+        // A log line written by a listener itself is printed but not handed back to the listeners.
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
-            logMessageReceived?.Invoke(condition, stackTrace, type);
+            if (sInLogEvent)
+                return;
+            sInLogEvent = true;
+            try
+            {
+                logMessageReceived?.Invoke(condition, stackTrace, type);
+            }
+            finally
+            {
+                sInLogEvent = false;
+            }
         }
     }
 

@@ -24,11 +24,24 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
+    // The wait starts when a coroutine first asks; once over it resets, so the same instance can be yielded again.
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        readonly float mUntil;
-        public WaitForSecondsRealtime(float time) { mUntil = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < mUntil; } }
+        readonly float mTime;
+        float mUntil = -1f;
+        public WaitForSecondsRealtime(float time) { mTime = time; }
+        public override bool keepWaiting
+        {
+            get
+            {
+                if (mUntil < 0f)
+                    mUntil = Time.realtimeSinceStartup + mTime;
+                if (Time.realtimeSinceStartup < mUntil)
+                    return true;
+                mUntil = -1f;
+                return false;
+            }
+        }
     }
 
     // A long job; the coroutine that yields it waits until isDone. Other stand-ins derive from it and call SetDone.
@@ -104,8 +117,15 @@ namespace UnityEngine
         // Advances the coroutine until it yields something that has to wait.
         static void Step(Coroutine co)
         {
-            while (!co.done)
+            for (int guard = 0; !co.done; guard++)
             {
+                if (guard > 10000)
+                {
+                    // nested enumerators that end at once, again and again: go on next frame rather than hang
+                    co.waitFor = null;
+                    co.yieldFrame = Time.frameCount;
+                    return;
+                }
                 IEnumerator top = co.stack.Peek();
                 bool moved;
                 try

@@ -34,7 +34,7 @@ namespace UnityEngine
         }
     }
 
-    public enum CursorMode { Auto = 0, ForceSoftware = 1 }
+    public enum CursorMode { Auto = 0 }
 
     public static class Cursor
     {

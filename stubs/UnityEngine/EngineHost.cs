@@ -16,7 +16,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> sScenes = new Dictionary<string, Action>();
         static string sPendingScene;
         static AsyncOperation sPendingOp;
-        static readonly List<KeyValuePair<Object, float>> sDestroyQueue = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> sDestroyQueue = new List<Object>();
         static readonly List<InvokeEntry> sInvokes = new List<InvokeEntry>();
         static float sFixedAccumulator;
 
@@ -117,16 +117,22 @@ namespace UnityEngine
             return go;
         }
 
-        // Sends a lifecycle message (e.g. "OnApplicationFocus") with arguments to every live behaviour that has it.
-        public static void Broadcast(string message, params object[] args)
+        // The window gains or loses focus: OnApplicationFocus(focused), then OnApplicationPause(!focused), to every live behaviour that has them.
+        public static void SetFocus(bool focused)
+        {
+            Broadcast("OnApplicationFocus", focused);
+            Broadcast("OnApplicationPause", !focused);
+        }
+
+        static void Broadcast(string message, object arg)
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
                 if (mb.mDestroyed || !mb.gameObject.isLive)
                     continue;
-                MethodInfo m = FindMessage(mb.GetType(), message, args.Length);
+                MethodInfo m = FindMessage(mb.GetType(), message, 1);
                 if (m != null)
-                    Call(mb, m, args);
+                    Call(mb, m, new object[] { arg });
             }
         }
 
@@ -153,8 +159,6 @@ namespace UnityEngine
         }
 
         // ---- lifecycle ----
-
-        internal static void OnObjectCreated(GameObject go) { }
 
         internal static void OnComponentAdded(Component c)
         {
@@ -297,18 +301,14 @@ namespace UnityEngine
 
         // ---- Destroy ----
 
-        internal static void QueueDestroy(Object obj, float time)
-        {
-            sDestroyQueue.Add(new KeyValuePair<Object, float>(obj, time));
-        }
+        internal static void QueueDestroy(Object obj) { sDestroyQueue.Add(obj); }
 
         static void RunDestroyQueue()
         {
-            var due = sDestroyQueue.FindAll(p => p.Value <= Time.time);
-            sDestroyQueue.RemoveAll(p => p.Value <= Time.time);
-            foreach (var p in due)
-                if (!p.Key.mDestroyed)
-                    DestroyNow(p.Key);
+            Object[] due = sDestroyQueue.ToArray();
+            sDestroyQueue.Clear();
+            foreach (Object o in due)
+                DestroyNow(o);
             allObjects.RemoveAll(g => g.mDestroyed);
             behaviours.RemoveAll(b => b.mDestroyed);
         }

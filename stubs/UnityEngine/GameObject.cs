@@ -23,7 +23,6 @@ namespace UnityEngine
         public GameObject(string name) : this(name, true)
         {
             mScene = EngineHost.activeScene;
-            EngineHost.OnObjectCreated(this);
         }
 
         public GameObject(string name, params Type[] components) : this(name)
@@ -45,8 +44,6 @@ namespace UnityEngine
         public Transform transform { get { return mTransform; } }
 
         public GameObject gameObject { get { return this; } }
-
-        public Scene scene { get { return transform.root.gameObject.mScene; } }
 
         public bool activeSelf { get { return mActiveSelf; } }
 
@@ -95,7 +92,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component c in mComponents)
                 if (!c.mDestroyed && type.IsInstanceOfType(c))

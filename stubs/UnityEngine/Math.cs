@@ -17,8 +17,8 @@ namespace UnityEngine
     // The plane dot(normal, p) + distance = 0.
     public struct Plane
     {
-        public Vector3 normal;
-        public float distance;
+        Vector3 normal;
+        float distance;
 
         public Plane(Vector3 inNormal, Vector3 inPoint)
         {

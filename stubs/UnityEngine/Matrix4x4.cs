@@ -10,24 +10,14 @@ namespace UnityEngine
         public float m02, m12, m22, m32;
         public float m03, m13, m23, m33;
 
-        public static Matrix4x4 identity
-        {
-            get
-            {
-                Matrix4x4 m = new Matrix4x4();
-                m.m00 = m.m11 = m.m22 = m.m33 = 1f;
-                return m;
-            }
-        }
-
-        public float this[int row, int column]
+        float this[int row, int column]
         {
             get => this[row + column * 4];
             set => this[row + column * 4] = value;
         }
 
         // Index in column order: 0..3 is the first column.
-        public float this[int index]
+        float this[int index]
         {
             get
             {
@@ -58,7 +48,7 @@ namespace UnityEngine
             this[i, 0] = v.x; this[i, 1] = v.y; this[i, 2] = v.z; this[i, 3] = v.w;
         }
 
-        public void SetColumn(int i, Vector4 v)
+        void SetColumn(int i, Vector4 v)
         {
             this[0, i] = v.x; this[1, i] = v.y; this[2, i] = v.z; this[3, i] = v.w;
         }
@@ -96,31 +86,6 @@ namespace UnityEngine
                 m.m10 * v.x + m.m11 * v.y + m.m12 * v.z + m.m13 * v.w,
                 m.m20 * v.x + m.m21 * v.y + m.m22 * v.z + m.m23 * v.w,
                 m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33 * v.w);
-        }
-
-        // Point with w = 1, divided by the resulting w.
-        public Vector3 MultiplyPoint(Vector3 p)
-        {
-            Vector4 v = this * new Vector4(p.x, p.y, p.z, 1f);
-            return new Vector3(v.x / v.w, v.y / v.w, v.z / v.w);
-        }
-
-        // Point with w = 1 through the top three rows (affine transforms).
-        public Vector3 MultiplyPoint3x4(Vector3 p)
-        {
-            return new Vector3(
-                m00 * p.x + m01 * p.y + m02 * p.z + m03,
-                m10 * p.x + m11 * p.y + m12 * p.z + m13,
-                m20 * p.x + m21 * p.y + m22 * p.z + m23);
-        }
-
-        // Direction (w = 0): rotation and scale, no translation.
-        public Vector3 MultiplyVector(Vector3 v)
-        {
-            return new Vector3(
-                m00 * v.x + m01 * v.y + m02 * v.z,
-                m10 * v.x + m11 * v.y + m12 * v.z,
-                m20 * v.x + m21 * v.y + m22 * v.z);
         }
 
         // General inverse by cofactors; a singular matrix gives zero.

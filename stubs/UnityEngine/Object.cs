@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Object: names, ids, Unity's null rule for destroyed objects, Instantiate, Destroy, DontDestroyOnLoad, FindObject(s)OfType.
+// Stand-in for UnityEngine.Object: names, Unity's null rule for destroyed objects, Instantiate, Destroy, DontDestroyOnLoad, FindObject(s)OfType.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -159,13 +159,12 @@ namespace UnityEngine
 
         // ---- Destroy ----
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-        public static void Destroy(Object obj, float t)
+        // Done at the end of the frame, as Unity does.
+        public static void Destroy(Object obj)
         {
             if (IsNull(obj))
                 return;
-            EngineHost.QueueDestroy(obj, Time.time + t);
+            EngineHost.QueueDestroy(obj);
         }
 
         public static void DestroyImmediate(Object obj)
@@ -185,12 +184,10 @@ namespace UnityEngine
 
         // ---- Find ----
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type)
+        public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (Object o in EngineHost.FindLive(type))
-                return o;
+            foreach (Object o in EngineHost.FindLive(typeof(T)))
+                return (T)o;
             return null;
         }
 

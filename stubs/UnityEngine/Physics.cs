@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's physics: colliders, Rigidbody, CharacterController, Collision and Physics queries (rays against each enabled collider's world box). Nothing is simulated.
+// Stand-in for UnityEngine's physics: colliders, Rigidbody, CharacterController, Collision, rays against each enabled collider's world box, and trigger/collision messages when boxes start or stop overlapping. Nothing moves by physics.
 using System;
 using System.Collections.Generic;
 
@@ -100,27 +100,20 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public Vector3 normal;
-        public float distance;
-        public Collider collider;
+        internal Collider collider;
+        internal float distance;
 
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public static class Physics
     {
-        const int DefaultRaycastLayers = -5;   // every layer but "Ignore Raycast" (2)
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
-        }
-
         // The nearest enabled collider (on an active object, in layerMask) whose world box the ray enters within maxDistance.
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
-            Vector3 dir = direction.normalized;
+            Vector3 origin = ray.origin;
+            Vector3 dir = ray.direction.normalized;
             bool found = false;
             foreach (Collider col in Object.FindObjectsOfType<Collider>())
             {
@@ -129,29 +122,15 @@ namespace UnityEngine
                 Vector3 min, max;
                 col.GetWorldBox(out min, out max);
                 float dist;
-                Vector3 normal;
-                if (RayBox(origin, dir, min, max, out dist, out normal) && dist <= maxDistance && (!found || dist < hitInfo.distance))
+                if (RayBox(origin, dir, min, max, out dist) && dist <= maxDistance && (!found || dist < hitInfo.distance))
                 {
                     found = true;
                     hitInfo.collider = col;
                     hitInfo.distance = dist;
-                    hitInfo.normal = normal;
                     hitInfo.point = origin + dir * dist;
                 }
             }
             return found;
-        }
-
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
-        {
-            Vector3 d = end - start;
-            return Raycast(start, d, out hitInfo, d.magnitude, layerMask);
-        }
-
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit hit;
-            return Linecast(start, end, out hit, layerMask);
         }
 
         // ---- contacts: the engine calls Simulate once a fixed step ----
@@ -254,10 +233,9 @@ namespace UnityEngine
         }
 
         // Slab test: distance along dir (unit) where the ray enters [min,max]; 0 when it starts inside.
-        static bool RayBox(Vector3 o, Vector3 dir, Vector3 min, Vector3 max, out float dist, out Vector3 normal)
+        static bool RayBox(Vector3 o, Vector3 dir, Vector3 min, Vector3 max, out float dist)
         {
             float tNear = 0f, tFar = float.PositiveInfinity;
-            normal = Vector3.zero;
             float[] os = { o.x, o.y, o.z }, ds = { dir.x, dir.y, dir.z };
             float[] mins = { min.x, min.y, min.z }, maxs = { max.x, max.y, max.z };
             for (int axis = 0; axis < 3; axis++)
@@ -273,18 +251,8 @@ namespace UnityEngine
                 }
                 float t1 = (mins[axis] - os[axis]) / ds[axis];
                 float t2 = (maxs[axis] - os[axis]) / ds[axis];
-                float sign = -1f;   // entering through the min face: the normal points to -axis
-                if (t1 > t2)
-                {
-                    float tmp = t1; t1 = t2; t2 = tmp;
-                    sign = 1f;
-                }
-                if (t1 > tNear)
-                {
-                    tNear = t1;
-                    normal = new Vector3(axis == 0 ? sign : 0f, axis == 1 ? sign : 0f, axis == 2 ? sign : 0f);
-                }
-                tFar = Math.Min(tFar, t2);
+                tNear = Math.Max(tNear, Math.Min(t1, t2));
+                tFar = Math.Min(tFar, Math.Max(t1, t2));
                 if (tNear > tFar)
                 {
                     dist = 0f;

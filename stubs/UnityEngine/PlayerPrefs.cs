@@ -40,7 +40,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Save()
+        static void Save()
         {
             var lines = new List<string>();
             foreach (var kv in Values)
@@ -65,22 +65,19 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue)
+        public static int GetInt(string key)
         {
-            return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+            return Values.TryGetValue(key, out object v) && v is int i ? i : 0;
         }
 
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
+        public static float GetFloat(string key)
         {
-            return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+            return Values.TryGetValue(key, out object v) && v is float f ? f : 0f;
         }
 
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue)
+        public static string GetString(string key)
         {
-            return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+            return Values.TryGetValue(key, out object v) && v is string s ? s : "";
         }
     }
 }

@@ -142,14 +142,12 @@ namespace UnityEngine
         static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
     }
 
-    // Draws nothing; remembers the last blit and counts instanced draws so a run can see them.
+    // Draws nothing; remembers the last blit so a run can see it.
     public static class Graphics
     {
         public static Texture lastBlitSource;
         public static RenderTexture lastBlitDest;
         public static Material lastBlitMaterial;
-        public static int blitCount;
-        public static int instancedDrawCount;
 
         public static void Blit(Texture source, RenderTexture dest)
         {
@@ -161,13 +159,11 @@ namespace UnityEngine
             lastBlitSource = source;
             lastBlitDest = dest;
             lastBlitMaterial = mat;
-            blitCount++;
         }
 
         public static void DrawMeshInstanced(Mesh mesh, int submeshIndex, Material material, Matrix4x4[] matrices, int count,
             MaterialPropertyBlock properties, Rendering.ShadowCastingMode castShadows, bool receiveShadows, int layer)
         {
-            instancedDrawCount += count;
         }
     }
 

@@ -35,7 +35,7 @@ namespace UnityEngine
         readonly HashSet<string> mKeywords = new HashSet<string>();
         int mRenderQueue = -1;
 
-        public Shader shader;
+        readonly Shader shader;
 
         public Material(Shader shader)
         {
@@ -140,7 +140,7 @@ namespace UnityEngine
         readonly int depth;
         readonly RenderTextureFormat format;
 
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format = RenderTextureFormat.Default)
+        RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
             this.width = width;
             this.height = height;

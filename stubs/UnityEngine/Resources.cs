@@ -10,14 +10,18 @@ namespace UnityEngine
     {
         readonly byte[] mBytes;
 
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { mBytes = Encoding.UTF8.GetBytes(text ?? ""); }
         public TextAsset(byte[] bytes, string name) { mBytes = bytes ?? new byte[0]; this.name = name; }
 
-        public string text { get { return Encoding.UTF8.GetString(mBytes); } }
+        // UTF-8, without a byte-order mark
+        public string text
+        {
+            get
+            {
+                int skip = mBytes.Length >= 3 && mBytes[0] == 0xEF && mBytes[1] == 0xBB && mBytes[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(mBytes, skip, mBytes.Length - skip);
+            }
+        }
         public byte[] bytes { get { return mBytes; } }
-
-        public override string ToString() { return text; }
     }
 
     public static class Resources

@@ -36,7 +36,7 @@ namespace UnityEngine
             Quaternion rot = rotation;
             Vector3 scale = lossyScale;
             bool was = gameObject.isLive;
-            Scene oldScene = gameObject.scene;
+            Scene oldScene = root.gameObject.mScene;
             SetParentRaw(p);
             if (p == null)
                 gameObject.mScene = oldScene;
@@ -68,7 +68,7 @@ namespace UnityEngine
             mLocalScale = scale;
         }
 
-        public Transform root
+        internal Transform root
         {
             get
             {
@@ -148,11 +148,7 @@ namespace UnityEngine
             set { mLocalRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
         public Vector3 lossyScale
         {
@@ -171,15 +167,9 @@ namespace UnityEngine
             set { rotation = Quaternion.LookRotation(value); }
         }
 
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
+        public Vector3 right { get { return rotation * Vector3.right; } }
 
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
+        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Matrix4x4 localToWorldMatrix
         {

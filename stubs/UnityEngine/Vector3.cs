@@ -21,7 +21,7 @@ namespace UnityEngine
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
         // A vector shorter than 1e-5 normalizes to zero.
-        public static Vector3 Normalize(Vector3 v)
+        static Vector3 Normalize(Vector3 v)
         {
             float m = v.magnitude;
             return m > 1e-5f ? v / m : zero;

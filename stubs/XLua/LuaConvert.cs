@@ -9,14 +9,14 @@ namespace XLua
 {
     internal static class LuaConvert
     {
-        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Script, DynValue> sIndexers =
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Script, DynValue> sHelpers =
             new System.Runtime.CompilerServices.ConditionalWeakTable<Script, DynValue>();
 
         // Helpers written in Lua, made once per VM: get/set are Lua's own t[k] and t[k] = v (metamethods honoured);
         // class(statics) is what CS.<Type> gives: its static members, and calling it constructs an instance, as in XLua.
-        public static DynValue Index(Script script)
+        public static DynValue Helpers(Script script)
         {
-            return sIndexers.GetValue(script, s => s.DoString(@"return {
+            return sHelpers.GetValue(script, s => s.DoString(@"return {
                 get = function(t, k) return t[k] end,
                 set = function(t, k, v) t[k] = v end,
                 class = function(statics)

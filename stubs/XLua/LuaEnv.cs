@@ -27,6 +27,7 @@ namespace XLua
         public LuaEnv()
         {
             mScript = new Script(CoreModules.Preset_Complete);
+            mScript.Options.DebugPrint = s => UnityEngine.Debug.Log("LUA: " + s);
             mScript.Globals["CS"] = NamespaceTable("");
         }
 
@@ -84,7 +85,7 @@ namespace XLua
                 descriptors.Add(UserData.RegisterType(t, InteropAccessMode.Default, null));
             }
             DynValue statics = UserData.CreateStatic(new CompositeUserDataDescriptor(descriptors, type));
-            return LuaConvert.Index(mScript).Table.Get("class").Function.Call(statics);
+            return LuaConvert.Helpers(mScript).Table.Get("class").Function.Call(statics);
         }
 
         private static Type FindType(string fullName)

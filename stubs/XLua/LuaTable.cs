@@ -16,13 +16,13 @@ namespace XLua
         public void Set<TKey, TValue>(TKey key, TValue value)
         {
             Script script = table.OwnerScript;
-            LuaConvert.Index(script).Table.Get("set").Function.Call(table, LuaConvert.ToLua(script, key), LuaConvert.ToLua(script, value));
+            LuaConvert.Helpers(script).Table.Get("set").Function.Call(table, LuaConvert.ToLua(script, key), LuaConvert.ToLua(script, value));
         }
 
         // Follows a dotted path ("a.b.c") through nested tables (metatables' __index included); a function found is handed back as the delegate T.
         public T GetInPath<T>(string path)
         {
-            Closure get = LuaConvert.Index(table.OwnerScript).Table.Get("get").Function;
+            Closure get = LuaConvert.Helpers(table.OwnerScript).Table.Get("get").Function;
             DynValue v = DynValue.NewTable(table);
             foreach (string part in path.Split('.'))
             {

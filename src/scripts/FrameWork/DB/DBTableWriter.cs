@@ -23,7 +23,7 @@ public class DBTableWriter<T> where T : ConfigRow, new()
 
     public void BinaryWrite(string name)
     {
-        FileStream fs = new FileStream(this.GetConfigStream() + name + ".bytes", FileMode.OpenOrCreate);
+        FileStream fs = new FileStream(this.GetConfigStream() + name + ".bytes", FileMode.Create);
 
         if (fs != null)
         {
@@ -57,7 +57,7 @@ public class DBTableWriter<T> where T : ConfigRow, new()
 
     protected void BinaryWriteIndex(string name, List<int> offsetList)
     {
-        FileStream fs = new FileStream((this.GetConfigStream() + name + ".index.bytes").ToLower(), FileMode.OpenOrCreate);
+        FileStream fs = new FileStream(this.GetConfigStream() + (name + ".index.bytes").ToLower(), FileMode.Create);
         if (fs != null)
         {
             BinaryWriter bw = new BinaryWriter(fs);
@@ -78,8 +78,8 @@ public class DBTableWriter<T> where T : ConfigRow, new()
 
     protected void BinaryWriteColumn(string name, string columnName)
     {
-        string assetName = $"{GetConfigStream()}{name}.column.{columnName}.bytes";
-        FileStream fs = new FileStream(assetName.ToLower(), FileMode.OpenOrCreate);
+        string assetName = $"{name}.column.{columnName}.bytes";
+        FileStream fs = new FileStream(GetConfigStream() + assetName.ToLower(), FileMode.Create);
         if (fs != null)
         {
             BinaryWriter bw = new BinaryWriter(fs);
@@ -117,8 +117,8 @@ public class DBTableWriter<T> where T : ConfigRow, new()
 
     protected void BinaryWriteColumnKeyID(string name)
     {
-        var assetName = string.Format("{0}{1}.column.id.bytes", GetConfigStream(), name);
-        FileStream fs = new FileStream(assetName.ToLower(), FileMode.OpenOrCreate);
+        var assetName = string.Format("{0}.column.id.bytes", name);
+        FileStream fs = new FileStream(GetConfigStream() + assetName.ToLower(), FileMode.Create);
         if (fs != null)
         {
             BinaryWriter bw = new BinaryWriter(fs);
