@@ -11,11 +11,17 @@ namespace GameServer
 
         public static void Main(string[] args)
         {
+            Start();
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        // Starts every server of the stand-in (tests call this in-process).
+        public static void Start()
+        {
             string cdnRoot = Path.Combine(AppContext.BaseDirectory, "cdn");
             CdnServer cdn = new CdnServer(cdnRoot, CdnPort);
             cdn.Start();
             Console.WriteLine("[server] cdn on http://127.0.0.1:" + CdnPort + "/ from " + cdnRoot);
-            Thread.Sleep(Timeout.Infinite);
         }
     }
 }

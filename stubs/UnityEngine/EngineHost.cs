@@ -174,20 +174,11 @@ namespace UnityEngine
         internal static void OnTreeCreated(GameObject root)
         {
             var list = new List<MonoBehaviour>();
-            Collect(root.transform, list);
+            CollectBehaviours(root.transform, false, list);
             behaviours.AddRange(list);
             foreach (MonoBehaviour mb in list)
                 if (!mb.mDestroyed && mb.gameObject.isLive)
                     Activate(mb);
-        }
-
-        static void Collect(Transform t, List<MonoBehaviour> list)
-        {
-            foreach (Component c in t.gameObject.mComponents)
-                if (c is MonoBehaviour mb)
-                    list.Add(mb);
-            foreach (Transform child in t.mChildren)
-                Collect(child, list);
         }
 
         static void Activate(MonoBehaviour mb)
@@ -221,7 +212,7 @@ namespace UnityEngine
         internal static void OnLiveChanged(GameObject go, bool live)
         {
             var list = new List<MonoBehaviour>();
-            CollectLive(go.transform, list);
+            CollectBehaviours(go.transform, true, list);
             foreach (MonoBehaviour mb in list)
             {
                 if (mb.mDestroyed)
@@ -239,15 +230,15 @@ namespace UnityEngine
             }
         }
 
-        // Behaviours of the object and of the descendants whose own activeSelf is set.
-        static void CollectLive(Transform t, List<MonoBehaviour> list)
+        // Behaviours of the object and its descendants (with activeOnly, only through descendants whose own activeSelf is set).
+        static void CollectBehaviours(Transform t, bool activeOnly, List<MonoBehaviour> list)
         {
-            foreach (Component c in t.gameObject.mComponents.ToArray())
+            foreach (Component c in t.gameObject.mComponents)
                 if (c is MonoBehaviour mb)
                     list.Add(mb);
-            foreach (Transform child in t.mChildren.ToArray())
-                if (child.gameObject.mActiveSelf)
-                    CollectLive(child, list);
+            foreach (Transform child in t.mChildren)
+                if (!activeOnly || child.gameObject.mActiveSelf)
+                    CollectBehaviours(child, activeOnly, list);
         }
 
         static bool Ready(MonoBehaviour mb)
@@ -320,7 +311,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 var list = new List<MonoBehaviour>();
-                CollectLive(go.transform, list);
+                CollectBehaviours(go.transform, true, list);
                 if (go.isLive)
                     foreach (MonoBehaviour mb in list)
                         DisableBehaviour(mb);

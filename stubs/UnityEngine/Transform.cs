@@ -27,10 +27,10 @@ namespace UnityEngine
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p == mParent)
+            if (ReferenceEquals(p, mParent))
                 return;
-            for (Transform t = p; t != null; t = t.mParent)
-                if (t == this)
+            for (Transform t = p; !ReferenceEquals(t, null); t = t.mParent)
+                if (ReferenceEquals(t, this))
                     return; // cannot become its own descendant
             Vector3 pos = position;
             Quaternion rot = rotation;
@@ -150,7 +150,7 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get
             {

@@ -39,6 +39,7 @@ namespace Game.Tests
             string persistent = Path.Combine(Path.GetTempPath(), "yxlr-tests-" + Environment.ProcessId);
             EngineHost.Setup(Path.Combine(ProjectRoot, "src", "Assets"), persistent, RuntimePlatform.WindowsPlayer);
             Player.RegisterScenes();
+            GameServer.Program.Start();
         }
 
         // Loads a scene as the player's first scene and runs frames until the condition holds (or fails the test).
