@@ -55,16 +55,16 @@ public class NetBattleCopymap
     {
         if (msg.data.team_member_list.Count > 1)
         {
-            UIWindow wnd = await SingletonObject<UI>.Get().ShowWindowAsync(EWindow.UIMultiPlayerWaitingQueueWindow);
+            UIMultiPlayerWaitingQueueWindow wnd = await SingletonObject<UI>.Get().ShowWindowAsync<UIMultiPlayerWaitingQueueWindow>();
             if (wnd != null)
             {
-                wnd.CallFunc("Clear");
+                wnd.Clear();
                 foreach (var member in msg.data.team_member_list)
                 {
-                    wnd.CallFunc("AddPlayer", member.user_id, member.nick_name, member.avatar_id);
+                    wnd.AddPlayer(member.user_id, member.nick_name, member.avatar_id);
                 }
-                wnd.CallFunc("SetMapLevel", msg.data.map_level_id);
-                wnd.CallFunc("Countdown");
+                wnd.SetMapLevel(msg.data.map_level_id);
+                wnd.Countdown();
             }
             else
             {

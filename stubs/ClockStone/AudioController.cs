@@ -1,5 +1,5 @@
-// Stand-in for ClockStone Audio Toolkit's AudioController, AudioCategory and AudioObject: a device that keeps the categories,
-// their volumes, the sound played last and the music playing now; it sounds nothing.
+// Stand-in for ClockStone Audio Toolkit's AudioController, AudioCategory and AudioObject: a device that keeps the categories
+// (their audio IDs, volumes and mixer groups, set in the prefab file), the sound played last and the music playing now; it sounds nothing.
 using UnityEngine;
 using UnityEngine.Audio;
 
@@ -9,6 +9,8 @@ namespace ClockStone
     {
         public string Name = "";
         public float Volume = 1f;
+        // The audio IDs this category plays.
+        public string[] audioIDs = new string[0];
         public AudioMixerGroup audioMixerGroup;
 
         public AudioMixerGroup GetAudioMixerGroup()
@@ -18,19 +20,23 @@ namespace ClockStone
     }
 }
 
-// One sound or music being played: what was asked for, where, and at what volume.
+// One sound or music being played: what was asked for, in which category, where; its volume follows its category's.
 public class AudioObject
 {
     public string audioID;
     public ClockStone.AudioCategory category;
-    public float volume = 1f;
+    public float playVolume = 1f;
     public Vector3 position;
     public Transform parent;
+
+    public float volume
+    {
+        get { return playVolume * (category != null ? category.Volume : 1f); }
+    }
 }
 
 public class AudioController : ClockStone.SingletonMonoBehaviour<AudioController>
 {
-    // Set on the prefab in the editor. Which category an audio ID belongs to is prefab data not present here, so AudioObject.category stays null.
     public ClockStone.AudioCategory[] AudioCategories = new ClockStone.AudioCategory[0];
 
     private AudioObject mCurrentMusic;
@@ -43,28 +49,55 @@ public class AudioController : ClockStone.SingletonMonoBehaviour<AudioController
 
     public static AudioObject Play(string audioID, Vector3 worldPosition, Transform parentObj)
     {
-        if (!DoesInstanceExist())
+        AudioObject sound = Instance != null ? Instance.NewAudio(audioID, 1f) : null;
+        if (sound != null)
         {
-            return null;
+            sound.position = worldPosition;
+            sound.parent = parentObj;
+            Instance.mLastSound = sound;
+            Debug.Log("AudioController: play " + Describe(sound));
         }
-        var sound = new AudioObject { audioID = audioID, position = worldPosition, parent = parentObj };
-        Instance.mLastSound = sound;
         return sound;
     }
 
+    // The music playing before stops; an unknown ID leaves it playing.
     public static AudioObject PlayMusic(string audioID, float volume, float delay, float startTime)
     {
-        if (!DoesInstanceExist())
+        AudioObject music = Instance != null ? Instance.NewAudio(audioID, volume) : null;
+        if (music != null)
         {
-            return null;
+            Instance.mCurrentMusic = music;
+            Debug.Log("AudioController: music " + Describe(music));
         }
-        var music = new AudioObject { audioID = audioID, volume = volume };
-        Instance.mCurrentMusic = music;
         return music;
     }
 
     public static AudioObject GetCurrentMusic()
     {
-        return DoesInstanceExist() ? Instance.mCurrentMusic : null;
+        return Instance != null ? Instance.mCurrentMusic : null;
+    }
+
+    // The sound played last (not music).
+    public static AudioObject GetLastSound()
+    {
+        return Instance != null ? Instance.mLastSound : null;
+    }
+
+    private AudioObject NewAudio(string audioID, float volume)
+    {
+        foreach (ClockStone.AudioCategory category in AudioCategories)
+        {
+            if (System.Array.IndexOf(category.audioIDs, audioID) >= 0)
+            {
+                return new AudioObject { audioID = audioID, category = category, playVolume = volume };
+            }
+        }
+        Debug.Log("AudioController: no audio ID '" + audioID + "' in any category");
+        return null;
+    }
+
+    private static string Describe(AudioObject audio)
+    {
+        return audio.audioID + " (" + audio.category.Name + ", volume " + audio.volume.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + ")";
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
@@ -12,6 +13,8 @@ public class EventDelegate
     public object[] parameters;
 
     readonly Callback mCallback;
+
+    EventDelegate() { }   // for Instantiate's copy of a prefab's handlers
 
     public EventDelegate(Callback call) { mCallback = call; }
 

@@ -1,6 +1,7 @@
 // Stand-in for StarkMini.ResLoader (ByteDance SDK's Addressables loader). Keys are "<stream>/<asset>" in lower case, served from
-// Application.dataPath + "/FrameWork/ResourcesAsset": a text file there (.txt/.bytes/.lua ...) is a TextAsset; a prefab, texture, font,
-// material or audio clip is a blank placeholder named as the asset (a prefab carries the game's MonoBehaviour of that name, if any).
+// Application.dataPath + "/FrameWork/ResourcesAsset": a text file there (.txt/.bytes/.lua ...) is a TextAsset; a .prefab file is read by PrefabReader;
+// a texture, font, material, audio clip or mixer group is a blank placeholder named as the asset, and so is a prefab the project does not hold
+// (it carries the game's MonoBehaviour of that name, if any).
 // A key that is a folder (a label such as "lua" or "login") gives every asset under it. Loads finish at once, except scenes.
 using System;
 using System.Collections.Generic;
@@ -22,7 +23,7 @@ namespace StarkMini
         private static readonly Dictionary<string, Object> sLoaded = new Dictionary<string, Object>();
         private static Dictionary<string, Type> sBehaviours;
 
-        private static string Root
+        internal static string Root
         {
             get { return Path.Combine(Application.dataPath, "FrameWork", "ResourcesAsset"); }
         }
@@ -73,6 +74,7 @@ namespace StarkMini
                     break;
                 }
             }
+            bool blank = asset == null;
             if (asset == null)
             {
                 asset = Placeholder(typeof(T), key.Substring(key.LastIndexOf('/') + 1), IsWindowKey(key)) as T;
@@ -80,6 +82,10 @@ namespace StarkMini
             if (asset != null)
             {
                 sLoaded[cacheKey] = asset;
+            }
+            if (asset is GameObject)
+            {
+                Debug.Log("[starkmini] prefab " + key + (blank ? " (blank)" : ""));
             }
             return asset;
         }
@@ -187,7 +193,7 @@ namespace StarkMini
                     texture.LoadImage(File.ReadAllBytes(file));
                     texture.name = assetName;
                     return texture;
-                case ".prefab": return Placeholder(typeof(GameObject), assetName);
+                case ".prefab": return PrefabReader.Read(file);
                 case ".mat": return Placeholder(typeof(Material), assetName);
                 case ".ttf":
                 case ".otf":
@@ -228,6 +234,10 @@ namespace StarkMini
             else if (type == typeof(AudioClip))
             {
                 asset = new AudioClip();
+            }
+            else if (type == typeof(UnityEngine.Audio.AudioMixerGroup))
+            {
+                asset = new UnityEngine.Audio.AudioMixerGroup { audioMixer = new UnityEngine.Audio.AudioMixer { name = name } };
             }
             else
             {

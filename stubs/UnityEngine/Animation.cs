@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's animation: Animator (a plain state model: current state, parameters, speed, cross-fades), AnimatorStateInfo, StateMachineBehaviour, controllers, and the legacy Animation with its clips. Nothing moves.
+// Stand-in for UnityEngine's animation: Animator (a plain state model: states with their StateMachineBehaviours, bool-driven transitions, cross-fades, speed), AnimatorStateInfo, StateMachineBehaviour, controllers, and the legacy Animation with its clips. Nothing moves.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -89,16 +89,36 @@ namespace UnityEngine
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
-    public class Animator : Behaviour
+    // One state of the controller asset, as a model prefab writes it: its name and its behaviours, each "Type field=value ...".
+    [System.Serializable]
+    public class AnimatorControllerState
+    {
+        public string name;
+        public string[] behaviours;
+    }
+
+    // A MonoBehaviour here so that the frame loop's Update runs its states.
+    // The controller: the states written on the component (the first is the entry state), or, with none written, any state the
+    // code plays. Transitions, as the game's controllers are driven: a bool parameter that is true and names a state leads into
+    // it (from any state); a state whose bool is not set ends after its clip and leads back to the entry state; the entry state loops.
+    public class Animator : MonoBehaviour
     {
         const float StateLength = 1f;   // no clips here: each state lasts one second at speed 1
 
-        readonly Dictionary<string, object> mParams = new Dictionary<string, object>();
-        internal readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+        class State
+        {
+            public string name;
+            public readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+        }
 
-        string mState = "";
-        float mStateStart;
-        float mTransitionEnd = -1f;
+        readonly Dictionary<string, object> mParams = new Dictionary<string, object>();
+        List<State> mStates;
+        State mState;
+        float mStateTime;
+        float mTransitionLeft;
+
+        [SerializeField]
+        AnimatorControllerState[] states = new AnimatorControllerState[0];
 
         public float speed = 1f;
         public RuntimeAnimatorController runtimeAnimatorController;
@@ -109,10 +129,13 @@ namespace UnityEngine
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour
         {
             List<T> found = new List<T>();
-            foreach (StateMachineBehaviour b in behaviours)
+            foreach (State s in States())
             {
-                if (b is T)
-                    found.Add((T)b);
+                foreach (StateMachineBehaviour b in s.behaviours)
+                {
+                    if (b is T)
+                        found.Add((T)b);
+                }
             }
             return found.ToArray();
         }
@@ -135,24 +158,131 @@ namespace UnityEngine
 
         public bool IsInTransition(int layerIndex)
         {
-            return Time.time < mTransitionEnd;
+            return mTransitionLeft > 0f;
+        }
+
+        void Update()
+        {
+            List<State> all = States();
+            if (mState == null)
+            {
+                if (all.Count == 0)
+                    return;
+                Enter(all[0], 0f);
+            }
+            float dt = Time.deltaTime * speed;
+            mStateTime += dt;
+            mTransitionLeft -= dt;
+
+            // a true bool leads into its state; the current one stays while its bool holds
+            if (!IsTrue(mState.name))
+            {
+                foreach (State s in all)
+                {
+                    if (s != mState && IsTrue(s.name))
+                    {
+                        ChangeState(s.name, 0.1f);
+                        return;
+                    }
+                }
+                if (mState != all[0] && mStateTime >= StateLength)
+                {
+                    ChangeState(all[0].name, 0.1f);
+                    return;
+                }
+            }
+            foreach (StateMachineBehaviour b in mState.behaviours.ToArray())
+                b.OnStateUpdate(this, StateInfo(), 0);
+        }
+
+        bool IsTrue(string param)
+        {
+            object v;
+            return mParams.TryGetValue(param, out v) && v is bool && (bool)v;
         }
 
         AnimatorStateInfo StateInfo()
         {
-            float normalized = (Time.time - mStateStart) * speed / StateLength;
-            return new AnimatorStateInfo(normalized, StateLength, speed);
+            return new AnimatorStateInfo(mStateTime / StateLength, StateLength, speed);
         }
 
         void ChangeState(string stateName, float transitionSeconds)
         {
-            foreach (StateMachineBehaviour b in behaviours.ToArray())
-                b.OnStateExit(this, StateInfo(), 0);
-            mState = stateName;
-            mStateStart = Time.time;
-            mTransitionEnd = transitionSeconds > 0f ? Time.time + transitionSeconds : -1f;
-            foreach (StateMachineBehaviour b in behaviours.ToArray())
+            State next = States().Find(s => s.name == stateName);
+            if (next == null)
+            {
+                next = new State { name = stateName };
+                if (states.Length == 0)
+                    mStates.Add(next);   // no controller written: the states are those played
+            }
+            if (mState != null)
+            {
+                foreach (StateMachineBehaviour b in mState.behaviours.ToArray())
+                    b.OnStateExit(this, StateInfo(), 0);
+            }
+            Enter(next, transitionSeconds);
+        }
+
+        void Enter(State next, float transitionSeconds)
+        {
+            mState = next;
+            mStateTime = 0f;
+            mTransitionLeft = transitionSeconds;
+            foreach (StateMachineBehaviour b in next.behaviours.ToArray())
                 b.OnStateEnter(this, StateInfo(), 0);
+        }
+
+        // The written states, their behaviours made once.
+        List<State> States()
+        {
+            if (mStates != null)
+                return mStates;
+            mStates = new List<State>();
+            foreach (AnimatorControllerState cs in states)
+            {
+                State s = new State { name = cs.name };
+                foreach (string text in cs.behaviours ?? new string[0])
+                {
+                    StateMachineBehaviour b = NewBehaviour(text);
+                    if (b != null)
+                        s.behaviours.Add(b);
+                }
+                mStates.Add(s);
+            }
+            return mStates;
+        }
+
+        // "Type field=value ...": a behaviour of the game's type, its fields set (numbers, bools, enums by name, strings).
+        static StateMachineBehaviour NewBehaviour(string text)
+        {
+            string[] parts = text.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+            System.Type type = null;
+            foreach (System.Reflection.Assembly a in System.AppDomain.CurrentDomain.GetAssemblies())
+            {
+                System.Type t = a.GetType(parts[0], false);
+                if (t != null && typeof(StateMachineBehaviour).IsAssignableFrom(t) && !t.IsAbstract)
+                    type = t;
+            }
+            if (type == null)
+            {
+                Debug.LogError("Animator: no state behaviour " + parts[0]);
+                return null;
+            }
+            StateMachineBehaviour b = (StateMachineBehaviour)System.Activator.CreateInstance(type);
+            for (int i = 1; i < parts.Length; i++)
+            {
+                int eq = parts[i].IndexOf('=');
+                System.Reflection.FieldInfo f = eq > 0 ? type.GetField(parts[i].Substring(0, eq)) : null;
+                if (f == null)
+                {
+                    Debug.LogError("Animator: " + parts[0] + " has no field " + parts[i]);
+                    continue;
+                }
+                string v = parts[i].Substring(eq + 1);
+                f.SetValue(b, f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, v)
+                    : System.Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return b;
         }
     }
 }

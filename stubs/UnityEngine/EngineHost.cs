@@ -67,6 +67,7 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in behaviours.ToArray())
                     if (mb.mStarted && Ready(mb))
                         Send(mb, "FixedUpdate");
+                Physics.Simulate();
                 Time.inFixedStep = false;
             }
             if (steps == 10)
@@ -81,6 +82,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (mb.mStarted && Ready(mb))
                     Send(mb, "LateUpdate");
+            Camera.RenderAll();
             Coroutines.Run(true);
             RunDestroyQueue();
             Input.EndFrame();
@@ -156,6 +158,24 @@ namespace UnityEngine
                 create();
             else
                 Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been registered.");
+            LogRoots(name);
+        }
+
+        // One line a scene load: the live root objects (those kept across loads included) and their behaviours.
+        static void LogRoots(string scene)
+        {
+            var roots = new List<string>();
+            foreach (GameObject go in allObjects)
+            {
+                if (go.mDestroyed || go.mIsAsset || go.transform.parent != null)
+                    continue;
+                var names = new List<string>();
+                foreach (Component c in go.mComponents)
+                    if (c is MonoBehaviour && !c.mDestroyed)
+                        names.Add(c.GetType().Name);
+                roots.Add(go.name + " (" + string.Join(", ", names) + ")");
+            }
+            Debug.Log("[engine] scene " + scene + " loaded: " + string.Join("; ", roots));
         }
 
         // ---- lifecycle ----

@@ -81,6 +81,8 @@ namespace UnityEngine
             if (type == typeof(Transform))
                 return transform;
             var c = (Component)Activator.CreateInstance(type, true);
+            if (c is MonoBehaviour)
+                InitSerializedFields(c, type, 0);
             c.gameObject = this;
             mComponents.Add(c);
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))

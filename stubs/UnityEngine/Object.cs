@@ -77,6 +77,8 @@ namespace UnityEngine
                 if (c is Transform)
                     continue;
                 var copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                if (copy is MonoBehaviour)
+                    InitSerializedFields(copy, copy.GetType(), 0);
                 copy.gameObject = go;
                 copy.name = c.name;
                 if (c is Behaviour b)
@@ -155,6 +157,35 @@ namespace UnityEngine
             catch (MissingMethodException) { return v; }
             CopyFields(v, copy, t, map);
             return copy;
+        }
+
+        // Unity's serializer never leaves a serialized field of a script null: arrays and lists start empty, strings "",
+        // the game's [Serializable] classes get an instance. Object references stay null.
+        internal static void InitSerializedFields(object o, Type type, int depth)
+        {
+            if (depth > 7)
+                return;
+            for (Type t = type; t != null && t != typeof(object) && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))
+                        || !Copyable(f.FieldType) || f.GetValue(o) != null)
+                        continue;
+                    Type ft = f.FieldType;
+                    if (ft == typeof(string))
+                        f.SetValue(o, "");
+                    else if (ft.IsArray)
+                        f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsClass && !ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    {
+                        object v = Activator.CreateInstance(ft, true);
+                        f.SetValue(o, v);
+                        if (!(v is IList))
+                            InitSerializedFields(v, ft, depth + 1);
+                    }
+                }
+            }
         }
 
         // ---- Destroy ----

@@ -1,5 +1,7 @@
-// Stand-in for UnityEngine's Camera (with plain perspective math from its transform, field of view and the screen), Graphics, Gizmos and GUI: devices that keep state and draw nothing.
+// Stand-in for UnityEngine's Camera (with plain perspective math from its transform, field of view and the screen; image effects run once a frame), Graphics, Gizmos and GUI: devices that keep state and draw nothing.
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -140,6 +142,45 @@ namespace UnityEngine
         float PixelY() { return targetTexture != null ? 0f : rect.y * Screen.height; }
 
         static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+
+        // Once a frame, after LateUpdate: each live camera (lowest depth first) "renders" into a temporary texture, then hands it
+        // through OnRenderImage(source, destination) of the enabled behaviours on its object, in order; the last writes to the
+        // camera's target texture (null: the screen).
+        internal static void RenderAll()
+        {
+            var cameras = new List<Camera>();
+            foreach (Object o in EngineHost.FindLive(typeof(Camera)))
+            {
+                Camera cam = (Camera)o;
+                if (cam.isActiveAndEnabled)
+                    cameras.Add(cam);
+            }
+            cameras.Sort((a, b) => a.depth.CompareTo(b.depth));
+            foreach (Camera cam in cameras)
+                cam.RunImageEffects();
+        }
+
+        void RunImageEffects()
+        {
+            var effects = new List<(MonoBehaviour, MethodInfo)>();
+            foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
+            {
+                MethodInfo m = EngineHost.FindMessage(mb.GetType(), "OnRenderImage", 2);
+                if (m != null && mb.isActiveAndEnabled)
+                    effects.Add((mb, m));
+            }
+            if (effects.Count == 0)
+                return;
+            int w = Math.Max(1, pixelWidth), h = Math.Max(1, pixelHeight);
+            RenderTexture source = RenderTexture.GetTemporary(w, h, 24);
+            for (int i = 0; i < effects.Count; i++)
+            {
+                RenderTexture dest = i == effects.Count - 1 ? targetTexture : RenderTexture.GetTemporary(w, h, 24);
+                EngineHost.Call(effects[i].Item1, effects[i].Item2, new object[] { source, dest });
+                RenderTexture.ReleaseTemporary(source);
+                source = dest;
+            }
+        }
     }
 
     // Draws nothing; remembers the last blit so a run can see it.

@@ -35,6 +35,10 @@ namespace XLua
         public object[] DoString(string chunk, string chunkName = "chunk")
         {
             DynValue ret = mScript.DoString(chunk, null, chunkName);
+            if (chunkName != "chunk")
+            {
+                UnityEngine.Debug.Log("[xlua] ran " + chunkName);
+            }
             var values = new List<object>();
             if (ret.Type == DataType.Tuple)
             {

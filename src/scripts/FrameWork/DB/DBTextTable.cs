@@ -14,7 +14,6 @@ public class DBTextTable<T> : DBTable<T> where T: ConfigRow, new()
         if (asset != null)
         {
             this.LoadContent(tableName, asset.text);
-            this.LoadColumnList(tableName);
         }
         else
         {
@@ -29,6 +28,7 @@ public class DBTextTable<T> : DBTable<T> where T: ConfigRow, new()
         {
             this.mValues = new T[this.mCSV.GetRowNum()];
         }
+        this.LoadColumnList(tableName);
     }
 
     protected override void LoadColumn(string tableName, string columnName)

@@ -50,7 +50,7 @@ public class CSV
             if (mHeadNames[i] == name)
                 return i;
         }
-        return 0;
+        return -1;
     }
 
     public int GetRowNum()

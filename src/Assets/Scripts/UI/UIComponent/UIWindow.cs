@@ -267,6 +267,7 @@ public class UIWindow : LuaBehaviour
         if (mSortWidgets && autoSortWidgets)
         {
             mSortWidgets = false;
+            _SortWidgets();
         }
     }
 

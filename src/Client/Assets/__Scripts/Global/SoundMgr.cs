@@ -165,6 +165,8 @@ public class SoundMgr : SingletonObject<SoundMgr>
         if (task.Result != null)
         {
             Debug.Log("AudioController:LoadFinished");
+            SetVolume(false, mSoundVolume);
+            SetVolume(true, mMusicVolume);
         }
     }
 

@@ -34,6 +34,11 @@ public class ResourceStream : BaseStream
         return Resources.Load<Font>(ToFullPath(assetBundleName, assetName));
     }
 
+    public override T GetAsset<T>(string assetBundleName, string assetName)
+    {
+        return Resources.Load<T>(ToFullPath(assetBundleName, assetName));
+    }
+
     public override void LoadLuaScripts(List<TextAsset> luaList)
     {
         var luas = Resources.LoadAll<TextAsset>("Lua");

@@ -10,6 +10,7 @@ public class StreamMgr : SingletonObject<StreamMgr>
         base.Awake();
 
         mStreams.Add(new AssetBundleStream());
+        mStreams.Add(new ResourceStream());
     }
 
     protected override void OnDestroy()

@@ -16,6 +16,8 @@ public class UIBattleFinalContentCommon : MonoBehaviour
     public void ClearBuff()
     {
         tableBuff.Clear();
+        mBuffList.Clear();
+        mItemList.Clear();
     }
 
     public void AddBuff(int id, int layer)

@@ -12,6 +12,7 @@ public class UIBattleFinalFailedWindow : UIWindow
 
     protected override void OnShowFinished()
     {
+        base.OnShowFinished();
         // 遮断场景内左上角俩图标的响应
         SingletonObject<UI>.Get().SetWindowsLayerAlpha(0.01f, EWindowLayer.Lowest);
         UIBattleSkillJoyStickWindow tempFind = SingletonObject<UI>.Get().FindWindow<UIBattleSkillJoyStickWindow>();
@@ -23,6 +24,7 @@ public class UIBattleFinalFailedWindow : UIWindow
 
     protected override void OnHideFinished()
     {
+        base.OnHideFinished();
         // 去除遮断场景内左上角的俩图标
         SingletonObject<UI>.Get().SetWindowsLayerAlpha(1, EWindowLayer.Lowest);
         UIBattleSkillJoyStickWindow tempFind = SingletonObject<UI>.Get().FindWindow<UIBattleSkillJoyStickWindow>();

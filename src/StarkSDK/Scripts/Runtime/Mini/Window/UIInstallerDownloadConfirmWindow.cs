@@ -31,6 +31,7 @@ public class UIInstallerDownloadConfirmWindow : UIWindow
 
 	protected override void Update()
 	{
+		base.Update();
 		if (mCurWebReq != null)
 		{
 			loadingSlider.value = mCurWebReq.downloadProgress;

@@ -36,7 +36,8 @@ namespace NetIOLayer
 
 		public void OnAsyncConnectSuccess()
 		{
-			EnterCopyMapToken token = SingletonObject<DataCenterEnterMapToken>.Get().GetEnterCopyMapToken();
+			DataCenterEnterMapToken dataCenter = SingletonObject<DataCenterEnterMapToken>.Get();
+			EnterCopyMapToken token = (dataCenter != null) ? dataCenter.GetEnterCopyMapToken() : null;
 			if (token != null)
 			{
 				CF_PVP_EnterCopyMap_Cmd cmd = new CF_PVP_EnterCopyMap_Cmd();

@@ -40,6 +40,7 @@ namespace NetIOLayer
 		private int mLastPingTick = 0;
 		private int mLastRtt = 0;
 		private int mCreateTick = Environment.TickCount;
+		private string mClientKey = ProtocolHelper.GenerateRandStr(16);	// 在主线程生成, 交换密钥时发给服务器
 
 		public ServerSocket(string name, string host, int port, bool heartBeat)
 		{
@@ -224,7 +225,7 @@ namespace NetIOLayer
 					this.mState = EState.Connected;
 				}
 				CS_ExchangeSecretKey_Cmd exchange = new CS_ExchangeSecretKey_Cmd();
-				exchange.data = ProtocolHelper.GenerateRandStr(16);
+				exchange.data = this.mClientKey;
 				this.Write(exchange);
 			}
 			catch (Exception e)
