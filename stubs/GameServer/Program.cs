@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: starts the CDN (and game servers) on loopback and runs until stopped.
+// Stand-in for the game's servers: starts the CDN, gate, world and fight servers on loopback and runs until stopped.
 using System;
 using System.IO;
 using System.Threading;
@@ -8,6 +8,11 @@ namespace GameServer
     public static class Program
     {
         public const int CdnPort = 9180;
+        public const int GatePort = 9100;       // the gate list's address (ConfigGateList/debug.txt)
+        public const int WorldPort = 9101;      // handed out in the login reply
+        public const int FightPort = 9102;      // handed out in the enter-copy-map token
+
+        static bool sStarted;
 
         public static void Main(string[] args)
         {
@@ -18,10 +23,19 @@ namespace GameServer
         // Starts every server of the stand-in (tests call this in-process).
         public static void Start()
         {
+            if (sStarted)
+            {
+                return;
+            }
+            sStarted = true;
             string cdnRoot = Path.Combine(AppContext.BaseDirectory, "cdn");
             CdnServer cdn = new CdnServer(cdnRoot, CdnPort);
             cdn.Start();
             Console.WriteLine("[server] cdn on http://127.0.0.1:" + CdnPort + "/ from " + cdnRoot);
+            GateServer.Start(GatePort);
+            WorldServer.Start(WorldPort);
+            FightServer.Start(FightPort);
+            Console.WriteLine("[server] gate on 127.0.0.1:" + GatePort + ", world on " + WorldPort + ", fight on " + FightPort);
         }
     }
 }
