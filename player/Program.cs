@@ -1,5 +1,7 @@
 // The Unity player's part: sets up the stand-in engine, creates each scene's root objects and runs the frames.
-// Input lines on standard input: "key <KeyCode> down|up", "mouse <button> down|up", "pos <x> <y>", "click <Root/Child/...>", "quit".
+// Options: --frames N, --scene <first scene> (default Installer), --export-config.
+// Input lines on standard input: "key <KeyCode> down|up", "mouse <button> down|up", "pos <x> <y>", "click <Root/Child/...>",
+// "type <Root/Child/...> <text>" (an input field's text), "quit".
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -15,11 +17,16 @@ public static class Player
     {
         int frames = -1;
         bool exportConfig = false;
+        string firstScene = "Installer";
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--frames" && i + 1 < args.Length)
             {
                 frames = int.Parse(args[++i]);
+            }
+            else if (args[i] == "--scene" && i + 1 < args.Length)
+            {
+                firstScene = args[++i];
             }
             else if (args[i] == "--export-config")
             {
@@ -43,7 +50,7 @@ public static class Player
         reader.IsBackground = true;
         reader.Start();
 
-        EngineHost.LoadFirstScene("Installer");
+        EngineHost.LoadFirstScene(firstScene);
         const float frameTime = 1f / 30f;
         Stopwatch clock = Stopwatch.StartNew();
         for (int n = 0; (frames < 0 || n < frames) && !EngineHost.quitRequested; n++)
@@ -91,6 +98,10 @@ public static class Player
 
     static void CreateLevel(LevelStartor.EDomain domain)
     {
+        if (domain == LevelStartor.EDomain.Debug)
+        {
+            new GameObject("DebugActor").AddComponent<DebugActor>();
+        }
         GameObject level = new GameObject("LevelStartor");
         level.SetActive(false);
         level.AddComponent<LevelStartor>().domain = domain;
@@ -152,6 +163,19 @@ public static class Player
                 else
                 {
                     Console.WriteLine("[player] no object at " + parts[1]);
+                }
+            }
+            else if (parts[0] == "type" && parts.Length >= 2)
+            {
+                GameObject target = EngineHost.FindByPath(parts[1]);
+                UIInput input = target != null ? target.GetComponent<UIInput>() : null;
+                if (input != null)
+                {
+                    input.value = parts.Length > 2 ? line.Substring(line.IndexOf(parts[1]) + parts[1].Length + 1) : "";
+                }
+                else
+                {
+                    Console.WriteLine("[player] no input at " + parts[1]);
                 }
             }
             else if (parts[0] == "quit")

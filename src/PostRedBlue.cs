@@ -6,7 +6,7 @@ public class PostRedBlue : MonoBehaviour
 	public Color colorRight;
 	private Material mMtrl;
 
-	void Start()
+	void Awake()
 	{
 		Shader s = Shader.Find("Custom/RedBlueRegion");
 		if (s != null)

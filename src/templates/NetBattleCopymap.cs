@@ -65,6 +65,7 @@ public class NetBattleCopymap
                 }
                 wnd.SetMapLevel(msg.data.map_level_id);
                 wnd.Countdown();
+                SingletonObject<NetObject>.Get().ConnectToFight();
             }
             else
             {

@@ -5,6 +5,7 @@ using UnityEngine.Audio;
 
 namespace ClockStone
 {
+    [System.Serializable]
     public class AudioCategory
     {
         public string Name = "";

@@ -277,6 +277,14 @@ namespace GameServer
                 reward.data.map_level_id = fight.MapLevelId;
                 reward.data.victory_flag = 1;
                 ToAll(fight, reward);
+                foreach (Session s in fight.Sessions)
+                {
+                    IntMap passed = GateServer.Find(s.UserId).PassedMaps;
+                    if (!passed.data.Any(kv => kv.key == fight.MapLevelId))
+                    {
+                        passed.data.Add(new IntKeyValuePair { key = fight.MapLevelId, value = 1 });
+                    }
+                }
             }
         }
 

@@ -574,7 +574,7 @@ namespace GameServer
                 {
                     p = NewPlayer(req.account_key, req.login_password ?? "");
                 }
-                p.Token = ProtocolHelper.GenerateRandStr(24);
+                p.Token = ProtocolHelper.GenerateRandStr(16);    // the auth token's longest (auth_token_max_len)
                 r.response_code = EResponseCode.Success;
                 r.auth_token = p.Token;
                 r.user_id = p.UserId;

@@ -156,7 +156,10 @@ namespace GameServer
                     return null;
                 }
             }
-            Console.WriteLine("[" + mServer + "] recv " + msg.GetType().Name);
+            if (msg.msg_id > 5)
+            {
+                Console.WriteLine("[" + mServer + "] recv " + msg.GetType().Name);
+            }
             return msg;
         }
 

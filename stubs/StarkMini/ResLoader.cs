@@ -116,7 +116,7 @@ namespace StarkMini
             return Task.FromResult(exists);
         }
 
-        // The scene is the key's last part; its case is taken from a file of that name under ResourcesAsset when there is one.
+        // The scene is the key's last part; its case is taken from a file of that name under ResourcesAsset when there is one, else from the scenes the player registered.
         public static AsyncOperationHandle<SceneInstance> LoadSceneAsync(string key)
         {
             key = key.ToLowerInvariant();
@@ -125,6 +125,10 @@ namespace StarkMini
             if (files.Count > 0)
             {
                 sceneName = Path.GetFileNameWithoutExtension(files[0]);
+            }
+            else
+            {
+                sceneName = EngineHost.SceneNames.FirstOrDefault(n => string.Equals(n, sceneName, StringComparison.OrdinalIgnoreCase)) ?? sceneName;
             }
             AsyncOperation loading = SceneManager.LoadSceneAsync(sceneName);
             var op = new AsyncOp<SceneInstance>(() => loading.progress);

@@ -89,18 +89,20 @@ namespace UnityEngine
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
-    // One state of the controller asset, as a model prefab writes it: its name and its behaviours, each "Type field=value ...".
+    // One state of the controller asset, as a model prefab writes it: its name, its behaviours (each "Type field=value ..."),
+    // and whether its clip loops (a state that does not loop leaves for the entry state when its clip ends).
     [System.Serializable]
     public class AnimatorControllerState
     {
         public string name;
         public string[] behaviours;
+        public bool loop;
     }
 
     // A MonoBehaviour here so that the frame loop's Update runs its states.
     // The controller: the states written on the component (the first is the entry state), or, with none written, any state the
-    // code plays. Transitions, as the game's controllers are driven: a bool parameter that is true and names a state leads into
-    // it (from any state); a state whose bool is not set ends after its clip and leads back to the entry state; the entry state loops.
+    // code plays. Transitions: a bool parameter that is true and names another state leads into it (from any state whose own
+    // bool is not true); a state that does not loop goes back to the entry state when its clip ends.
     public class Animator : MonoBehaviour
     {
         const float StateLength = 1f;   // no clips here: each state lasts one second at speed 1
@@ -108,6 +110,7 @@ namespace UnityEngine
         class State
         {
             public string name;
+            public bool loop;
             public readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
         }
 
@@ -174,7 +177,6 @@ namespace UnityEngine
             mStateTime += dt;
             mTransitionLeft -= dt;
 
-            // a true bool leads into its state; the current one stays while its bool holds
             if (!IsTrue(mState.name))
             {
                 foreach (State s in all)
@@ -185,11 +187,11 @@ namespace UnityEngine
                         return;
                     }
                 }
-                if (mState != all[0] && mStateTime >= StateLength)
-                {
-                    ChangeState(all[0].name, 0.1f);
-                    return;
-                }
+            }
+            if (!mState.loop && mState != all[0] && mStateTime >= StateLength)
+            {
+                ChangeState(all[0].name, 0.1f);
+                return;
             }
             foreach (StateMachineBehaviour b in mState.behaviours.ToArray())
                 b.OnStateUpdate(this, StateInfo(), 0);
@@ -240,7 +242,7 @@ namespace UnityEngine
             mStates = new List<State>();
             foreach (AnimatorControllerState cs in states)
             {
-                State s = new State { name = cs.name };
+                State s = new State { name = cs.name, loop = cs.loop };
                 foreach (string text in cs.behaviours ?? new string[0])
                 {
                     StateMachineBehaviour b = NewBehaviour(text);

@@ -40,6 +40,8 @@ namespace UnityEngine
         // A scene is not a file: the player gives, per scene name, the code that creates its root objects.
         public static void RegisterScene(string name, Action createRoots) { sScenes[name] = createRoots; }
 
+        public static IEnumerable<string> SceneNames { get { return sScenes.Keys; } }
+
         public static void LoadFirstScene(string name) { DoLoadScene(name); }
 
         // One frame, in Unity's order.

@@ -20,6 +20,10 @@ namespace Game.Tests
             d.level = 1;
             d.self_camp = isSelf == 1 ? 1 : 2;
             d.enemy_camp.Add(isSelf == 1 ? 2 : 1);
+            for (int i = 1; i <= 3; i++)
+            {
+                d.skill_list.Add(new SkillInfo { skill_index = i, skill_level = 1 });
+            }
             return d;
         }
 
@@ -65,6 +69,322 @@ namespace Game.Tests
 
             Notice(new FC_PVP_DestroyActor_Msg { data = 2 });
             World.RunUntil(() => SingletonObject<ActorMgr>.Get().FindActor(2) == null, 200, "monster removed");
+        }
+
+        // What the client sent toward the fight server (no fight connection in these tests: each send is logged by name).
+        static List<string> WatchSent()
+        {
+            List<string> sent = new List<string>();
+            Application.logMessageReceived += (text, stack, type) =>
+            {
+                if (text.StartsWith("FightServerNotConnected,Msg,"))
+                {
+                    sent.Add(text.Substring(text.LastIndexOf('.') + 1));
+                }
+            };
+            return sent;
+        }
+
+        static void BattleWithSelfAndMonster(out Actor self, out Actor monster)
+        {
+            Battle();
+            self = Spawn(1, 1001, EActorType.Hero, 1);
+            monster = Spawn(2, 1001001, EActorType.Monster, 0, 300);
+        }
+
+        // Job 24 + 29: the player's skill enters its animator state, whose behaviour puts the skill in CD and sends its begin.
+        [Fact]
+        public void SelfSkillEntersCDAndSendsBegin()
+        {
+            List<string> sent = WatchSent();
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            monster.SetPos(self.GetPos() + new Vector3(0, 0, 3));
+            SingletonObject<ActorSelectionMgr>.Get().SetSelectecActor(monster);
+
+            self.SelfUseSkill(EActorSkill.Skill1);
+            World.RunUntil(() => self.IsSkillCooling((int)EActorSkill.Skill1), 60, "skill 1 in CD " + self.property.GetSkillCD(EActorSkill.Skill1) + " " + self.property.GetSkill(1)?.level);
+            Assert.Contains("CF_PVP_SyncSkillBegin_Cmd", sent);
+            Assert.Equal(EActorState.Skill1, self.nodeModel.curState.state);
+            World.RunUntil(() => self.nodeModel.curState.state == EActorState.Idle, 90, "back to idle");
+            Assert.Equal(EActorSkill.Null, self.curSkillType);
+        }
+
+        // Job 26 + 29: the monster's Skill0 model event loads its claw at 0.5 of the state; the claw hits the player
+        // (damage shown, hit sent); the server's HP notice lowers the HP.
+        [Fact]
+        public void MonsterClawHitsPlayerAndHPNoticeLowersIt()
+        {
+            List<string> sent = WatchSent();
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            monster.SetPos(self.GetPos() + new Vector3(0, 0, 1.5f));
+            monster.SetHitSender(self.GetGlobalID());
+            World.Frames(2);
+
+            monster.AttackTarget(self, EActorSkill.Skill0, self.GetPos());
+            World.Frames(10);
+            Assert.Empty(Object.FindObjectsOfType<Bullet>());   // not before its time (0.5 of the state)
+            World.RunUntil(() => sent.Contains("CF_PVP_SyncSkillHitTarget_Cmd"), 60, "hit sent");
+
+            Notice(new FC_PVP_ActorCurHP_Msg { data = new ActorCurHP { actor_id = 1, cur_hp = 70, pop_up = 1 } });
+            Assert.Equal(70, self.curHP.value);
+        }
+
+        static void AddBuff(int actorId, int buffId, int leftMs, int layer = 1)
+        {
+            Notice(new FC_PVP_AddBuffInst_Msg { data = new AddBuffInstMsg { raiser_actor_id = actorId, target_actor_id = actorId, buff_id = buffId, layer = layer, left_ms = leftMs, source_skill_index = 1 } });
+        }
+
+        // Job 28: a buff notice changes the stat by its table value, a removal undoes it; the shield absorbs hurt while it lasts.
+        [Fact]
+        public void BuffChangesStatAndUndoesItOnLeave()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            float def = self.property.GetDefence();
+
+            AddBuff(1, 5, 10000000);   // 坚韧: defence +20 %
+            Assert.Equal(0.2f, self.property.GetModifierScale(EActorProperty.Defence), 3);
+            Notice(new FC_PVP_RemoveBuffInst_Msg { data = new RemoveBuffInstCmd { actor_id = 1, buff_id = 5 } });
+            Assert.Equal(0f, self.property.GetModifierScale(EActorProperty.Defence), 3);
+            Assert.Equal(def, self.property.GetDefence());
+
+            AddBuff(1, 7, 4000);       // 护盾
+            Assert.True(self.property.absortHurt);
+            World.RunUntil(() => !self.property.absortHurt, 200, "shield timed out");
+        }
+
+        // Job 28: a buff that times out is removed while the buff list updates; the buff after it still counts down that frame.
+        [Fact]
+        public void BuffTimingOutDoesNotSkipTheNextBuff()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            AddBuff(1, 1, 1);          // 疾行, 1 ms left: gone at the next update
+            AddBuff(1, 6, 2000);       // 定身, 2 s
+            Buff stun = FindBuff(self, 6);
+            float before = stun.leftTime;
+            World.Frames(1);
+            Assert.Null(FindBuff(self, 1));
+            Assert.True(stun.leftTime < before, "the buff after the removed one was not updated");
+        }
+
+        static Buff FindBuff(Actor actor, int id)
+        {
+            var find = typeof(ActorCodeBuffList).GetMethod("FindBuff", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            return (Buff)find.Invoke(actor.nodeBuffList, new object[] { id });
+        }
+
+        // Job 22 + 23: a monster alerted to the player turns toward it (ActorCodeBattle ticked by the actor).
+        [Fact]
+        public void AlertedMonsterTurnsToItsTarget()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            monster.SetPos(self.GetPos() + new Vector3(5, 0, 0));
+            World.Frames(2);
+            Notice(new FC_PVP_AIStartAlertTarget_Cmd { data = new AIStartAlertTarget { self_actor_id = 2, target_actor_id = 1 } });
+            World.Frames(30);
+            Vector3 toSelf = (self.GetPos() - monster.GetPos()).normalized;
+            Assert.True(Vector3.Dot(monster.GetForwardDir().normalized, toSelf) > 0.9f, "monster faces " + monster.GetForwardDir());
+        }
+
+        // Job 30: the drop notice drops the items and the hit effects; the fly notice collects them to the owner.
+        [Fact]
+        public void DropsLandAndFlyToTheOwner()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            PVPGroundItemSummary summary = new PVPGroundItemSummary { drop_actor_id = 2, owner_actor_id = 1 };
+            summary.drop_summary.Add(new ItemUnit { item_id = 0, item_num = 2 });
+            Notice(new FC_PVP_NoticeGroundItemSummary_Msg { data = summary });
+            World.Frames(2);
+            int dropped = Object.FindObjectsOfType<SceneObjectDropItem>().Length;
+            Assert.True(dropped >= 2 + 4, "dropped " + dropped + ": two coins and 4-7 hit effects");
+
+            Notice(new FC_PVP_GroundItemFlyToActor_Cmd());
+            World.RunUntil(() => Object.FindObjectsOfType<SceneObjectDropItem>().Length == 0, 400, "drops collected");
+        }
+
+        // Job 32: with auto-fight on, the player's tree picks the nearest enemy and uses its carried skills, each once while in CD.
+        [Fact]
+        public void BehaviourTreeChoosesTargetAndSkillsHonouringCD()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            monster.SetPos(self.GetPos() + new Vector3(0, 0, 3));
+            World.RunUntil(() => self.autoFight != null, 30, "tree loaded");
+            SingletonObject<DataCenterBattle>.Get().autoFight.value = true;
+
+            int skill1Uses = 0;
+            EActorState prev = EActorState.Null;
+            for (int i = 0; i < 150; i++)
+            {
+                World.Frames(1);
+                EActorState cur = self.nodeModel.curState != null ? self.nodeModel.curState.state : EActorState.Null;
+                if (cur == EActorState.Skill1 && prev != EActorState.Skill1)
+                {
+                    skill1Uses++;
+                }
+                prev = cur;
+            }
+            Assert.Same(monster, SingletonObject<ActorSelectionMgr>.Get().GetSelectedActor());
+            Assert.True(self.IsSkillCooling((int)EActorSkill.Skill1));
+            Assert.Equal(1, skill1Uses);
+        }
+
+        static void MoveNotice(int actorId, Vector3 from, Vector3 to, float seconds)
+        {
+            Notice(new FC_PVP_SyncActorMove_Msg { data = new ActorMoveMsg { actor_id = actorId, begin_pos = Util.LocalToNet(from), end_pos = Util.LocalToNet(to), time_cost = Util.LocalToNet(seconds) } });
+        }
+
+        // Job 23 + 31: a server move notice queues a run command; the walking monster and the flying pet each reach the point.
+        [Fact]
+        public void QueuedMovesReachTheirPoint()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            Actor pet = Spawn(3, 2001001, EActorType.Pet, 0);
+            Assert.IsType<ActorNodeMotionFly>(pet.motion);
+            Vector3 to = new Vector3(4, 0, 4);
+            MoveNotice(2, monster.GetPos(), to, 1f);
+            MoveNotice(3, pet.GetPos(), to, 1f);
+            World.RunUntil(() => Vector3.Distance(monster.GetPos(), to) < 0.3f && Vector3.Distance(pet.GetPos(), to) < 0.3f, 120,
+                "both at the point: " + monster.GetPos() + " " + pet.GetPos());
+
+            // a speed buff speeds up the walker and the flyer alike
+            AddBuff(2, 1, 5000);
+            AddBuff(3, 1, 5000);
+            World.Frames(1);
+            Assert.Equal(monster.property.GetSpeed() * monster.property.speedScale, monster.motion.GetSpeed(), 3);
+            Assert.Equal(pet.property.GetSpeed() * pet.property.speedScale, pet.motion.GetSpeed(), 3);
+        }
+
+        // Job 35 + 36: the enter-copy-map notice loads the level's battle scene through the loading scene, with its building
+        // parts combined; the final reward notice (victory) then opens the success window and pauses the battle.
+        [Fact]
+        public void CopyMapEntersLevelAndFinalRewardOpensResult()
+        {
+            EnterLevel();
+            Assert.Equal(3, SingletonObject<DataCenterBattle>.Get().sceneProgressTotal);
+            Assert.Equal(1, SingletonObject<DataCenterBattle>.Get().sceneProgressCurIndex);
+            SceneBuilding[] walls = Object.FindObjectsOfType<SceneBuilding>();
+            Assert.Equal(2, walls.Length);
+            foreach (SceneBuilding wall in walls)
+            {
+                Assert.False(wall.transform.Find("Mesh").gameObject.activeSelf, "the wall's own mesh is replaced by the combined one");
+            }
+            Assert.NotNull(SingletonObject<SceneBuildingMgr>.Get().transform.Find("stone"));
+
+            Spawn(1, 1001, EActorType.Hero, 1);
+            Notice(new FC_PVP_FinalRewardUI_Msg { data = new PVPFinalRewardUI { map_level_id = 100, victory_flag = 1 } });
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleFinalSuccessWindow), 300, "success window");
+            Assert.True(SingletonObject<LevelStartor>.Get().isPaused.value);
+        }
+
+        // Job 25: the hit rolls come from the shared sequence (three numbers a hit: miss, crit, offset), and the damage from
+        // attack and the target's defence; a crit multiplies it by the crit effect.
+        [Fact]
+        public void DamageRollsComeFromTheSharedSequence()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            ConfigRandNumberSubGroup seq = SingletonObject<Config>.Get().rand_sequence.GetGroup(0);
+            int missBelow = (int)(1000 * self.property.GetDodgePercent());
+            int critBelow = (int)(1000 * monster.property.GetCriticalPercent());
+            Assert.True(missBelow > 0 && critBelow > 0, "monster 1001 has crit, the hero has dodge: " + missBelow + " " + critBelow);
+
+            int missAt = 0;
+            while (seq.GetNumber(missAt) % 1000 > missBelow) missAt++;
+            monster.SetRandGroup(0, missAt);
+            monster.randGroup.Calc(monster, self);
+            Assert.True(monster.randGroup.isMissing);
+            Assert.Equal(missAt, monster.randGroup.startIndex);
+            Assert.Equal(missAt + 3, monster.randGroup.curIndex);
+            Assert.Equal(seq.GetNumber(missAt + 2) % 10 - 5, monster.randGroup.damageOffset);
+
+            int critAt = 0;
+            while (seq.GetNumber(critAt) % 1000 <= missBelow || seq.GetNumber(critAt + 1) % 1000 > critBelow) critAt++;
+            monster.SetRandGroup(0, critAt);
+            monster.randGroup.Calc(monster, self);
+            Assert.False(monster.randGroup.isMissing);
+            Assert.True(monster.randGroup.isCritical);
+
+            float def = self.property.GetDefence();
+            float hit = monster.property.GetAtk() * (1 - def / (def + 1600 + self.property.level.value * 10));
+            Assert.Equal(hit, monster.property.GetHitDamage(self), 3);
+            Assert.Equal(hit * monster.property.GetCriticalEffect(), monster.property.GetCriticalDamage(self), 3);
+        }
+
+        // Job 30: the server's HP notice at 0 kills the monster: death state, collider off, then after its fade it is removed.
+        [Fact]
+        public void DeathFadesOutAndRemovesTheMonster()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            Notice(new FC_PVP_ActorCurHP_Msg { data = new ActorCurHP { actor_id = 2, cur_hp = 0, pop_up = 1 } });
+            Assert.True(monster.isDied);
+            World.RunUntil(() => monster.nodeModel.curState != null && monster.nodeModel.curState.state == EActorState.Death, 30, "death state");
+            Assert.False(monster.nodeModel.actorBound.enabled);
+            World.Frames(60);
+            Assert.NotNull(SingletonObject<ActorMgr>.Get().FindActor(2));   // still fading
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get().FindActor(2) == null, 120, "removed after the fade");
+            Assert.True(monster == null);
+        }
+
+        // Job 27: a loaded weapon of higher priority replaces the first; its shooter fires a burst of three bullets, one at a time.
+        [Fact]
+        public void LoadedWeaponFiresABurst()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            monster.SetPos(self.GetPos() + new Vector3(0, 0, 30));
+            World.RunUntil(() => self.nodeWeaponMgr.curWeapon != null, 10, "weapon 0");
+            self.AddWeapon("Weapon1", 1);
+            Assert.Equal("Weapon1", self.nodeWeaponMgr.curWeapon.name);
+            Assert.Same(self.nodeModel.GetSlot(EActorSlot.Weapon), self.nodeWeaponMgr.curWeapon.transform.parent);
+
+            HashSet<Bullet> fired = new HashSet<Bullet>();
+            self.AttackTarget(monster, EActorSkill.Skill0, monster.GetPos());   // its model event fires the weapon at 0.4
+            World.RunUntil(() => Object.FindObjectsOfType<Bullet>().Length > 0, 30, "first bullet");
+            fired.UnionWith(Object.FindObjectsOfType<Bullet>());
+            Assert.Single(fired);
+            for (int i = 0; i < 12; i++)
+            {
+                World.Frames(1);
+                fired.UnionWith(Object.FindObjectsOfType<Bullet>());
+            }
+            Assert.Equal(3, fired.Count);
+        }
+
+        // The fight server's enter notice for level 100, part 1: the loading scene, then the battle scene.
+        static void EnterLevel()
+        {
+            Battle();
+            Notice(new FC_PVP_EnterCopyMap_Msg { data = new EnterCopyMapToken { map_level_id = 100, map_scene_id = 1000001 } });
+            World.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "BattleLoading", 60, "loading scene");
+            World.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Battle"
+                && SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().FindWindow<UIBattleWindow>() != null, 600, "battle scene");
+        }
+
+        // Job 33: the camera follows the player at the configured offset, its look-at point kept inside the scene's camera region.
+        [Fact]
+        public void CameraFollowsThePlayerWithinItsRegion()
+        {
+            EnterLevel();
+            Actor self = Spawn(1, 1001, EActorType.Hero, 1);
+            CameraCtrl cam = SingletonObject<CameraCtrl>.Get();
+            Assert.Same(self, cam.followActor);
+            Vector3 offset = SingletonObject<Config>.Get().local_param.GetParamValue("CameraOffset", new Vector3(0, 12, 7.2f));
+
+            self.SetPos(new Vector3(3, 0, -2));
+            World.Frames(2);
+            Assert.True(Vector3.Distance(new Vector3(3, 0, -2) + offset, cam.transform.position) < 0.01f, "camera at " + cam.transform.position);
+
+            self.SetPos(new Vector3(60, 0, 0));   // far outside the 40 x 40 region: the look-at stops within its border band
+            World.Frames(2);
+            Assert.InRange(cam.nodeFollowPlayer.realLookAt.x, 20f, 21f);
         }
     }
 }

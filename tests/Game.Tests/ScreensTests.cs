@@ -2,27 +2,446 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using NetIOLayer;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
+    // Jobs 38-52: the window manager and the C# windows, driven as the player drives them (scenes, server messages, clicks).
     public class ScreensTests
     {
-        [Fact]
-        public void Explore()
+        static UI Ui { get { return SingletonObject<UI>.Get(); } }
+
+        static bool sHooked;
+        static void LoadScene(string name)
         {
-            var log = new System.Text.StringBuilder();
-            Application.logMessageReceived += (c, s, t) => log.AppendLine(t + ": " + c + (t == LogType.Exception ? "\n" + s : ""));
-            EngineHost.Setup(System.IO.Path.Combine(World.ProjectRoot, "src", "Assets"), "/tmp/scr/persist", RuntimePlatform.WindowsPlayer);
-            Player.RegisterScenes();
-            EngineHost.LoadFirstScene("Battle");
-            World.Frames(60);
-            var ui = SingletonObject<UI>.Get();
-            foreach (UIWindow w in ui.GetComponentsInChildren<UIWindow>(true))
-                log.AppendLine("WIN " + w.name + " " + w.GetType().Name + " vis=" + w.IsVisible());
-            log.AppendLine("self=" + SingletonObject<ActorMgr>.Get()?.selfActor);
-            System.IO.File.WriteAllText("/tmp/scr/explore.txt", log.ToString());
+            if (!sHooked) { sHooked = true; Application.logMessageReceived += (c, st, t) => System.IO.File.AppendAllText("/tmp/scr/testlog.txt", t + ": " + c + (t == LogType.Exception ? "\n" + st : "") + "\n"); } // DEBUG
+            System.IO.File.AppendAllText("/tmp/scr/testlog.txt", "=== " + name + "\n"); // DEBUG
+            World.LoadScene(name);
+            World.RunUntil(() => Ui != null && SingletonObject<LevelStartor>.Get() != null && SingletonObject<Config>.Get().IsLoadFinished(), 300, name + " scene");
+            World.Frames(2);
+            Queued().Clear();
+        }
+
+        // The fight server's enter-copy-map notice for a level: the loading screen, then the Battle scene with its windows.
+        static void EnterBattle()
+        {
+            LoadScene("Login");
+            var msg = new FC_PVP_EnterCopyMap_Msg();
+            msg.data = new EnterCopyMapToken();
+            msg.data.map_level_id = 101;
+            msg.data.map_scene_id = 1010001;
+            Net.Get().DispatchNetMsg(msg);
+            World.RunUntil(() => SingletonObject<LevelStartor>.Get() != null && SingletonObject<LevelStartor>.Get().domain == LevelStartor.EDomain.Battle
+                && Ui != null && Ui.IsWindowVisible(EWindow.UIBattleWindow), 1500, "battle scene");
+            Queued().Clear();
+        }
+
+        // A login through the login window (as the player's input lines do), then the lobby with the player's data.
+        static void LogIn()
+        {
+            LoadScene("Login");
+            World.RunUntil(() => Ui.IsWindowVisible(EWindow.UILoginWindow), 300, "login window");
+            UIWindow login = Ui.FindWindow(EWindow.UILoginWindow);
+            login.transform.Find("Account").GetComponent<UIInput>().value = "screens";
+            login.transform.Find("Password").GetComponent<UIInput>().value = "pw";
+            UICamera.Notify(login.transform.Find("Login").gameObject, "OnClick", null);
+            World.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Main"
+                && SingletonObject<DataCenterPlayerInfo>.Get().frontDataFinished.value, 900, "lobby with front data");
+            World.Frames(2);
+            Queued().Clear();
+        }
+
+        // What Net has queued to send (the game's own send queue, drained in Net.LateUpdate).
+        static Queue<Message> Queued()
+        {
+            return (Queue<Message>)typeof(Net).GetField("mLocalMessageBuffer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Net.Get());
+        }
+
+        static T Sent<T>() where T : Message
+        {
+            return Queued().OfType<T>().LastOrDefault();
+        }
+
+        static void Click(Component c, string path)
+        {
+            Transform t = path == "." ? c.transform : c.transform.Find(path);
+            Assert.True(t != null, "no " + path + " under " + c.name);
+            UICamera.Notify(t.gameObject, "OnClick", null);
+        }
+
+        static T Shown<T>() where T : UIWindow
+        {
+            World.RunUntil(() => Ui.FindWindow<T>() != null && Ui.FindWindow<T>().IsVisible(), 300, typeof(T).Name + " shown");
+            return Ui.FindWindow<T>();
+        }
+
+        // The fight server's notice of the own hero, as NetBattleActor handles it.
+        static Actor SpawnSelf(int hp, int maxHp)
+        {
+            return Spawn(7, true, hp, maxHp);
+        }
+
+        static Actor Spawn(int actorId, bool self, int hp, int maxHp)
+        {
+            var msg = new FC_PVP_NoticeActorData_Msg();
+            msg.data = new ActorData();
+            msg.data.actor_id = actorId;
+            msg.data.skin_id = 1000;
+            msg.data.actor_type = EActorType.Hero;
+            msg.data.is_self = self ? 1 : 0;
+            msg.data.self_camp = 1;
+            msg.data.cur_hp = hp;
+            msg.data.max_hp = maxHp;
+            msg.data.level = 3;
+            msg.data.nick_name = self ? "hunter" : "friend";
+            for (int i = 1; i <= 3; i++)
+            {
+                msg.data.skill_list.Add(new SkillInfo { skill_index = i, skill_level = 1 });
+            }
+            Net.Get().DispatchNetMsg(msg);
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get().FindActor(actorId) != null, 100, "actor " + actorId);
+            return SingletonObject<ActorMgr>.Get().FindActor(actorId);
+        }
+
+        // Job 38: a window is loaded and shown on top, found by type and name, hidden, and popped by Esc.
+        [Fact]
+        public void WindowIsShownFoundHiddenAndPoppedByEsc()
+        {
+            LoadScene("Login");
+            UIConfirmWindow confirm = Ui.ShowWindow<UIConfirmWindow>();
+            Assert.Same(confirm, Ui.FindWindow(EWindow.UIConfirmWindow));
+            Assert.Same(confirm.transform.parent, Ui.transform);
+            Assert.True(Ui.IsWindowVisible(EWindow.UIConfirmWindow));
+            Assert.Same(confirm, Ui.GetStackTopWindow());
+            Assert.Same(confirm, Ui.GetFocusWindow());
+
+            Ui.HideWindow<UIConfirmWindow>();
+            Assert.False(confirm.IsVisible());
+            Assert.Null(Ui.GetStackTopWindow());
+            Assert.Same(confirm, Ui.ShowWindow(EWindow.UIConfirmWindow));
+
+            EngineHost.SetKey(KeyCode.Escape, true);
+            World.Frames(1);
+            EngineHost.SetKey(KeyCode.Escape, false);
+            World.Frames(1);
+            Assert.False(confirm.IsVisible());
+            Assert.Same(confirm, Ui.FindWindow<UIConfirmWindow>());
+        }
+
+        // Job 38: layers order the panels (a Top window stays above a Normal one shown later); a window of another domain is dropped.
+        [Fact]
+        public void LayersOrderDepthsAndOtherDomainWindowsAreDropped()
+        {
+            LoadScene("Login");
+            UIConfirmWindow confirm = Ui.ShowWindow<UIConfirmWindow>();
+            confirm.windowLayer = UIWindow.EWindowLayer.Top;
+            UIGMCmdWindow gm = Ui.ShowWindow<UIGMCmdWindow>();
+            Assert.True(confirm.GetDepth() > gm.GetDepth());
+            Assert.Equal(confirm.GetDepth(), confirm.panels[0].sortingOrder);
+
+            UIBattleLevelWindow level = Ui.GetWindow<UIBattleLevelWindow>();
+            Assert.Null(level);
+            Assert.Null(Ui.FindWindow(EWindow.UIBattleLevelWindow));
+        }
+
+        // Job 39: the confirm window shows its text; OK runs the OK callback only, Cancel the cancel one; both hide it.
+        [Fact]
+        public void ConfirmWindowRunsTheCallbackOfTheButton()
+        {
+            LoadScene("Login");
+            int ok = 0, cancel = 0;
+            Ui.ShowConfirmWindow("Quit?", () => ok++, () => cancel++);
+            UIConfirmWindow win = Shown<UIConfirmWindow>();
+            Assert.Equal("Quit?", win.msgLabel.text);
+
+            Click(win, "BtnOK");
+            Assert.Equal(1, ok);
+            Assert.Equal(0, cancel);
+            Assert.False(win.IsVisible());
+
+            Ui.ShowConfirmWindow("Again?", () => ok++);
+            Shown<UIConfirmWindow>();
+            Click(win, "BtnCancel");
+            Assert.Equal(1, ok);
+            Assert.False(win.IsVisible());
+        }
+
+        // Job 40: the battle window follows the own actor's HP and level.
+        [Fact]
+        public void BattleWindowShowsTheOwnActorsHP()
+        {
+            EnterBattle();
+            Actor self = SpawnSelf(150, 200);
+            UIBattleWindow win = Shown<UIBattleWindow>();
+            Assert.Equal("150/200", win.hpLabel.text);
+            Assert.Equal(0.75f, win.hpSlider.value, 3);
+            Assert.Equal("3", win.labelLevel.text);
+
+            self.curHP.value = 50;
+            Assert.Equal("50/200", win.hpLabel.text);
+            Assert.Equal(0.25f, win.hpSlider.value, 3);
+        }
+
+        // Job 41: after the white screen the skill bar holds the carried skills; a click on an icon uses its skill.
+        [Fact]
+        public void SkillIconClickUsesTheSkill()
+        {
+            EnterBattle();
+            Actor self = SpawnSelf(100, 100);
+            UIBattleSkillBarWindow bar = Shown<UIBattleSkillBarWindow>();
+            World.RunUntil(() => bar.GetComponentsInChildren<UIBattleSkillBarIcon>().Length == 3, 60, "three skill icons");
+            UIBattleSkillBarIcon icon = bar.GetComponentsInChildren<UIBattleSkillBarIcon>()[0];
+            Assert.Equal(EActorSkill.Skill1, icon.GetSkillType());
+            Assert.Equal(self.actorInfo.GetSkillInfo(1).skillID, icon.GetSkillID());
+
+            int before = SingletonObject<DataCenterBattleTmp>.Get().selfUseSkillCount.value;
+            Click(icon, ".");
+            Assert.Equal(before + 1, SingletonObject<DataCenterBattleTmp>.Get().selfUseSkillCount.value);
+            Assert.Equal(EActorSkill.Skill1, self.curSkillType);
+
+            // a cooling skill is not used
+            self.SetCurSkillType(EActorSkill.Null);
+            bar.EnterCD(EActorSkill.Skill1, 5f, 5f);
+            Click(icon, ".");
+            Assert.True(icon.IsCooling());
+            Assert.Equal(EActorSkill.Null, self.curSkillType);
+        }
+
+        // Job 42: the head bar follows its actor on screen and shows the HP; a damage number is shown over it.
+        [Fact]
+        public void HeadBarFollowsItsActorAndShowsDamage()
+        {
+            EnterBattle();
+            SpawnSelf(100, 100);
+            Actor friend = Spawn(8, false, 80, 100);
+            UIHeadBarWindow win = Shown<UIHeadBarWindow>();
+            UIActorHeadBar bar = win.GetComponentsInChildren<UIActorHeadBar>().First(b => b.labelName.text == friend.GetUserName());
+            friend.curHP.value = 40;
+            Assert.Equal("40", bar.labelHPValue.text);
+            Assert.Equal(0.4f, bar.sliderHP.value, 3);
+
+            World.Frames(1);
+            Vector3 before = bar.transform.localPosition;
+            friend.transform.position += new Vector3(3f, 0f, 0f);
+            World.Frames(1);
+            Assert.True(Mathf.Abs(bar.transform.localPosition.x - before.x) > 1f, "bar moved with its actor: " + before + " -> " + bar.transform.localPosition);
+            friend.transform.position -= new Vector3(3f, 0f, 0f);
+            World.Frames(1);
+            Assert.Equal(before.x, bar.transform.localPosition.x, 2);
+
+            friend.nodeUI.ShowDamage(35);
+            World.RunUntil(() => bar.GetComponentInChildren<UIHeadLabelNormal>() != null, 30, "damage number");
+            Assert.Equal("35", bar.GetComponentInChildren<UIHeadLabelNormal>().label.text);
+        }
+
+        // Job 43: the server offers buffs; the first click on one selects it, the second sends the choice.
+        [Fact]
+        public void BuffChoiceSendsItsMessageOnTheSecondClick()
+        {
+            EnterBattle();
+            var msg = new FC_PVP_NoticeSceneRewardBuffList_Msg();
+            msg.data = new IntVector();
+            msg.data.data.AddRange(new[] { 1, 2, 3 });
+            Net.Get().DispatchNetMsg(msg);
+            UIBattleSelectBuffWindow win = Shown<UIBattleSelectBuffWindow>();
+            UIBattleSelectBuffItem[] items = win.GetComponentsInChildren<UIBattleSelectBuffItem>();
+            Assert.Equal(3, items.Length);
+            World.RunUntil(() => items.All(i => i.boxCollider.isEnabled), 120, "buffs rolled");
+
+            Queued().Clear();
+            Click(items[1], "boxCollider");
+            Assert.True(items[1].textureSelected.gameObject.activeSelf);
+            Assert.Null(Sent<CF_PVP_ChoseSceneRewardBuffId_Msg>());
+            Click(items[1], "boxCollider");
+            Assert.Equal(2, Sent<CF_PVP_ChoseSceneRewardBuffId_Msg>().data);
+        }
+
+        // Job 44: the final reward notice shows the success window with its rewards; a second battle's rewards replace the first's.
+        [Fact]
+        public void SuccessWindowListsItsRewards()
+        {
+            EnterBattle();
+            SpawnSelf(100, 100);
+            SendFinalReward(new[] { 1, 2 }, new[] { 0, 2 });
+            UIBattleFinalSuccessWindow win = Shown<UIBattleFinalSuccessWindow>();
+            UIBattleFinalContentSuccess content = win.contentSuccess;
+            World.RunUntil(() => content.GetComponentsInChildren<UIBattleFinalWindowItem>().Length == 2, 2000, "item rewards (after a realtime second)");
+            World.RunUntil(() => content.GetComponentsInChildren<UIBattleFinalWindowBuf>().Length == 2, 100, "buff rewards");
+            Assert.Equal("5", content.GetComponentsInChildren<UIBattleFinalWindowItem>()[0].labelCount.text);
+
+            // a second result while the window lives (e.g. saved, then won): its rewards replace the first's
+            SendFinalReward(new[] { 3 }, new[] { 12 });
+            World.RunUntil(() => content.GetComponentsInChildren<UIBattleFinalWindowItem>().Length == 0, 300, "tables cleared");
+            Click(win, "BtnButtonReward");
+            Click(win, "BtnButtonDamage");
+            World.Frames(10);
+            Assert.Single(content.GetComponentsInChildren<UIBattleFinalWindowItem>());
+            Assert.Single(content.GetComponentsInChildren<UIBattleFinalWindowBuf>());
+        }
+
+        static void SendFinalReward(int[] buffs, int[] items)
+        {
+            var msg = new FC_PVP_FinalRewardUI_Msg();
+            msg.data = new PVPFinalRewardUI();
+            msg.data.map_level_id = 101;
+            msg.data.victory_flag = 1;
+            foreach (int b in buffs)
+            {
+                msg.data.buff_list.Add(new IntKeyValuePair { key = b, value = 0 });
+            }
+            foreach (int i in items)
+            {
+                msg.data.monster_drop.Add(new IntKeyValuePair { key = i, value = 5 });
+            }
+            Net.Get().DispatchNetMsg(msg);
+        }
+
+        // Job 45: a level chosen opens the level window; starting the hunt stores the match command for that level.
+        [Fact]
+        public void LevelChosenOpensTheLevelWindowAndStoresTheMatchCommand()
+        {
+            LogIn();
+            ConfigLevel level = SingletonObject<Config>.Get().level.Find(101);
+            Ui.GoToLevel(level);
+            World.Frames(2);
+            Assert.Null(Ui.FindWindow<UIBattleLevelWindow>());
+
+            SingletonObject<DataCenterLevel>.Get().passLevelList.Add(level.unlock_level);
+            Ui.GoToLevel(level);
+            UIBattleLevelWindow win = Shown<UIBattleLevelWindow>();
+            Assert.Equal(101, SingletonObject<DataCenterLevel>.Get().selectedLevelID.value);
+            Assert.Equal(101, PlayerPrefs.GetInt("LevelID"));
+
+            Click(win, "BtnStartHunt");
+            World.RunUntil(() => SingletonObject<DataCenterEnterMapToken>.Get().GetPlayerEnterMatchCmd() != null, 30, "match command");
+            Assert.Equal(101, SingletonObject<DataCenterEnterMapToken>.Get().GetPlayerEnterMatchCmd().map_level_id);
+        }
+
+        // Job 47: moving the music slider of the settings window stores the volume in the settings and PlayerPrefs.
+        [Fact]
+        public void SettingsWindowSavesAVolume()
+        {
+            EnterBattle();
+            UIBattleSettingWindow win = Ui.ShowWindow<UIBattleSettingWindow>();
+            win.musicVolumeSlider.value = 0.3f;
+            Assert.Equal(0.3f, SingletonObject<DataCenterSetting>.Get().GetMusicVolume(), 3);
+            Assert.Equal(0.3f, PlayerPrefs.GetFloat("SettingMusicVolume"), 3);
+        }
+
+        // Job 48: a ready guide startor opens the guide mask on its anchor; a click in the hole reaches the anchor and ends the guide.
+        [Fact]
+        public void GuideStartorOpensTheMaskOnItsAnchor()
+        {
+            LogIn();
+            SingletonObject<DataCenterLevel>.Get().passLevelList.Add(100);
+            SingletonObject<DataCenterLevel>.Get().passLevelList.Add(101);
+            Ui.GoToLevel(SingletonObject<Config>.Get().level.Find(101));
+            UIBattleLevelWindow level = Shown<UIBattleLevelWindow>();
+            UIGuideMaskWindow mask = Shown<UIGuideMaskWindow>();
+            UIGuideAnchor anchor = level.GetComponentInChildren<UIGuideAnchor>();
+            Assert.Equal(anchor.transform.position, mask.guideMask.transform.position);
+
+            Queued().Clear();
+            Vector3 hole = Ui.uiCamera.WorldToScreenPoint(anchor.transform.position);
+            EngineHost.SetMousePosition(hole);
+            World.Frames(1);
+            Click(mask, ".");
+            Assert.True(anchor.IsFinished());
+            Assert.False(mask.IsVisible());
+            Assert.NotNull(Sent<CG_PassGuidePoint_Msg>());
+        }
+
+        // Job 49: a chat message is sent on its channel; the channel's CD and a chat lock refuse the next ones.
+        [Fact]
+        public void ChatMessageIsSentWithCDAndLockHonoured()
+        {
+            EnterBattle();
+            UIChatInput chat = ResLoader.LoadFromAll<UIChatInput>("UI/Controls", "UIChatInput", Ui.transform);
+            chat.SetChannel(EChatChannel.Fight);
+            chat.input.value = "hello";
+            Assert.True(chat.SendMsg(0));
+            Assert.Equal("", chat.input.value);
+            Assert.Equal("hello", Sent<CF_SendChat_Cmd>().data.chat_content);
+
+            Queued().Clear();
+            chat.input.value = "again";
+            Assert.False(chat.SendMsg(0));
+            Assert.Empty(Queued());
+            World.Frames(1);
+            Assert.False(chat.sendButton.isEnabled);
+
+            SingletonObject<DataCenterChatMsg>.Get().SetChatLockEndTime(GateHelper.GetServerUTCTime() + 60);
+            chat.SetChannel(EChatChannel.Team);
+            Assert.False(chat.SendMsg(0));
+            Assert.Empty(Queued());
+            Assert.Equal("again", chat.input.value);
+        }
+
+        // Job 50: a page of the post XML is rendered into a UIWebView: a title, then a label, stacked down the table.
+        [Fact]
+        public void PostPageIsRenderedIntoTheWebView()
+        {
+            LogIn();
+            DataCenterPost post = SingletonObject<DataCenterPost>.Get();
+            post.pages.Clear();
+            post.Load("<Root><Page ID=\"p1\" Title=\"News\"><Title>Update</Title><Label FontSize=\"20\">New levels</Label></Page></Root>");
+            UIWebView view = ResLoader.LoadFromAll<UIWebView>("UI/Controls", "UIWebView", Ui.transform);
+            view.ShowPage(post.pages[0]);
+            World.Frames(2);
+
+            UIWebViewTitle title = view.GetComponentInChildren<UIWebViewTitle>();
+            UIWebViewLabel label = view.GetComponentInChildren<UIWebViewLabel>();
+            Assert.Equal("Update", title.label.text);
+            Assert.Contains("New levels", label.GetComponentInChildren<UILabel>().text);
+            Assert.True(label.transform.localPosition.y < title.transform.localPosition.y);
+        }
+
+        // Job 51: a rise of the fight power opens the power window, whose rolling number reaches the new value.
+        [Fact]
+        public void RollingNumberReachesItsValue()
+        {
+            LogIn();
+            DataCenterPlayerInfo info = SingletonObject<DataCenterPlayerInfo>.Get();
+            World.RunUntil(() => info.power.value > 0, 120, "the lobby's data pulled (hero power)");
+            World.Frames(30);
+            int from = info.power.value;
+            int to = from + 34;
+            info.power.value = to;
+            UIPowerIncWindow win = Shown<UIPowerIncWindow>();
+            Assert.Equal("34", win.incLabel.text);
+            World.RunUntil(() => win.powerLabel.curNumber == to, 300, "number rolled");
+            World.Frames(30);
+            string shown = string.Concat(win.powerLabel.numbers.Where(n => n.gameObject.activeSelf)
+                .Select(n => n.labels.OrderBy(l => l.transform.localPosition.y).First().text));
+            Assert.Equal(to.ToString(), shown);
+        }
+
+        // Job 51: a QR code image is made from a text: a 256 x 256 texture of dark and light modules.
+        [Fact]
+        public void QRCodeImageIsMadeFromAText()
+        {
+            LoadScene("Login");
+            UIBarCodeImage image = ResLoader.LoadFromAll<UIBarCodeImage>("UI/Controls", "UIBarCodeImage", Ui.transform);
+            image.SetUrl("https://example.com/invite?id=42");
+            Texture2D tex = (Texture2D)image.barCode.mainTexture;
+            Assert.Equal(256, tex.width);
+            Color32[] pixels = (Color32[])typeof(Texture2D).GetField("mPixels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tex);
+            Assert.Contains(pixels, p => p.r < 128);
+            Assert.Contains(pixels, p => p.r > 128);
+            Assert.True(pixels[0].r > 128, "quiet zone is light");
+        }
+
+        // Job 52: the GM window sends the typed command to the gate.
+        [Fact]
+        public void GMWindowSendsItsCommand()
+        {
+            LogIn();
+            UIGMCmdWindow win = Ui.ShowWindow<UIGMCmdWindow>();
+            win.mGMCmdInput.value = "AddItem 1 5";
+            Click(win, "BtnSendGMCmd");
+            Assert.Equal("AddItem 1 5", Sent<CG_GMCmd_Msg>().data);
         }
     }
 }

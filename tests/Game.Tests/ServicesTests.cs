@@ -96,6 +96,33 @@ namespace Game.Tests
             Assert.Equal("UI Music Cut off", sound.GetCurrentMusicSnapShot());
         }
 
+        // A scene's AudioSource is paused and its clip played through SoundMgr (as BGM, music or a sound there);
+        // the battle's single listener follows the followed actor, 2 m up.
+        [Fact]
+        public void SceneAudioHandedOverAndListenerFollows()
+        {
+            Battle();
+            World.RunUntil(() => AudioController.DoesInstanceExist(), 300, "audio controller");
+            Actor self = Spawn(1, 1001, EActorType.Hero, 1);
+
+            GameObject go = new GameObject("SceneMusic");
+            go.SetActive(false);
+            AudioSource source = go.AddComponent<AudioSource>();
+            source.clip = new AudioClip { name = "defeat" };
+            go.AddComponent<AudioSourceVolumeCtrl>().isBGM = true;
+            go.SetActive(true);
+            World.Frames(1);
+            Assert.False(source.enabled);
+            Assert.Equal("defeat", AudioController.GetCurrentMusic().audioID);
+
+            self.transform.position = new Vector3(3, 0, 4);
+            World.Frames(2);
+            AudioListener[] listeners = UnityEngine.Object.FindObjectsOfType<AudioListener>();
+            Assert.Single(listeners);
+            Assert.Equal("Lisener", listeners[0].name);
+            Assert.Equal(self.GetPos() + Vector3.up * 2f, listeners[0].transform.position);
+        }
+
         // Repeats: the same clip at most once in 0.1 s; the monster alert ("warning") not again within 5 s.
         [Fact]
         public void RepeatedSoundsAreLimited()
@@ -105,9 +132,7 @@ namespace Game.Tests
             SoundMgr sound = SingletonObject<SoundMgr>.Get();
             Spawn(1, 1001, EActorType.Hero, 1);
             Spawn(2, 1001001, EActorType.Monster, 0);
-            var alert = new FC_PVP_AIStartAlertTarget_Cmd();
-            alert.data.self_actor_id = 2;
-            alert.data.target_actor_id = 1;
+            var alert = new FC_PVP_AIStartAlertTarget_Cmd { data = new AIStartAlertTarget { self_actor_id = 2, target_actor_id = 1 } };
 
             AudioClip roll = new AudioClip { name = "buff选择滚动" };
             sound.PlayAudioClip(roll);
@@ -118,6 +143,7 @@ namespace Game.Tests
             sound.PlayAudioClip(roll);
             Assert.Equal("buff选择滚动", AudioController.GetLastSound().audioID);
 
+            World.RunUntil(() => Time.time > 5.5f, 200, "5 s of play");
             Net.Get().DispatchNetMsg(alert);
             Assert.Equal("warning", AudioController.GetLastSound().audioID);
             World.Frames(60);
@@ -168,7 +194,6 @@ namespace Game.Tests
             Assert.Null(m);
             Assert.False(Keyword(ripple, "USE_FOG"));
             Camera main = Camera.main;
-            main.transform.rotation = Quaternion.identity;
             RainRippleFX rain = main.gameObject.AddComponent<RainRippleFX>();
             rain.Mat = ripple;
             World.Frames(1);
@@ -177,8 +202,10 @@ namespace Game.Tests
             Assert.True(Keyword(ripple, "USE_FOG"));
             var frustum = (Matrix4x4)Value(ripple, "_FrustumDir");
             float halfH = Mathf.Tan(0.5f * main.fieldOfView * Mathf.Deg2Rad);
-            Assert.Equal(-halfH, frustum.m01, 3);
-            Assert.Equal(1f, frustum.m02, 3);
+            Vector3 bottomLeft = main.transform.forward - main.transform.up * halfH - main.transform.right * halfH * main.aspect;
+            Assert.Equal(bottomLeft.x, frustum.m00, 3);
+            Assert.Equal(bottomLeft.y, frustum.m01, 3);
+            Assert.Equal(bottomLeft.z, frustum.m02, 3);
             UnityEngine.Object.Destroy(rain);
             World.Frames(1);
 
@@ -261,8 +288,9 @@ namespace Game.Tests
         }
 
         // Colours: hex with and without alpha, and back; the palette prefab's equipment colour by quality.
+        // The player's guide bits; a text file written and read back, a missing one read as "".
         [Fact]
-        public void ColoursFromHexAndPalette()
+        public void PaletteBitsAndFiles()
         {
             Assert.Equal(new Color(1f, 0f, 0f, 128 / 255f), Util.HexToColor("#FF000080"));
             Assert.Equal(new Color(0f, 1f, 0f, 1f), Util.HexToColor("00FF00"));
@@ -274,6 +302,17 @@ namespace Game.Tests
             var equip = new ConfigEquipmentStat { quality = 2 };
             Assert.Equal(SingletonObject<ColorMgr>.Get().equipColors[2], equip.GetQualityColor());
             Assert.NotEqual(SingletonObject<ColorMgr>.Get().equipColors[0], equip.GetQualityColor());
+
+            SingletonObject<DataCenterPlayerInfo>.Get().bitset.value = ProtocolHelper.Int32SetBit(0, (int)EGuidePointBit.InitialNickName);
+            Assert.True(Util.IsBitSetOpened(EGuidePointBit.InitialNickName));
+            Assert.False(Util.IsBitSetOpened(EGuidePointBit.PassGuideLevel));
+
+            string msg = "";
+            Util.WriteFile(Application.persistentDataPath, "util.txt", "第一行\nsecond");
+            Util.ReadFile(Application.persistentDataPath, "util.txt", ref msg);
+            Assert.Equal("第一行", msg);
+            Util.ReadFile(Application.persistentDataPath, "missing.txt", ref msg);
+            Assert.Equal("", msg);
         }
 
         // Along a bent line, a share of its length lands on the right segment with that segment's direction.
@@ -282,17 +321,18 @@ namespace Game.Tests
         {
             var line = new LineLerp();
             line.AddPoint(new Vector3(0, 0, 0));
-            line.AddPoint(new Vector3(2, 5, 0));
+            line.AddPoint(new Vector3(2, 0, 0));
             line.AddPoint(new Vector3(2, 0, 2));
             Assert.Equal(4f, line.maxLength, 3);
             Vector3 dir = Vector3.zero;
             Vector3 p = line.GetPoint(0.75f, ref dir);
             Assert.Equal(2f, p.x, 3);
             Assert.Equal(1f, p.z, 3);
+            Assert.Equal(Vector3.forward, dir);
             Assert.Equal(2f, line.GetPoint(1f, ref dir).z, 3);
         }
 
-        // Child search by exact and partial name at any depth; Reset puts a transform back at its parent's origin.
+        // Child search by exact and partial name at any depth; a component by type name; Reset puts a transform back at its parent's origin.
         [Fact]
         public void TransformExtensionsFindAndReset()
         {
@@ -305,6 +345,9 @@ namespace Game.Tests
             Assert.Same(leaf.transform, root.transform.FindObjectByName("HeadSlot_01"));
             Assert.Same(leaf.transform, root.transform.FuzzyFindChild("Slot"));
             Assert.Null(root.transform.FindObjectByName("Slot"));
+            Camera cam = leaf.AddComponent<Camera>();
+            Assert.Same(cam, leaf.GetAnyComponent("Camera"));
+            Assert.Null(leaf.GetAnyComponent("UILabel"));
             leaf.transform.localPosition = new Vector3(1, 2, 3);
             leaf.transform.localScale = Vector3.one * 2;
             leaf.transform.Reset();

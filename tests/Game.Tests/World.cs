@@ -39,7 +39,14 @@ namespace Game.Tests
             string persistent = Path.Combine(Path.GetTempPath(), "yxlr-tests-" + Environment.ProcessId);
             EngineHost.Setup(Path.Combine(ProjectRoot, "src", "Assets"), persistent, RuntimePlatform.WindowsPlayer);
             Player.RegisterScenes();
-            GameServer.Program.Start();
+            try
+            {
+                GameServer.Program.Start();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("[tests] server stand-in not started (" + e.Message + "): using the one already running");
+            }
         }
 
         // Loads a scene as the player's first scene and runs frames until the condition holds (or fails the test).

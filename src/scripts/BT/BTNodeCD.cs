@@ -6,7 +6,7 @@ public class BTNodeCD : BTNode
 
     private float mEnterTime;
 
-    public virtual bool IsCooling()
+    public override bool IsCooling()
     {
         return Time.time - mEnterTime <= cd;
     }

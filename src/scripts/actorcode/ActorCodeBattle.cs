@@ -52,7 +52,7 @@ public class ActorCodeBattle : ActorCode {
         return this.actor != attacker && this.IsActive() && this.IsEnemy(attacker);
     }
 
-	void Update()
+	public void Update()
     {
         if (actor.IsMonster())
         {

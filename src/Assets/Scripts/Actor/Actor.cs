@@ -150,6 +150,7 @@ public class Actor : MonoBehaviour
 	void Update()
 	{
 		mActorOnEvent.Update();
+		mNodeBattle.Update();
 		mHitted.Update();
 		nodeBuffList.Update();
 		mNodeInteraction.Update();
@@ -798,10 +799,12 @@ public class Actor : MonoBehaviour
 
 	public void DropHitEffect(Actor owner, bool around)
 	{
+		mNodeBattle.DropHitEffect(owner, around);
 	}
 
 	public void DropHitEffectList(Actor owner)
 	{
+		mNodeBattle.DropHitEffectList(owner);
 	}
 
 	/** rope */

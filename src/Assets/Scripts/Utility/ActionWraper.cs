@@ -28,7 +28,7 @@ public class ActionWraper
             value();
         }
 
-        foreach (var info in mLuaInfos)
+        foreach (var info in mLuaInfos.ToArray())
         {
             if (info.lua != null)
             {

@@ -75,9 +75,9 @@ public class ActorCodeBuffList : ActorCode
 
     public void Update()
     {
-        for (int i = 0; i < mBuffs.Count; ++i)
+        foreach (Buff buff in mBuffs.ToArray())
         {
-            mBuffs[i].Update();
+            buff.Update();
         }
     }
 

@@ -103,7 +103,7 @@ public class NetHallTeam
 		{
 			Net.Get().ProcessErrorResponse(msg.data.response_code);
 			Net.Get().CloseGateLongConnector("JoinTeamFailed");
-            SingletonObject<DataCenterEnterMapToken>.Get().ClearCreateTeamCmd();
+            SingletonObject<DataCenterEnterMapToken>.Get().ClearJoinTeamCmd();
 			return true;
 		}
 		return true;

@@ -123,10 +123,10 @@ public class DataCenterMail : SingletonObject<DataCenterMail>
             {
                 ChangeMailStatus(mailUID, EMailStatus.ReadAndPicked);
             }
-        }
-        else
-        {
-            ChangeMailStatus(mailUID, EMailStatus.ReadNotPicked);
+            else
+            {
+                ChangeMailStatus(mailUID, EMailStatus.ReadNotPicked);
+            }
         }
     }
 

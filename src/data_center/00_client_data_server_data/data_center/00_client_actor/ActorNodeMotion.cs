@@ -225,7 +225,7 @@ public class ActorNodeMotion : ActorSubNode
         }
     }
 
-    void Update()
+    protected virtual void Update()
     {
         SetSpeed(actor.property.GetSpeed() * actor.property.speedScale);    // 每帧刷新移动速度
 

@@ -67,8 +67,9 @@ public class ActorNodeMotionFly : ActorNodeMotion
     {
         actor.transform.position = pos;
     }
-    private void Update()
+    protected override void Update()
     {
+        base.Update();
         if (mIsEnabled && mTotalTime > 0)
         {
             mCurTime += Time.deltaTime;

@@ -131,6 +131,12 @@ public class BuffEffect
             case "BuffEffect_缩小":
                 effect = new BuffEffect_缩小();
                 break;
+            case "BuffEffect_护盾":
+                effect = new BuffEffect_护盾();
+                break;
+            case "BuffEffect_Trigger":
+                effect = new BuffEffect_Trigger();
+                break;
         }
         return effect;
     }

@@ -114,6 +114,10 @@ namespace NetIOLayer
 				{
 					this.OnPong((SC_HeartBeat_Pong)msg);
 				}
+				else
+				{
+					MyLogger.LogNotice("[net] " + this.mName + " -> " + msg.GetType().Name);
+				}
 				msgs.Add(msg);
 			}
 			this.Flush();
@@ -169,6 +173,10 @@ namespace NetIOLayer
 				if (msg.msg_id > 255)
 				{
 					msg.BuildMsgSign(this.mSecret);
+				}
+				if (msg.msg_id > 5)
+				{
+					MyLogger.LogNotice("[net] " + msg.GetType().Name + " -> " + this.mName);
 				}
 				byte[] bytes = Encoding.UTF8.GetBytes(msg.EncodeToString());
 				try

@@ -1,0 +1,346 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using NetIOLayer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using XLua;
+
+namespace Game.Tests
+{
+    // Jobs 10-20: the wire protocol, the transport and the server jobs, against the server stand-in on loopback.
+    public class ProtocolTests
+    {
+        static int sAccounts;
+
+        static string NewAccount()
+        {
+            return "proto" + (++sAccounts);
+        }
+
+        static UIWindow LoginWindow()
+        {
+            World.RunUntil(() => SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().IsWindowVisible(EWindow.UILoginWindow), 600, "login window");
+            return SingletonObject<UI>.Get().FindWindow(EWindow.UILoginWindow);
+        }
+
+        // Types the account and password into the login window and clicks its button, as the player's input lines do.
+        static void TypeAndClickLogin(string account, string password)
+        {
+            UIWindow window = LoginWindow();
+            window.transform.Find("Account").GetComponent<UIInput>().value = account;
+            window.transform.Find("Password").GetComponent<UIInput>().value = password;
+            UICamera.Notify(window.transform.Find("Login").gameObject, "OnClick", null);
+        }
+
+        // The Login scene, a login through its window, then the lobby with the player's data pulled.
+        static int LogIn(string account)
+        {
+            World.LoadScene("Login");
+            TypeAndClickLogin(account, "pw");
+            World.RunUntil(() => SceneManager.GetActiveScene().name == "Main" && SingletonObject<DataCenterPlayerInfo>.Get().frontDataFinished.value, 900, "lobby with front data");
+            return GateHelper.GetUserId();
+        }
+
+        // The message window is a Lua window the project lacks (a blank window): it is given a Lua class that keeps the text it shows.
+        static void RecordMessageWindowText()
+        {
+            Lua().DoString("UIMsgWindow = { SetProperty = function(self, msg) UIMsgWindow.text = msg end }");
+            SingletonObject<UI>.Get().GetWindow(EWindow.UIMsgWindow).code = new TextAsset(new byte[0], "UIMsgWindow.mono");
+        }
+
+        static string MessageWindowText()
+        {
+            return Lua().DoString("return UIMsgWindow.text")[0] as string;
+        }
+
+        static LuaEnv Lua()
+        {
+            return (LuaEnv)typeof(LuaGlobal).GetField("mLuaEnv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SingletonObject<LuaGlobal>.Get());
+        }
+
+        static string CaptureLog(Action action)
+        {
+            TextWriter old = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(old);
+            }
+            return log.ToString();
+        }
+
+        // Jobs 10-11: every id of the factory makes its message, which encodes to its line and decodes back to the same line.
+        [Fact]
+        public void EveryMessageRoundTripsThroughItsLine()
+        {
+            int count = 0;
+            for (int id = 1; id <= 0x3000; id++)
+            {
+                Message msg = MessageFactory.AllocateMessageById(id);
+                if (msg == null)
+                {
+                    continue;
+                }
+                count++;
+                Assert.Equal(id, msg.msg_id);
+                msg.RandFillSelf();
+                string line = msg.EncodeToString();
+                Assert.StartsWith("#" + id.ToString("x") + "-", line);
+                Message back = MessageFactory.AllocateMessageById(id);
+                Assert.True(back.DecodeFromString(line), line);
+                Assert.Equal(line, back.EncodeToString());
+                MessageFactory.RecycleMessage(back);
+            }
+            Assert.Equal(218, count);
+        }
+
+        // Job 10: user text travels as Base64, the sign sums header + sn + secret, and a bad line is refused with a log line.
+        [Fact]
+        public void TextSignAndBadLines()
+        {
+            GC_SetNickName_Msg msg = new GC_SetNickName_Msg();
+            msg.data.nick_name = "钟馗 \"1\"";
+            msg.msg_sn = 7;
+            msg.BuildMsgSign("key");
+            int sum = (msg.GetMsgHeader() + "7" + "key").Sum(c => (int)c);
+            Assert.Equal(sum, msg.msg_sign);
+            string line = msg.EncodeToString();
+            Assert.DoesNotContain("钟馗", line);
+            GC_SetNickName_Msg back = new GC_SetNickName_Msg();
+            Assert.True(back.DecodeFromString(line));
+            Assert.Equal("钟馗 \"1\"", back.data.nick_name);
+            Assert.Equal(7, back.msg_sn);
+            Assert.Equal(sum, back.msg_sign);
+
+            CS_HeartBeat_Ping ping = new CS_HeartBeat_Ping();
+            ping.BuildMsgSign("key");
+            Assert.Equal(0, ping.msg_sign);
+
+            string log = CaptureLog(() =>
+            {
+                Assert.False(new GC_SetNickName_Msg().DecodeFromString("#1022-1-0={}\n"));
+                Assert.False(new GC_SetNickName_Msg().DecodeFromString("#1021-1-0={\"d\":\n"));
+            });
+            Assert.Contains("Error", log);
+        }
+
+        // Job 11: a server message reaches its Net handler; an id with no handler is logged; an unknown id makes no message.
+        [Fact]
+        public void DispatchReachesTheHandlerAndLogsUnknownIds()
+        {
+            int serverTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600;
+            Assert.True(Net.Get().DispatchNetMsg(new GC_NoticeServerUTCTime_Msg { data = serverTime }));
+            Assert.InRange(GateHelper.GetServerUTCTime(), serverTime - 2, serverTime + 2);
+
+            string log = CaptureLog(() => Net.Get().DispatchNetMsg(new CS_HeartBeat_Ping()));
+            Assert.Contains("Recv invalid msg id from server: 1", log);
+            Assert.Null(MessageFactory.AllocateMessageById(0x3001));
+        }
+
+        // Job 12: the seven compact fight payloads decode to what was encoded; a short string is logged and gives an empty payload.
+        [Fact]
+        public void CompactFightPayloadsRoundTrip()
+        {
+            ActorMoveMsg move = MsgCompress.DecompressActorMoveMsg(MsgCompress.CompressActorMoveMsg(new ActorMoveMsg { actor_id = 5, begin_pos = new Position { x = -1, y = 2 }, end_pos = new Position { x = 3000, y = -4 }, time_cost = 250 }));
+            Assert.Equal((5, -1, 2, 3000, -4, 250), (move.actor_id, move.begin_pos.x, move.begin_pos.y, move.end_pos.x, move.end_pos.y, move.time_cost));
+
+            ActorStopMsg stop = new ActorStopMsg();
+            stop.RandFillSelf();
+            Assert.Equal(Line(stop), Line(MsgCompress.DecompressActorStopMsg(MsgCompress.CompressActorStopMsg(stop))));
+            ActorCurHP hp = new ActorCurHP { actor_id = 9, cur_hp = 0, pop_up = 1 };
+            Assert.Equal(Line(hp), Line(MsgCompress.DecompressActorCurHP(MsgCompress.CompressActorCurHP(hp))));
+            AddBuffInstMsg buff = new AddBuffInstMsg();
+            buff.RandFillSelf();
+            Assert.Equal(Line(buff), Line(MsgCompress.DecompressAddBuffInstMsg(MsgCompress.CompressAddBuffInstMsg(buff))));
+            BuffInstLayerMsg layer = new BuffInstLayerMsg();
+            layer.RandFillSelf();
+            Assert.Equal(Line(layer), Line(MsgCompress.DecompressBuffInstLayerMsg(MsgCompress.CompressBuffInstLayerMsg(layer))));
+            AIMoveToPosCmd ai = new AIMoveToPosCmd();
+            ai.RandFillSelf();
+            Assert.Equal(Line(ai), Line(MsgCompress.DecompressAIMoveToPosCmd(MsgCompress.CompressAIMoveToPosCmd(ai))));
+            IntMap map = new IntMap();
+            map.data.Add(new IntKeyValuePair { key = 1, value = -2 });
+            map.data.Add(new IntKeyValuePair { key = 30, value = 4 });
+            Assert.Equal(Line(map), Line(MsgCompress.DecompressIntMap(MsgCompress.CompressIntMap(map))));
+            Assert.Empty(MsgCompress.DecompressIntMap(MsgCompress.CompressIntMap(new IntMap())).data);
+
+            ActorCurHP bad = null;
+            Assert.Contains("MsgCompress", CaptureLog(() => bad = MsgCompress.DecompressActorCurHP("9,2")));
+            Assert.Equal(0, bad.actor_id);
+        }
+
+        static string Line(object payload)
+        {
+            LitJson.JsonWriter writer = new LitJson.JsonWriter();
+            payload.GetType().GetMethod("EncodeToJson").Invoke(payload, new object[] { writer });
+            return writer.ToString();
+        }
+
+        // Jobs 13-14: the login window's button logs in at the gate; the lobby's pull fills the data centers; a nickname is set.
+        [Fact]
+        public void LoginWindowLogsInAndTheLobbyHasThePlayersData()
+        {
+            string account = NewAccount();
+            int uid = LogIn(account);
+
+            Assert.NotEqual(0, uid);
+            Assert.Equal(uid, SingletonObject<DataCenterPlayerInfo>.Get().uid.value);
+            Assert.Equal(1001, SingletonObject<DataCenterPlayerInfo>.Get().hallData.value.ctrl_skin_id);
+            Assert.NotNull(SingletonObject<DataCenterHero>.Get().FindHero(1));
+            Assert.Equal(5, SingletonObject<DataCenterItem>.Get().GetItemCount(20));
+            Assert.Equal(account, PlayerPrefs.GetString("SelectedAccountName"));
+            Assert.Contains(account, SingletonObject<AccountDBMgr>.Get().GetAccountList());
+
+            Net.Get().SendCG_SetNickName_Cmd("Zhong");
+            World.RunUntil(() => SingletonObject<DataCenterPlayerInfo>.Get().nickName.value == "Zhong", 300, "nickname set");
+            Net.Get().SendCG_SetAvatar_Cmd(2);
+            World.RunUntil(() => SingletonObject<DataCenterPlayerInfo>.Get().avatarID.value == 2, 300, "avatar set");
+        }
+
+        // Jobs 13, 20: a wrong password stays on the login window and shows the code's text; anti-addiction codes open their window.
+        [Fact]
+        public void WrongPasswordShowsItsTextAndAddictionCodesTheirWindow()
+        {
+            string account = NewAccount();
+            LogIn(account);
+            World.LoadScene("Login");
+            LoginWindow();
+            RecordMessageWindowText();
+
+            TypeAndClickLogin(account, "wrong");
+            World.RunUntil(() => MessageWindowText() != null, 300, "error text");
+            Assert.Equal("密码错误", MessageWindowText());
+            Assert.Equal(0, GateHelper.GetUserId());
+            Assert.Equal("Login", SceneManager.GetActiveScene().name);
+
+            Net.Get().ProcessErrorResponse(EResponseCode.BanMinorLoginAtNight);
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIAddictionPreventionWindow), 300, "anti-addiction window");
+            string tip = SingletonObject<Config>.Get().addiction_prevention_tips.FindTip(1).content;
+            Assert.Equal(tip, SingletonObject<UI>.Get().FindWindow<UIAddictionPreventionWindow>().textLabel.text);
+        }
+
+        // Job 15: a kick from the gate brings the lobby back to the login scene.
+        [Fact]
+        public void KickGoesBackToLogin()
+        {
+            LogIn(NewAccount());
+            Net.Get().GateDispatchMsg(new GC_KickPlayerSession_Cmd { data = EResponseCode.LoginAnotherPlace });
+            World.RunUntil(() => SceneManager.GetActiveScene().name == "Login" && SingletonObject<UI>.Get().IsWindowVisible(EWindow.UILoginWindow), 600, "back to login");
+            Assert.Equal(0, GateHelper.GetUserId());
+        }
+
+        // Job 16: verify-auth on the gate's long connection, then the stored create command makes a team; joining a missing team fails and clears only the join command.
+        [Fact]
+        public void CreateTeamAfterVerifyAuthAndAFailedJoin()
+        {
+            int uid = LogIn(NewAccount());
+            DataCenterEnterMapToken commands = SingletonObject<DataCenterEnterMapToken>.Get();
+            commands.SetCreateTeamCmd(100);
+            SingletonObject<NetObject>.Get().ConnectToGate(EVerifyAuthType.CreateTeam);
+            DataCenterTeam team = SingletonObject<DataCenterTeam>.Get();
+            World.RunUntil(() => team.isInTeam.value && team.teamMemberDataDic.value.ContainsKey(uid), 300, "team created");
+            Assert.Equal(uid, team.teamBaseInfo.value.captain_user_id);
+            Assert.Equal(100, team.teamBaseInfo.value.map_level_id);
+
+            commands.SetJoinTeamCmd(999);
+            SingletonObject<NetObject>.Get().ConnectToGate(EVerifyAuthType.JoinTeam);
+            World.RunUntil(() => commands.GetJoinTeamCmd() == null, 300, "join failed");
+            Assert.NotNull(commands.GetCreateTeamCmd());
+        }
+
+        // Job 17: a world chat message comes back on the world connection into the chat data center.
+        [Fact]
+        public void WorldChatComesBack()
+        {
+            int uid = LogIn(NewAccount());
+            DataCenterChatMsg chat = SingletonObject<DataCenterChatMsg>.Get();
+            World.Frames(10);
+            Net.Get().SendChatMsg(EChatChannel.World, EChatMsgType.Invalid, "hello 世界", 0);
+            World.RunUntil(() => chat.worldChatList.value != null && chat.worldChatList.value.dictChatList.Values.Any(m => m.chat_content == "hello 世界"), 300, "chat back");
+            Assert.Equal(uid, chat.worldChatList.value.dictChatList.Values.First(m => m.chat_content == "hello 世界").speaker_user_id);
+        }
+
+        // Jobs 16, 18: a match gives the enter-copy-map token; the fight connection enters the copy map and its notices start the battle.
+        [Fact]
+        public void MatchThenFightNoticesStartTheBattle()
+        {
+            int uid = LogIn(NewAccount());
+            SingletonObject<DataCenterEnterMapToken>.Get().SetPlayerEnterMatchCmd(100, 0);
+            SingletonObject<NetObject>.Get().ConnectToGate(EVerifyAuthType.EnterMatch);
+            World.RunUntil(() => SingletonObject<DataCenterEnterMapToken>.Get().HasEnterCopyMapToken(), 300, "token");
+            Assert.Equal(Program_FightPort(), SingletonObject<DataCenterServer>.Get().curFightServer.mPort);
+
+            World.RunUntil(() => SingletonObject<LevelStartor>.Get() != null && SingletonObject<LevelStartor>.Get().domain == LevelStartor.EDomain.Battle
+                && SingletonObject<ActorMgr>.Get().FindActor(uid) != null, 1500, "battle with the own hero");
+            Assert.Equal(100, SingletonObject<DataCenterLevel>.Get().mapLevelInfo.id);
+            Assert.True(SingletonObject<ActorMgr>.Get().FindActor(uid).isSelf);
+        }
+
+        // Jobs 16, 18: a team's token shows the waiting queue with its members, and the client goes on to the fight server (which answers it).
+        [Fact]
+        public void TeamTokenShowsTheWaitingQueueAndConnectsToTheFight()
+        {
+            int uid = LogIn(NewAccount());
+            GC_NoticeEnterCopyMapToken_Msg notice = new GC_NoticeEnterCopyMapToken_Msg();
+            notice.data.team_member_list.Add(new FightTeamMember { user_id = uid, nick_name = "a", avatar_id = 1 });
+            notice.data.team_member_list.Add(new FightTeamMember { user_id = uid + 1, nick_name = "b", avatar_id = 1 });
+            notice.data.user_id = uid;
+            notice.data.map_level_id = 201;
+            notice.data.fight_public_ip = "127.0.0.1";
+            notice.data.fight_port = Program_FightPort();
+            Net.Get().GateDispatchMsg(notice);
+
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIMultiPlayerWaitingQueueWindow), 300, "waiting queue");
+            UIMultiPlayerWaitingQueueWindow queue = SingletonObject<UI>.Get().FindWindow<UIMultiPlayerWaitingQueueWindow>();
+            Assert.Equal(SingletonObject<Config>.Get().level.Find(201).level_name, queue.labelSceneName.text);
+            Assert.Equal(2, queue.tableSlot.transform.childCount);
+            // the fight server refuses a token it did not issue: its answer clears the token
+            World.RunUntil(() => !SingletonObject<DataCenterEnterMapToken>.Get().HasEnterCopyMapToken(), 600, "fight server's answer");
+        }
+
+        static int Program_FightPort()
+        {
+            return GameServer.Program.FightPort;
+        }
+
+        // Job 19: a mail read from the server, read locally (with attachment: read, not picked), then its attachment picked.
+        [Fact]
+        public void MailReadThenPicked()
+        {
+            LogIn(NewAccount());
+            DataCenterMail mail = SingletonObject<DataCenterMail>.Get();
+            Net.Get().SendCG_PullMailSummaryList_Cmd();
+            World.RunUntil(() => mail.mailSummaryCollection.ContainsKey(1), 300, "mail list");
+            Assert.Equal(1, mail.mailSummaryCollection[1].have_attach);
+
+            mail.ReadMail(1);
+            Assert.Equal(EMailStatus.ReadNotPicked, mail.mailSummaryCollection[1].mail_status);
+
+            Net.Get().SendCG_PickUpMailAttach_Cmd(1);
+            World.RunUntil(() => mail.GetMailData(1) != null && mail.GetMailData(1).mail_status == EMailStatus.ReadAndPicked, 300, "attachment picked");
+            Assert.Equal(10, SingletonObject<DataCenterItem>.Get().GetItemCount(20));
+        }
+
+        // Job 19: a pay order is created, then polled and stays unpaid.
+        [Fact]
+        public void PayOrderStaysUnpaid()
+        {
+            LogIn(NewAccount());
+            DataCenterPayment payment = SingletonObject<DataCenterPayment>.Get();
+            Net.Get().SendCG_Pay_CreateOrder_Cmd(1001, EPayType.Invalid);
+            World.RunUntil(() => payment.GetTopOrder() != null, 300, "order created");
+            string order = payment.GetTopOrder().order;
+            System.Threading.Thread.Sleep(1100);      // the payment centre polls each order every real second
+            World.Frames(30);
+            Assert.NotNull(payment.FindOrder(order));
+        }
+    }
+}
