@@ -41,19 +41,8 @@ namespace Game.Tests
 
         static void Battle()
         {
-            TmpSetup();
             World.LoadScene("Battle");
             World.RunUntil(() => SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().FindWindow<UIBattleWindow>() != null, 600, "battle windows");
-        }
-
-        static void TmpSetup()
-        {
-            var f = typeof(World).GetField("sSetup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            if ((bool)f.GetValue(null)) return;
-            f.SetValue(null, true);
-            string persistent = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "yxlr-tests-" + System.Environment.ProcessId);
-            EngineHost.Setup(System.IO.Path.Combine(World.ProjectRoot, "src", "Assets"), persistent, RuntimePlatform.WindowsPlayer);
-            Player.RegisterScenes();
         }
 
         // Job 21: an actor-data notice creates the actor (self and monster), a destroy notice removes it.
@@ -267,7 +256,7 @@ namespace Game.Tests
         public void CopyMapEntersLevelAndFinalRewardOpensResult()
         {
             EnterLevel();
-            Assert.Equal(3, SingletonObject<DataCenterBattle>.Get().sceneProgressTotal);
+            Assert.Equal(2, SingletonObject<DataCenterBattle>.Get().sceneProgressTotal);
             Assert.Equal(1, SingletonObject<DataCenterBattle>.Get().sceneProgressCurIndex);
             SceneBuilding[] walls = Object.FindObjectsOfType<SceneBuilding>();
             Assert.Equal(2, walls.Length);
@@ -278,7 +267,7 @@ namespace Game.Tests
             Assert.NotNull(SingletonObject<SceneBuildingMgr>.Get().transform.Find("stone"));
 
             Spawn(1, 1001, EActorType.Hero, 1);
-            Notice(new FC_PVP_FinalRewardUI_Msg { data = new PVPFinalRewardUI { map_level_id = 100, victory_flag = 1 } });
+            Notice(new FC_PVP_FinalRewardUI_Msg { data = new PVPFinalRewardUI { map_level_id = 101, victory_flag = 1 } });
             World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleFinalSuccessWindow), 300, "success window");
             Assert.True(SingletonObject<LevelStartor>.Get().isPaused.value);
         }
@@ -358,11 +347,12 @@ namespace Game.Tests
             Assert.Equal(3, fired.Count);
         }
 
-        // The fight server's enter notice for level 100, part 1: the loading scene, then the battle scene.
+        // The fight server's enter notice for level 101, part 1 (not the novice level, whose guide pauses the fight): the loading
+        // scene, then the battle scene.
         static void EnterLevel()
         {
             Battle();
-            Notice(new FC_PVP_EnterCopyMap_Msg { data = new EnterCopyMapToken { map_level_id = 100, map_scene_id = 1000001 } });
+            Notice(new FC_PVP_EnterCopyMap_Msg { data = new EnterCopyMapToken { map_level_id = 101, map_scene_id = 1010001 } });
             World.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "BattleLoading", 60, "loading scene");
             World.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Battle"
                 && SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().FindWindow<UIBattleWindow>() != null, 600, "battle scene");
@@ -385,6 +375,86 @@ namespace Game.Tests
             self.SetPos(new Vector3(60, 0, 0));   // far outside the 40 x 40 region: the look-at stops within its border band
             World.Frames(2);
             Assert.InRange(cam.nodeFollowPlayer.realLookAt.x, 20f, 21f);
+        }
+
+        // Job 34: the transfer-port notice places a door; the player's own actor walking into it sends the touch message.
+        [Fact]
+        public void TransferDoorSendsTouchWhenThePlayerEnters()
+        {
+            List<string> sent = WatchSent();
+            EnterLevel();
+            Actor self = Spawn(1, 1001, EActorType.Hero, 1);
+            PVPTransferPortInfo info = new PVPTransferPortInfo { left_seconds = 30 };
+            info.transfer_port_list.Add(new PVPTransferPort { port_id = 5, target_part_id = 2, pos = Util.LocalToNet(new Vector3(0, 0, 8)) });
+            Notice(new FC_PVP_NoticeTransferPortInfo_Msg { data = info });
+            World.RunUntil(() => Object.FindObjectOfType<SceneTriggerTransportDoor>() != null, 30, "door placed");
+            World.Frames(5);
+            Assert.DoesNotContain("CF_PVP_ActorTouchTransferPort_Msg", sent);
+
+            self.motion.StartMove(new Vector3(0, 0, 8));
+            World.RunUntil(() => sent.Contains("CF_PVP_ActorTouchTransferPort_Msg"), 120, "touch sent");
+            Assert.True(self.isInTransportDoor);
+        }
+
+        static void PressKey(KeyCode key)
+        {
+            EngineHost.SetKey(key, true);
+            World.Frames(1);
+            EngineHost.SetKey(key, false);
+            World.Frames(1);
+        }
+
+        // Job 37: the Debug scene loads the battle with the player's actor and the debug control window; a click on a
+        // monster of the list creates it at the debug slot; keypad 0 makes it attack the player, F6 makes the player use skill 1.
+        [Fact]
+        public void DebugSceneCreatesActorsAndKeysDriveThem()
+        {
+            if (SingletonObject<DebugActor>.Get() == null)
+            {
+                new GameObject("DebugActor").AddComponent<DebugActor>();   // an object of the Debug scene
+            }
+            World.LoadScene("Debug");
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get() != null && SingletonObject<ActorMgr>.Get().selfActor != null, 600, "player's actor");
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIDebugControlWindow), 60, "debug window");
+            Actor self = SingletonObject<ActorMgr>.Get().selfActor;
+
+            UIDebugControlActorItem row = System.Array.Find(Object.FindObjectsOfType<UIDebugControlActorItem>(), r => r.labelID.text == "1001");
+            UICamera.Notify(row.gameObject, "OnClick", null);
+            World.RunUntil(() => SingletonObject<DebugActor>.Get().actor != null, 30, "debug monster");
+            Actor monster = SingletonObject<DebugActor>.Get().actor;
+            Assert.Equal(GameObject.Find("DebugSlot").transform.position, monster.GetPos());
+
+            PressKey(KeyCode.Keypad0);
+            World.RunUntil(() => self.nodeMtrlList.IsHitted(), 60, "the monster's claw hits the player");
+
+            PressKey(KeyCode.F6);
+            World.RunUntil(() => self.IsSkillCooling((int)EActorSkill.Skill1), 30, "player's skill 1 used");
+            Constant.isDebugLevel = false;   // the Debug domain's mark, for the tests that load the battle after this one
+        }
+
+        // Job 31: in key-move mode, holding W walks the player's actor away from the camera; its position goes to the fight
+        // server at most every 0.2 s while it moves.
+        [Fact]
+        public void KeyMoveWalksThePlayerAndSendsItsPositionEveryFifthSecond()
+        {
+            List<string> sent = WatchSent();
+            EnterLevel();
+            Actor self = Spawn(1, 1001, EActorType.Hero, 1);
+            SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(false);
+            World.Frames(2);
+            sent.Clear();
+            Vector3 start = self.GetPos();
+
+            EngineHost.SetKey(KeyCode.W, true);
+            World.Frames(30);
+            EngineHost.SetKey(KeyCode.W, false);
+            World.Frames(1);
+
+            Vector3 away = SingletonObject<CameraCtrl>.Get().transform.forward;
+            away.y = 0;
+            Assert.True(Vector3.Dot(self.GetPos() - start, away.normalized) > 2f, "walked from " + start + " to " + self.GetPos());
+            int moves = sent.FindAll(m => m == "CF_PVP_SyncActorMove_Cmd").Count;
+            Assert.InRange(moves, 3, 7);
         }
     }
 }

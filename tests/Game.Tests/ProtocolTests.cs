@@ -102,7 +102,7 @@ namespace Game.Tests
             Assert.Equal(218, count);
         }
 
-        // Job 10: user text travels as Base64, the sign sums header + sn + secret, and a bad line is refused with a log line.
+        // Job 10: user text travels as Base64, the sign sums header + sn + secret, a bad line is refused with a log line, a too long field is cut.
         [Fact]
         public void TextSignAndBadLines()
         {
@@ -130,6 +130,11 @@ namespace Game.Tests
                 Assert.False(new GC_SetNickName_Msg().DecodeFromString("#1021-1-0={\"d\":\n"));
             });
             Assert.Contains("Error", log);
+
+            GC_Login_Response login = new GC_Login_Response();
+            login.data.auth_token = new string('t', LoginResponse.auth_token_max_len + 4);
+            Assert.Contains("auth_token LengthOverFlow", CaptureLog(() => login.EncodeToString()));
+            Assert.Equal(LoginResponse.auth_token_max_len, login.data.auth_token.Length);
         }
 
         // Job 11: a server message reaches its Net handler; an id with no handler is logged; an unknown id makes no message.
@@ -139,6 +144,7 @@ namespace Game.Tests
             int serverTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600;
             Assert.True(Net.Get().DispatchNetMsg(new GC_NoticeServerUTCTime_Msg { data = serverTime }));
             Assert.InRange(GateHelper.GetServerUTCTime(), serverTime - 2, serverTime + 2);
+            GateHelper.SyncServerUTCTime(serverTime - 3600);
 
             string log = CaptureLog(() => Net.Get().DispatchNetMsg(new CS_HeartBeat_Ping()));
             Assert.Contains("Recv invalid msg id from server: 1", log);
@@ -203,6 +209,21 @@ namespace Game.Tests
             World.RunUntil(() => SingletonObject<DataCenterPlayerInfo>.Get().nickName.value == "Zhong", 300, "nickname set");
             Net.Get().SendCG_SetAvatar_Cmd(2);
             World.RunUntil(() => SingletonObject<DataCenterPlayerInfo>.Get().avatarID.value == 2, 300, "avatar set");
+        }
+
+        // Job 13: a second account logged in on the same machine is saved beside the first, each with its password.
+        [Fact]
+        public void TwoAccountsAreBothSaved()
+        {
+            string first = NewAccount();
+            string second = NewAccount();
+            LogIn(first);
+            LogIn(second);
+            Assert.Equal(second, SingletonObject<AccountDBMgr>.Get().curAccountDB.login.accountName);
+            string[] saved = PlayerPrefs.GetString("AccountNameList").Split(';');
+            Assert.Contains(first, saved);
+            Assert.Contains(second, saved);
+            Assert.Equal("pw", PlayerPrefs.GetString("AccountDB." + first + ".accountPwd"));
         }
 
         // Jobs 13, 20: a wrong password stays on the login window and shows the code's text; anti-addiction codes open their window.

@@ -406,6 +406,8 @@ namespace Game.Tests
             DataCenterPlayerInfo info = SingletonObject<DataCenterPlayerInfo>.Get();
             World.RunUntil(() => info.power.value > 0, 120, "the lobby's data pulled (hero power)");
             World.Frames(30);
+            Ui.HideWindow<UIPowerIncWindow>();
+            info.power.AddCB((a, b) => System.IO.File.AppendAllText("/tmp/scr/testlog.txt", "DEBUGPOWER " + a + " -> " + b + "\n"));
             int from = info.power.value;
             int to = from + 34;
             info.power.value = to;

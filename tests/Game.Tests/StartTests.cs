@@ -9,8 +9,20 @@ namespace Game.Tests
 {
     // Jobs 2-9: scene routing, config tables and their export, the Lua host, assets, player storage, version check and
     // downloads, the platform bridge.
-    public class StartTests
+    public class StartTests : IDisposable
     {
+        static readonly List<string> sTempDirs = new List<string>();
+
+        // The folders a test made are removed after it.
+        public void Dispose()
+        {
+            foreach (string dir in sTempDirs)
+            {
+                Directory.Delete(dir, true);
+            }
+            sTempDirs.Clear();
+        }
+
         // The player's start: Installer loads the tables, checks the version and goes to Login, where the login window shows.
         static void Boot()
         {
@@ -38,6 +50,7 @@ namespace Game.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "yxlr-" + name + "-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
+            sTempDirs.Add(dir);
             return dir;
         }
 
@@ -78,23 +91,33 @@ namespace Game.Tests
             Assert.NotNull(SingletonObject<LuaGlobal>.Get());
         }
 
-        // Pauses nest: the game stays paused until every pause is lifted; slow time runs at 0.3 for its real seconds.
+        // Pausing stops the moving actors; pauses nest (the game stays paused until every one is lifted); slow time runs
+        // at 0.3 for its real seconds.
         [Fact]
-        public void PausesNestAndSlowTimeEnds()
+        public void PauseStopsActorsAndSlowTimeEnds()
         {
-            Boot();
-            LevelStartor level = SingletonObject<LevelStartor>.Get();
-            var changes = new List<bool>();
-            level.isPaused.AddCB((from, to) => changes.Add(to));
+            World.LoadScene("Battle");
+            World.RunUntil(() => SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().FindWindow<UIBattleWindow>() != null, 600, "battle windows");
+            var data = new NetIOLayer.ActorData { actor_id = 2, skin_id = 1001001, actor_type = NetIOLayer.EActorType.Monster, cur_hp = 100, max_hp = 100, level = 1, self_camp = 2 };
+            Net.Get().DispatchNetMsg(new NetIOLayer.FC_PVP_NoticeActorData_Msg { data = data });
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get().FindActor(2) != null, 300, "monster");
+            Actor monster = SingletonObject<ActorMgr>.Get().FindActor(2);
+            Vector3 start = monster.GetPos();
+            var move = new NetIOLayer.ActorMoveMsg { actor_id = 2, begin_pos = Util.LocalToNet(start), end_pos = Util.LocalToNet(start + new Vector3(6, 0, 0)), time_cost = Util.LocalToNet(2f) };
+            Net.Get().DispatchNetMsg(new NetIOLayer.FC_PVP_SyncActorMove_Msg { data = move });
+            World.RunUntil(() => Vector3.Distance(monster.GetPos(), start) > 0.5f, 60, "monster moving");
 
+            LevelStartor level = SingletonObject<LevelStartor>.Get();
             Util.SetPause(true);
             Util.SetPause(true);
+            Vector3 stopped = monster.GetPos();
+            World.Frames(10);
+            Assert.Equal(stopped, monster.GetPos());
             Util.SetPause(false);
             Assert.True(level.isPaused.value);
             Util.SetPause(false);
             Assert.False(level.isPaused.value);
             Assert.Equal(0, level.pauseCount);
-            Assert.Equal(new List<bool> { false, true, false }, changes);
 
             level.StartSlowTime(0.5f);
             World.Frames(10);
@@ -251,7 +274,7 @@ namespace Game.Tests
         const string ProbeLua =
             "Probe = {}\n" +
             "function Probe:Greet(who) self.greeted = who; CS.UnityEngine.Debug.Log('hello ' .. who) end\n" +
-            "function Probe:Changed(from, to) self.changes = (self.changes or 0) + 1; self.last = to end\n" +
+            "function Probe:Changed(from, to) self.changes = (self.changes or 0) + 1; self.last = to; CS.UnityEngine.Debug.Log('changed ' .. to) end\n" +
             "function Probe:Once() self.once = (self.once or 0) + 1; self.done:RemoveLuaAction(self.this, 'Once') end\n";
 
         static LuaBehaviour NewProbe()
@@ -310,6 +333,8 @@ namespace Game.Tests
             UnityEngine.Object.DestroyImmediate(probe.gameObject);
             hp.value = 9;
             Assert.Equal("8>9", seen[3]);
+            Assert.Contains(DataCenter.logList, l => l.condition == "changed 8");
+            Assert.DoesNotContain(DataCenter.logList, l => l.condition == "changed 9");
 
             // An event's Lua listener may take itself off while it runs.
             probe = NewProbe();

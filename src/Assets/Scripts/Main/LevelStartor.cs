@@ -280,6 +280,10 @@ public class LevelStartor : SingletonObject<LevelStartor>
         }
 
         Net.Get().SendCF_PVP_PlayerIsReady_Msg();
+        if (Constant.isDebugLevel)
+        {
+            CreateDebugPlayers();
+        }
     }
 
     private async void CreateDebugPlayers()

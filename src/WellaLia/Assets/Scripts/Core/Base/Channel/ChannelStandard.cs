@@ -8,6 +8,7 @@ public class ChannelStandard : ChannelBase
     public override void OnLogin(string user, string pwd)
     {
         base.OnLogin(user, pwd);
+        SingletonObject<AccountDBMgr>.Get().SetCurAccount(user);
         SingletonObject<AccountDBMgr>.Get().curAccountDB.login.accountName = user;
         SingletonObject<AccountDBMgr>.Get().curAccountDB.login.accountPwd = pwd;
 
