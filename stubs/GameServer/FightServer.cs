@@ -9,7 +9,8 @@ namespace GameServer
 {
     public static class FightServer
     {
-        // As in the config tables: level -> enemy_list (level.txt), monster -> hp (monster_stats.txt).
+        // As in the config tables: level -> its parts (level.txt level_part), enemy_list (level.txt), monster -> hp (monster_stats.txt).
+        static readonly Dictionary<int, int> sLevelParts = new Dictionary<int, int> { { 100, 3 }, { 101, 2 }, { 102, 2 }, { 201, 1 } };
         static readonly Dictionary<int, int[]> sLevelMonsters = new Dictionary<int, int[]>
         {
             { 100, new[] { 1001, 1002 } }, { 101, new[] { 1001 } }, { 102, new[] { 1001, 1002 } }, { 201, new[] { 1001, 1002 } },
@@ -22,6 +23,8 @@ namespace GameServer
         {
             public int Id;
             public int MapLevelId;
+            public int Part = 1;
+            public bool PortOpen;
             public List<Session> Sessions = new List<Session>();
             public List<ActorData> Actors = new List<ActorData>();
             public bool MonstersBorn;
@@ -37,10 +40,15 @@ namespace GameServer
             new LineServer("fight", port, Handle, Closed).Start();
         }
 
-        // The level table's scene ids are <level id> * 10000 + <part>: the first part's scene.
+        // The level table's scene ids are <level id> * 10000 + <part>.
         public static int FirstScene(int mapLevelId)
         {
-            return mapLevelId * 10000 + 1;
+            return Scene(mapLevelId, 1);
+        }
+
+        static int Scene(int mapLevelId, int part)
+        {
+            return mapLevelId * 10000 + part;
         }
 
         public static int NewFight(int mapLevelId)
@@ -113,6 +121,19 @@ namespace GameServer
                     break;
                 case CF_PVP_SyncSkillHitTarget_Cmd m:
                     Hit(fight, m.data.target_actor_id);
+                    break;
+                case CF_PVP_ActorTouchTransferPort_Msg m:
+                    // the open door leads to the next part: its scene, then (once the players are ready) its monsters
+                    if (fight.PortOpen)
+                    {
+                        fight.PortOpen = false;
+                        fight.Part++;
+                        fight.MonstersBorn = false;
+                        fight.Actors.RemoveAll(a => a.actor_type == EActorType.Monster);
+                        FC_PVP_SwitchMapScene_Msg switchScene = new FC_PVP_SwitchMapScene_Msg();
+                        switchScene.data.scene_id = Scene(fight.MapLevelId, fight.Part);
+                        ToAll(fight, switchScene);
+                    }
                     break;
                 case CF_PVP_PauseFight_Cmd m:
                     FC_PVP_PauseFight_Msg pause = new FC_PVP_PauseFight_Msg();
@@ -271,7 +292,25 @@ namespace GameServer
             hp.data.cur_hp = target.cur_hp;
             hp.data.pop_up = 1;
             ToAll(fight, hp);
-            if (target.actor_type == EActorType.Monster && fight.Actors.All(a => a.actor_type != EActorType.Monster || a.cur_hp <= 0))
+            if (target.actor_type != EActorType.Monster || fight.Actors.Any(a => a.actor_type == EActorType.Monster && a.cur_hp > 0))
+            {
+                return;
+            }
+            int parts;
+            if (sLevelParts.TryGetValue(fight.MapLevelId, out parts) && fight.Part < parts)
+            {
+                // the part is cleared: a door to the next one opens
+                fight.PortOpen = true;
+                FC_PVP_NoticeTransferPortInfo_Msg door = new FC_PVP_NoticeTransferPortInfo_Msg();
+                PVPTransferPort port = new PVPTransferPort();
+                port.port_id = fight.Part;
+                port.pos = Pos(0, 3000);
+                port.target_part_id = fight.Part + 1;
+                door.data.transfer_port_list.Add(port);
+                door.data.left_seconds = 30;
+                ToAll(fight, door);
+            }
+            else
             {
                 FC_PVP_FinalRewardUI_Msg reward = new FC_PVP_FinalRewardUI_Msg();
                 reward.data.map_level_id = fight.MapLevelId;

@@ -327,12 +327,16 @@ namespace GameServer
                     session.Send(bits);
                     break;
                 case CG_GMCmd_Msg m:
-                    // "additem <id> <num>"
+                    // "additem <id> <num>", "chatlock <seconds>"
                     string[] words = (m.data ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
                     int gmId, gmNum;
                     if (words.Length == 3 && words[0] == "additem" && int.TryParse(words[1], out gmId) && int.TryParse(words[2], out gmNum))
                     {
                         session.Send(AddItem(p, gmId, gmNum));
+                    }
+                    else if (words.Length == 2 && words[0] == "chatlock" && int.TryParse(words[1], out gmNum))
+                    {
+                        p.ChatLockEnd = Now() + gmNum;
                     }
                     else
                     {

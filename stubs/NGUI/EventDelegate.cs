@@ -1,4 +1,4 @@
-// Stand-in for NGUI's EventDelegate: a handler wired to a widget event, either a C# callback or a method named on a target behaviour (as prefabs wire them), with optional arguments.
+// Stand-in for NGUI's EventDelegate: a handler wired to a widget event, either a C# callback or a method named on a target behaviour (as prefabs wire them), with optional arguments; a method call is logged "[ngui] -> Type.Method".
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -41,6 +41,7 @@ public class EventDelegate
             {
                 if (m.Name == methodName && m.GetParameters().Length == argc)
                 {
+                    Debug.Log("[ngui] -> " + target.GetType().Name + "." + methodName);
                     m.Invoke(target, argc == 0 ? null : parameters);
                     return true;
                 }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UICamera: the UI camera(s), the touches (the mouse is touch -1, its position taken from Input each frame), the touch being handled, and Notify, which delivers an event by SendMessage.
+// Stand-in for NGUI's UICamera: the UI camera(s), the touches (the mouse is touch -1, its position taken from Input each frame), the touch being handled, and Notify, which delivers an event by SendMessage (and logs "[ngui] <event> <object path>").
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -68,6 +68,14 @@ public class UICamera : MonoBehaviour
     public static void Notify(GameObject go, string funcName, object obj)
     {
         if (go != null && go.activeInHierarchy)
+        {
+            Debug.Log("[ngui] " + funcName + " " + PathOf(go.transform));
             go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
 }

@@ -75,7 +75,7 @@ namespace StarkMini
                 }
             }
             bool blank = asset == null;
-            if (asset == null)
+            if (asset == null && !IsWindowVariantKey(key))
             {
                 asset = Placeholder(typeof(T), key.Substring(key.LastIndexOf('/') + 1), IsWindowKey(key)) as T;
             }
@@ -256,6 +256,13 @@ namespace StarkMini
         {
             string[] parts = key.Split('/');
             return parts.Length == 3 && parts[0] == "ui" && parts[1] == parts[2];
+        }
+
+        // "ui/<name>/<name>pc" or "...mobile": a window's platform variant, which the game tries first and which a project need not hold.
+        private static bool IsWindowVariantKey(string key)
+        {
+            string[] parts = key.Split('/');
+            return parts.Length == 3 && parts[0] == "ui" && (parts[2] == parts[1] + "pc" || parts[2] == parts[1] + "mobile");
         }
 
         // The game's MonoBehaviour named as the asset (any case): Assembly-CSharp's first, then those of the other loaded assemblies.

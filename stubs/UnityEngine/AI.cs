@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AI: NavMesh (an open floor: every point is walkable, rays meet no edge), NavMeshHit, NavMeshData, NavMeshObstacle and NavMeshAgent (walks straight to its destination at its speed, frame by frame).
+// Stand-in for UnityEngine.AI: NavMesh (an open floor bounded by the level's walls: every point is walkable, rays stop at the walls), NavMeshHit, NavMeshData, NavMeshObstacle and NavMeshAgent (walks straight to its destination at its speed, frame by frame).
 using System.Collections.Generic;
 
 namespace UnityEngine.AI
@@ -20,7 +20,7 @@ namespace UnityEngine.AI
     {
     }
 
-    // No walls are baked here, so the whole world is one open floor.
+    // No mesh is baked here: the floor is open, its edges are the level's wall colliders.
     public static class NavMesh
     {
         static readonly List<NavMeshData> sData = new List<NavMeshData>();
@@ -43,11 +43,21 @@ namespace UnityEngine.AI
             return true;
         }
 
-        // Walks from source toward target; true when an edge stops it first. None does: hit.position = target.
+        // Walks from source toward target; true when an edge stops it first: the floor's edges are the level's walls, the
+        // colliders on the "RPG_Obstacle" layer. hit.position is where the walk stops, hit.normal points back from the wall.
         public static bool Raycast(Vector3 sourcePosition, Vector3 targetPosition, out NavMeshHit hit, int areaMask)
         {
             hit = new NavMeshHit { position = targetPosition };
-            return false;
+            Vector3 along = targetPosition - sourcePosition;
+            along.y = 0f;
+            float distance = along.magnitude;
+            int wall = LayerMask.NameToLayer("RPG_Obstacle");
+            RaycastHit wallHit;
+            if (distance < 1e-4f || wall < 0 || !Physics.Raycast(new Ray(sourcePosition, along / distance), out wallHit, distance, 1 << wall))
+                return false;
+            hit.position = new Vector3(wallHit.point.x, sourcePosition.y, wallHit.point.z);
+            hit.normal = -along / distance;
+            return true;
         }
 
         // There is no edge on an open floor.

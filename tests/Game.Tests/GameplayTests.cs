@@ -221,6 +221,7 @@ namespace Game.Tests
             Assert.Same(monster, SingletonObject<ActorSelectionMgr>.Get().GetSelectedActor());
             Assert.True(self.IsSkillCooling((int)EActorSkill.Skill1));
             Assert.Equal(1, skill1Uses);
+            SingletonObject<DataCenterBattle>.Get().autoFight.value = false;
         }
 
         static void MoveNotice(int actorId, Vector3 from, Vector3 to, float seconds)
@@ -432,10 +433,10 @@ namespace Game.Tests
             Constant.isDebugLevel = false;   // the Debug domain's mark, for the tests that load the battle after this one
         }
 
-        // Job 31: in key-move mode, holding W walks the player's actor away from the camera; its position goes to the fight
-        // server at most every 0.2 s while it moves.
+        // Job 31: in key-move mode, holding W walks the player's actor away from the camera toward the arena's wall, then D
+        // turns it; each new move target goes to the fight server (at most every 0.2 s), and so does the stop on release.
         [Fact]
-        public void KeyMoveWalksThePlayerAndSendsItsPositionEveryFifthSecond()
+        public void KeyMoveWalksThePlayerAndSendsItsMoves()
         {
             List<string> sent = WatchSent();
             EnterLevel();
@@ -446,15 +447,20 @@ namespace Game.Tests
             Vector3 start = self.GetPos();
 
             EngineHost.SetKey(KeyCode.W, true);
-            World.Frames(30);
-            EngineHost.SetKey(KeyCode.W, false);
-            World.Frames(1);
-
+            World.Frames(15);
             Vector3 away = SingletonObject<CameraCtrl>.Get().transform.forward;
             away.y = 0;
-            Assert.True(Vector3.Dot(self.GetPos() - start, away.normalized) > 2f, "walked from " + start + " to " + self.GetPos());
-            int moves = sent.FindAll(m => m == "CF_PVP_SyncActorMove_Cmd").Count;
-            Assert.InRange(moves, 3, 7);
+            Assert.True(Vector3.Dot(self.GetPos() - start, away.normalized) > 1f, "walked from " + start + " to " + self.GetPos());
+            Assert.Single(sent.FindAll(m => m == "CF_PVP_SyncActorMove_Cmd"));
+
+            EngineHost.SetKey(KeyCode.D, true);
+            World.Frames(15);
+            EngineHost.SetKey(KeyCode.W, false);
+            EngineHost.SetKey(KeyCode.D, false);
+            World.Frames(2);
+            Assert.Equal(3, sent.FindAll(m => m == "CF_PVP_SyncActorMove_Cmd").Count);
+            Assert.False(self.motion.IsRunning());
+            SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(true);
         }
     }
 }

@@ -277,7 +277,7 @@ namespace Game.Tests
             Assert.NotNull(commands.GetCreateTeamCmd());
         }
 
-        // Job 17: a world chat message comes back on the world connection into the chat data center.
+        // Job 17: a world chat message comes back on the world connection into the chat data center; a locked player's is refused.
         [Fact]
         public void WorldChatComesBack()
         {
@@ -287,9 +287,16 @@ namespace Game.Tests
             Net.Get().SendChatMsg(EChatChannel.World, EChatMsgType.Invalid, "hello 世界", 0);
             World.RunUntil(() => chat.worldChatList.value != null && chat.worldChatList.value.dictChatList.Values.Any(m => m.chat_content == "hello 世界"), 300, "chat back");
             Assert.Equal(uid, chat.worldChatList.value.dictChatList.Values.First(m => m.chat_content == "hello 世界").speaker_user_id);
+
+            // locked by a GM command at the gate: the world server refuses the next message and the client keeps the lock's end
+            Net.Get().SendCG_GMCmd_Msg("chatlock 60");
+            World.RunUntil(() => GameServer.GateServer.Find(uid).ChatLockEnd > 0, 300, "the gate has the GM command");
+            Net.Get().SendChatMsg(EChatChannel.World, EChatMsgType.Invalid, "again", 0);
+            World.RunUntil(() => chat.IsChatLocked(), 300, "chat locked");
+            Assert.DoesNotContain(chat.worldChatList.value.dictChatList.Values, m => m.chat_content == "again");
         }
 
-        // Jobs 16, 18: a match gives the enter-copy-map token; the fight connection enters the copy map and its notices start the battle.
+        // Jobs 16, 18: a match gives the enter-copy-map token; the fight connection enters the copy map, its notices start the battle and answer a hit.
         [Fact]
         public void MatchThenFightNoticesStartTheBattle()
         {
@@ -303,6 +310,13 @@ namespace Game.Tests
                 && SingletonObject<ActorMgr>.Get().FindActor(uid) != null, 1500, "battle with the own hero");
             Assert.Equal(100, SingletonObject<DataCenterLevel>.Get().mapLevelInfo.id);
             Assert.True(SingletonObject<ActorMgr>.Get().FindActor(uid).isSelf);
+
+            // a hit reported on the fight connection comes back as the monster's new HP
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get().FindAMonster() != null, 300, "a monster");
+            Actor monster = SingletonObject<ActorMgr>.Get().FindAMonster();
+            int hp = monster.curHP.value;
+            Net.Get().Send(new CF_PVP_SyncSkillHitTarget_Cmd { data = new SkillHitTargetCmd { attacker_actor_id = uid, target_actor_id = monster.GetGlobalID() } });
+            World.RunUntil(() => monster.curHP.value < hp, 300, "monster HP lowered");
         }
 
         // Jobs 16, 18: a team's token shows the waiting queue with its members, and the client goes on to the fight server (which answers it).

@@ -13,11 +13,8 @@ namespace Game.Tests
     {
         static UI Ui { get { return SingletonObject<UI>.Get(); } }
 
-        static bool sHooked;
         static void LoadScene(string name)
         {
-            if (!sHooked) { sHooked = true; Application.logMessageReceived += (c, st, t) => System.IO.File.AppendAllText("/tmp/scr/testlog.txt", t + ": " + c + (t == LogType.Exception ? "\n" + st : "") + "\n"); } // DEBUG
-            System.IO.File.AppendAllText("/tmp/scr/testlog.txt", "=== " + name + "\n"); // DEBUG
             World.LoadScene(name);
             World.RunUntil(() => Ui != null && SingletonObject<LevelStartor>.Get() != null && SingletonObject<Config>.Get().IsLoadFinished(), 300, name + " scene");
             World.Frames(2);
@@ -319,6 +316,24 @@ namespace Game.Tests
             Assert.Equal(101, SingletonObject<DataCenterEnterMapToken>.Get().GetPlayerEnterMatchCmd().map_level_id);
         }
 
+        // Job 45: the gate's enter-copy-map token for a team fills the waiting queue window with the team and the level.
+        [Fact]
+        public void TeamTokenFillsTheWaitingQueue()
+        {
+            LogIn();
+            var msg = new GC_NoticeEnterCopyMapToken_Msg();
+            msg.data = new EnterCopyMapToken();
+            msg.data.map_level_id = 101;
+            msg.data.team_member_list.Add(new FightTeamMember { user_id = 1, nick_name = "ann", avatar_id = 1 });
+            msg.data.team_member_list.Add(new FightTeamMember { user_id = 2, nick_name = "bob", avatar_id = 1 });
+            Net.Get().DispatchNetMsg(msg);
+            UIMultiPlayerWaitingQueueWindow win = Shown<UIMultiPlayerWaitingQueueWindow>();
+            UIMultiPlayerWaitingQueuePlayer[] players = win.GetComponentsInChildren<UIMultiPlayerWaitingQueuePlayer>();
+            Assert.Equal(new[] { "ann", "bob" }, players.Select(p => p.labelName.text));
+            Assert.Equal(SingletonObject<Config>.Get().level.Find(101).level_name, win.labelSceneName.text);
+            Assert.Equal("5", win.labelTime.text);
+        }
+
         // Job 47: moving the music slider of the settings window stores the volume in the settings and PlayerPrefs.
         [Fact]
         public void SettingsWindowSavesAVolume()
@@ -398,6 +413,20 @@ namespace Game.Tests
             Assert.True(label.transform.localPosition.y < title.transform.localPosition.y);
         }
 
+        // Job 50: the web browser window shows its title and loads its page.
+        [Fact]
+        public void WebBrowserWindowShowsItsTitleAndPage()
+        {
+            LoadScene("Login");
+            UICommonWebBrowserWindow win = Ui.GetWindow<UICommonWebBrowserWindow>();
+            win.SetProperty("Privacy", "https://example.com/privacy");
+            win.Show();
+            Assert.Equal("Privacy", win.labelTitle.text);
+            UICommonWebBrowserItem page = win.GetComponentInChildren<UICommonWebBrowserItem>();
+            Assert.Equal("Privacy", page.labelTitle.text);
+            Assert.True(page.toggle.value);
+        }
+
         // Job 51: a rise of the fight power opens the power window, whose rolling number reaches the new value.
         [Fact]
         public void RollingNumberReachesItsValue()
@@ -406,8 +435,6 @@ namespace Game.Tests
             DataCenterPlayerInfo info = SingletonObject<DataCenterPlayerInfo>.Get();
             World.RunUntil(() => info.power.value > 0, 120, "the lobby's data pulled (hero power)");
             World.Frames(30);
-            Ui.HideWindow<UIPowerIncWindow>();
-            info.power.AddCB((a, b) => System.IO.File.AppendAllText("/tmp/scr/testlog.txt", "DEBUGPOWER " + a + " -> " + b + "\n"));
             int from = info.power.value;
             int to = from + 34;
             info.power.value = to;
