@@ -45,16 +45,21 @@ namespace Game.Tests
             World.RunUntil(() => SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().FindWindow<UIBattleWindow>() != null, 600, "battle windows");
         }
 
-        // Job 21: an actor-data notice creates the actor (self and monster), a destroy notice removes it.
+        // Job 21 + 22 + 23: an actor-data notice creates the actor (self and monster) with its server data, motion and collider;
+        // a buff notice that comes before its actor waits for it; a destroy notice removes the actor.
         [Fact]
         public void ActorCreatedByNoticeAndRemovedByDestroy()
         {
             Battle();
             Actor self = Spawn(1, 1001, EActorType.Hero, 1);
+            AddBuff(2, 6, 2000);   // for the monster, not there yet
             Actor monster = Spawn(2, 1001001, EActorType.Monster, 0);
             Assert.Same(self, SingletonObject<ActorMgr>.Get().selfActor);
             Assert.True(monster.IsMonster());
             Assert.Equal(100, monster.curHP.value);
+            Assert.NotNull(monster.motion);
+            Assert.NotNull(monster.GetComponent<CharacterController>());
+            Assert.NotNull(FindBuff(monster, 6));
 
             Notice(new FC_PVP_DestroyActor_Msg { data = 2 });
             World.RunUntil(() => SingletonObject<ActorMgr>.Get().FindActor(2) == null, 200, "monster removed");
@@ -430,7 +435,8 @@ namespace Game.Tests
 
             PressKey(KeyCode.F6);
             World.RunUntil(() => self.IsSkillCooling((int)EActorSkill.Skill1), 30, "player's skill 1 used");
-            Constant.isDebugLevel = false;   // the Debug domain's mark, for the tests that load the battle after this one
+            Constant.isDebugLevel = false;   // the Debug domain's marks, for the tests that load the battle after this one
+            Constant.debugMode = false;
         }
 
         // Job 31: in key-move mode, holding W walks the player's actor away from the camera toward the arena's wall, then D
@@ -461,6 +467,55 @@ namespace Game.Tests
             Assert.Equal(3, sent.FindAll(m => m == "CF_PVP_SyncActorMove_Cmd").Count);
             Assert.False(self.motion.IsRunning());
             SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(true);
+        }
+
+        // Job 36: a boss notice with its entrance: the birth effect hands the notice on, the boss joins the boss list with its
+        // HP bar, the fight pauses for the entrance (info window shown), resumes after it, and a later pause still pauses;
+        // its death takes it off the list.
+        [Fact]
+        public void BossEntersPausingTheFightAndLeavesTheBossListOnDeath()
+        {
+            EnterLevel();
+            Spawn(1, 1001, EActorType.Hero, 1);
+            ActorData boss = Data(9, 1002001, EActorType.Monster, 0, 3000);
+            boss.appearance_animation = 1;
+            boss.position = Util.LocalToNet(new Vector3(0, 0, 8));
+            Notice(new FC_PVP_NoticeActorData_Msg { data = boss });
+            World.Frames(10);
+            Assert.Null(SingletonObject<ActorMgr>.Get().FindActor(9));   // the birth effect plays first
+            World.RunUntil(() => SingletonObject<BossMgr>.Get().HaveBoss(), 90, "boss listed");
+            Assert.True(SingletonObject<UI>.Get().FindWindow<UIBattleWindow>().bossHPBar.gameObject.activeSelf);
+            World.RunUntil(() => SingletonObject<LevelStartor>.Get().isPaused.value, 30, "entrance pauses the fight");
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleBossInfoWindow), 120, "boss info");
+            World.RunUntil(() => !SingletonObject<LevelStartor>.Get().isPaused.value, 200, "fight resumed");
+            World.Frames(60);
+            Assert.Equal(0, SingletonObject<LevelStartor>.Get().pauseCount);   // each pause of the entrance undone once
+            Util.SetPause(true);
+            Assert.True(SingletonObject<LevelStartor>.Get().isPaused.value);    // so a later pause (settings window) still pauses
+            Util.SetPause(false);
+
+            Notice(new FC_PVP_ActorCurHP_Msg { data = new ActorCurHP { actor_id = 9, cur_hp = 0 } });
+            World.RunUntil(() => !SingletonObject<BossMgr>.Get().HaveBoss(), 200, "boss off the list");
+        }
+
+        // Job 26 + 29: skill 2's model event lays the talisman on the target; it hits the target every 0.3 s of its life
+        // (each hit reported to the fight server), then bursts into a child bullet that hits once more.
+        [Fact]
+        public void TalismanHitsRepeatedlyThenBurstsIntoAChildBullet()
+        {
+            List<string> sent = WatchSent();
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            monster.SetPos(self.GetPos() + new Vector3(0, 0, 2));   // in reach: the player's actor selects it
+            World.RunUntil(() => SingletonObject<ActorSelectionMgr>.Get().GetSelectedActor() == monster, 10, "selected");
+
+            self.SelfUseSkill(EActorSkill.Skill2);
+            World.RunUntil(() => System.Array.Exists(Object.FindObjectsOfType<Bullet>(), b => b.name.StartsWith("talisman")), 30, "talisman laid");
+            Bullet talisman = System.Array.Find(Object.FindObjectsOfType<Bullet>(), b => b.name.StartsWith("talisman"));
+            Assert.True(Vector3.Distance(monster.GetPos(), talisman.transform.position) < 0.1f);
+            sent.Clear();
+            World.Frames(32);   // its second, and the burst (the player's next basic attack comes later)
+            Assert.Equal(3 + 1, sent.FindAll(m => m == "CF_PVP_SyncSkillHitTarget_Cmd").Count);
         }
     }
 }

@@ -25,14 +25,19 @@ namespace Game.Tests
         static void EnterBattle()
         {
             LoadScene("Login");
+            SendEnterCopyMap();
+            World.RunUntil(() => SingletonObject<LevelStartor>.Get() != null && SingletonObject<LevelStartor>.Get().domain == LevelStartor.EDomain.Battle
+                && Ui != null && Ui.IsWindowVisible(EWindow.UIBattleWindow), 1500, "battle scene");
+            Queued().Clear();
+        }
+
+        static void SendEnterCopyMap()
+        {
             var msg = new FC_PVP_EnterCopyMap_Msg();
             msg.data = new EnterCopyMapToken();
             msg.data.map_level_id = 101;
             msg.data.map_scene_id = 1010001;
             Net.Get().DispatchNetMsg(msg);
-            World.RunUntil(() => SingletonObject<LevelStartor>.Get() != null && SingletonObject<LevelStartor>.Get().domain == LevelStartor.EDomain.Battle
-                && Ui != null && Ui.IsWindowVisible(EWindow.UIBattleWindow), 1500, "battle scene");
-            Queued().Clear();
         }
 
         // A login through the login window (as the player's input lines do), then the lobby with the player's data.
@@ -141,6 +146,26 @@ namespace Game.Tests
             UIBattleLevelWindow level = Ui.GetWindow<UIBattleLevelWindow>();
             Assert.Null(level);
             Assert.Null(Ui.FindWindow(EWindow.UIBattleLevelWindow));
+        }
+
+        // Job 38: a window with a background, click-close and the popup effect: the background fades in, the window scales up, a click outside hides it.
+        [Fact]
+        public void BackgroundPopupAndClickOutsideClose()
+        {
+            LoadScene("Login");
+            UIGMCmdWindow gm = Ui.ShowWindow<UIGMCmdWindow>();
+            UITexture bg = gm.transform.GetChild(0).GetComponent<UITexture>();
+            UIWindowClickHide outside = gm.transform.GetChild(1).GetComponent<UIWindowClickHide>();
+            Assert.NotNull(bg);
+            Assert.NotNull(outside);
+            World.Frames(2);
+            Assert.True(gm.transform.localScale.x < 1f && gm.transform.localScale.x >= 0.9f, "popup starts small: " + gm.transform.localScale);
+            World.Frames(15);
+            Assert.Equal(1f, gm.transform.localScale.x, 3);
+            Assert.Equal(160f / 255f, bg.alpha, 2);
+
+            Click(outside, ".");
+            Assert.False(gm.IsVisible());
         }
 
         // Job 39: the confirm window shows its text; OK runs the OK callback only, Cancel the cancel one; both hide it.
@@ -332,6 +357,20 @@ namespace Game.Tests
             Assert.Equal(new[] { "ann", "bob" }, players.Select(p => p.labelName.text));
             Assert.Equal(SingletonObject<Config>.Get().level.Find(101).level_name, win.labelSceneName.text);
             Assert.Equal("5", win.labelTime.text);
+        }
+
+        // Job 46: entering a copy map shows the loading screen with the level's name, a tip and the progress, then the battle.
+        [Fact]
+        public void LoadingScreenShowsTheLevelThenLoadsTheBattle()
+        {
+            LoadScene("Login");
+            SendEnterCopyMap();
+            UIBattleLoadingWindow win = Shown<UIBattleLoadingWindow>();
+            Assert.Equal(SingletonObject<Config>.Get().level.Find(101).level_name, win.labelMsg.text);
+            Assert.NotEqual("", win.tipLabel.text);
+            World.Frames(1);
+            Assert.StartsWith("加载中:", win.progressLabel.text);
+            World.RunUntil(() => SingletonObject<LevelStartor>.Get().domain == LevelStartor.EDomain.Battle && Ui.IsWindowVisible(EWindow.UIBattleWindow), 1500, "battle");
         }
 
         // Job 47: moving the music slider of the settings window stores the volume in the settings and PlayerPrefs.

@@ -44,7 +44,6 @@ public class ActorNodeBoss : ActorSubNode
 
 		actor.nodeUI.HideBossInfoWindow();
 		ExitShow();
-		Util.SetPause(false);
 
 		if (SingletonObject<DataCenterLevel>.Get().IsGuideLevel())
 			Net.Get().SendCG_ActionPoint_Msg(EClientPoint.boss出场动画播完);
