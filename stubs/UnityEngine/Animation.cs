@@ -90,7 +90,7 @@ namespace UnityEngine
     }
 
     // One state of the controller asset, as a model prefab writes it: its name, its behaviours (each "Type field=value ..."),
-    // and whether its clip loops (a state that does not loop leaves for the entry state when its clip ends).
+    // and whether its clip loops.
     [System.Serializable]
     public class AnimatorControllerState
     {
@@ -102,7 +102,8 @@ namespace UnityEngine
     // A MonoBehaviour here so that the frame loop's Update runs its states.
     // The controller: the states written on the component (the first is the entry state), or, with none written, any state the
     // code plays. Transitions: a bool parameter that is true and names another state leads into it (from any state whose own
-    // bool is not true); a state that does not loop goes back to the entry state when its clip ends.
+    // bool is not true); a state that does not loop goes back to the entry state when its clip ends, a looping one when its
+    // bool turns false.
     public class Animator : MonoBehaviour
     {
         const float StateLength = 1f;   // no clips here: each state lasts one second at speed 1
@@ -188,13 +189,20 @@ namespace UnityEngine
                     }
                 }
             }
-            if (!mState.loop && mState != all[0] && mStateTime >= StateLength)
+            if (mState != all[0] && (mState.loop ? IsFalse(mState.name) : mStateTime >= StateLength))
             {
                 ChangeState(all[0].name, 0.1f);
                 return;
             }
             foreach (StateMachineBehaviour b in mState.behaviours.ToArray())
                 b.OnStateUpdate(this, StateInfo(), 0);
+        }
+
+        // A bool parameter that is set and false.
+        bool IsFalse(string param)
+        {
+            object v;
+            return mParams.TryGetValue(param, out v) && v is bool && !(bool)v;
         }
 
         bool IsTrue(string param)

@@ -93,11 +93,10 @@ namespace Game.Tests
             List<string> sent = WatchSent();
             Actor self, monster;
             BattleWithSelfAndMonster(out self, out monster);
-            monster.SetPos(self.GetPos() + new Vector3(0, 0, 3));
-            SingletonObject<ActorSelectionMgr>.Get().SetSelectecActor(monster);
+            monster.SetPos(self.GetPos() + new Vector3(0, 0, 6));
 
             self.SelfUseSkill(EActorSkill.Skill1);
-            World.RunUntil(() => self.IsSkillCooling((int)EActorSkill.Skill1), 60, "skill 1 in CD " + self.property.GetSkillCD(EActorSkill.Skill1) + " " + self.property.GetSkill(1)?.level);
+            World.RunUntil(() => self.IsSkillCooling((int)EActorSkill.Skill1), 60, "skill 1 in CD");
             Assert.Contains("CF_PVP_SyncSkillBegin_Cmd", sent);
             Assert.Equal(EActorState.Skill1, self.nodeModel.curState.state);
             World.RunUntil(() => self.nodeModel.curState.state == EActorState.Idle, 90, "back to idle");
@@ -328,29 +327,34 @@ namespace Game.Tests
             Assert.True(monster == null);
         }
 
-        // Job 27: a loaded weapon of higher priority replaces the first; its shooter fires a burst of three bullets, one at a time.
+        // Job 27 + 28: the "load weapon" buff puts on a weapon of higher priority, whose center shooter fires a burst of three
+        // bullets, one at a time; the side-arrow buff opens its side shooters (two more); the buff's end gives the first back.
         [Fact]
-        public void LoadedWeaponFiresABurst()
+        public void WeaponBuffsLoadABurstWeaponAndSideArrows()
         {
             Actor self, monster;
             BattleWithSelfAndMonster(out self, out monster);
             monster.SetPos(self.GetPos() + new Vector3(0, 0, 30));
             World.RunUntil(() => self.nodeWeaponMgr.curWeapon != null, 10, "weapon 0");
-            self.AddWeapon("Weapon1", 1);
+            AddBuff(1, 10, 10000000);   // 连斩: load Weapon1
+            AddBuff(1, 9, 10000000);    // 侧向箭矢
             Assert.Equal("Weapon1", self.nodeWeaponMgr.curWeapon.name);
             Assert.Same(self.nodeModel.GetSlot(EActorSlot.Weapon), self.nodeWeaponMgr.curWeapon.transform.parent);
 
             HashSet<Bullet> fired = new HashSet<Bullet>();
             self.AttackTarget(monster, EActorSkill.Skill0, monster.GetPos());   // its model event fires the weapon at 0.4
-            World.RunUntil(() => Object.FindObjectsOfType<Bullet>().Length > 0, 30, "first bullet");
+            World.RunUntil(() => Object.FindObjectsOfType<Bullet>().Length > 0, 30, "first shots");
             fired.UnionWith(Object.FindObjectsOfType<Bullet>());
-            Assert.Single(fired);
+            Assert.Equal(1 + 2, fired.Count);
             for (int i = 0; i < 12; i++)
             {
                 World.Frames(1);
                 fired.UnionWith(Object.FindObjectsOfType<Bullet>());
             }
-            Assert.Equal(3, fired.Count);
+            Assert.Equal(3 + 2, fired.Count);
+
+            Notice(new FC_PVP_RemoveBuffInst_Msg { data = new RemoveBuffInstCmd { actor_id = 1, buff_id = 10 } });
+            Assert.Equal("Weapon0", self.nodeWeaponMgr.curWeapon.name);
         }
 
         // The fight server's enter notice for level 101, part 1 (not the novice level, whose guide pauses the fight): the loading
@@ -516,6 +520,121 @@ namespace Game.Tests
             sent.Clear();
             World.Frames(32);   // its second, and the burst (the player's next basic attack comes later)
             Assert.Equal(3 + 1, sent.FindAll(m => m == "CF_PVP_SyncSkillHitTarget_Cmd").Count);
+        }
+
+        // Job 24: the player's target after a move follows the target-choice setting: nearest, lowest HP, lowest HP share.
+        [Fact]
+        public void TargetChoiceFollowsTheSetting()
+        {
+            Actor self, near;
+            BattleWithSelfAndMonster(out self, out near);
+            Actor weakest = Spawn(3, 1001001, EActorType.Monster, 0, 300);
+            Actor lowest = Spawn(4, 1001001, EActorType.Monster, 0, 100);
+            near.SetPos(new Vector3(1, 0, 0));
+            weakest.SetPos(new Vector3(0, 0, 2));
+            lowest.SetPos(new Vector3(-2.2f, 0, 0));
+            Notice(new FC_PVP_ActorCurHP_Msg { data = new ActorCurHP { actor_id = 3, cur_hp = 60 } });    // 20 %
+            Notice(new FC_PVP_ActorCurHP_Msg { data = new ActorCurHP { actor_id = 4, cur_hp = 50 } });    // 50 %, fewest points
+            World.Frames(2);
+            ActorMgr actors = SingletonObject<ActorMgr>.Get();
+            ValueDelegate<ETargetSelect> choice = SingletonObject<DataCenterSetting>.Get().attackTargetSelect;
+
+            choice.value = ETargetSelect.Nearest;
+            Assert.Same(near, actors.SelfAfterMoveSelectTarget());
+            choice.value = ETargetSelect.HPValueLowest;
+            Assert.Same(lowest, actors.SelfAfterMoveSelectTarget());
+            choice.value = ETargetSelect.HPPercentLowest;
+            Assert.Same(weakest, actors.SelfAfterMoveSelectTarget());
+            choice.value = ETargetSelect.Nearest;
+        }
+
+        // Job 24 + 29: skill 1 (破魔斩) dashes its move distance (4) toward the selected enemy through its model event.
+        [Fact]
+        public void DashSkillRunsTowardTheSelectedEnemy()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            self.SetPos(new Vector3(5, 0, 0));
+            monster.SetPos(new Vector3(5, 0, 2));
+            World.RunUntil(() => SingletonObject<ActorSelectionMgr>.Get().GetSelectedActor() == monster, 10, "selected");
+
+            self.SelfUseSkill(EActorSkill.Skill1);
+            World.Frames(20);
+            Assert.True(Vector3.Distance(new Vector3(5, 0, 4), self.GetPos()) < 0.2f, "dashed to " + self.GetPos());
+        }
+
+        // Job 35: the fight server pauses the fight (moves stop), resumes it with the time left, slows it for a while,
+        // and its exit notice leaves the battle (for the lobby, or the login when no account is logged in).
+        [Fact]
+        public void FightPausesResumesSlowsAndExits()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            MoveNotice(2, monster.GetPos(), new Vector3(8, 0, 0), 2f);
+            World.Frames(5);
+            Assert.True(monster.motion.IsRunning());
+
+            Notice(new FC_PVP_PauseFight_Msg { data = 30 });
+            Assert.True(SingletonObject<LevelStartor>.Get().isPaused.value);
+            Assert.False(monster.motion.IsRunning());
+            Notice(new FC_PVP_ResumeFight_Msg { data = 120 });
+            Assert.False(SingletonObject<LevelStartor>.Get().isPaused.value);
+            Assert.Equal(120, SingletonObject<DataCenterBattle>.Get().battleLeftTime);
+
+            Notice(new FC_PVP_SlowDownPlay_Msg { data = 1 });
+            World.Frames(2);
+            Assert.Equal(0.3f, Time.timeScale);
+            World.RunUntil(() => Time.timeScale == 1f, 60, "normal speed again");
+
+            string back = GateHelper.GetUserId() == 0 ? "Login" : "Main";   // the lobby when an account is logged in
+            Notice(new FC_PVP_ExitCopyMap_Msg { data = EResponseCode.Success });
+            World.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == back, 300, "back to " + back);
+        }
+
+        // Job 30: the player's actor dies at 0 HP; the fight server's new actor notice for it (the relive) brings the same
+        // actor back to life, out of the death state.
+        [Fact]
+        public void DeadPlayerRelivesOnItsNewNotice()
+        {
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            Notice(new FC_PVP_ActorCurHP_Msg { data = new ActorCurHP { actor_id = 1, cur_hp = 0 } });
+            World.RunUntil(() => self.nodeModel.curState.state == EActorState.Death, 30, "death state");
+
+            Notice(new FC_PVP_NoticeActorData_Msg { data = Data(1, 1001, EActorType.Hero, 1) });
+            World.RunUntil(() => !self.isDied, 30, "relived");
+            Assert.Same(self, SingletonObject<ActorMgr>.Get().FindActor(1));
+            Assert.Equal(100, self.curHP.value);
+            World.RunUntil(() => self.nodeModel.curState.state == EActorState.Idle, 30, "out of the death state");
+        }
+
+        // Job 34: a jump point (an actor of the door kind) carries a trigger; the player's actor stepping on it sends the touch,
+        // and stepping on it again within the jump interval (world_param JumpPointTransferInterval, 0.5 s) does not.
+        [Fact]
+        public void JumpPointSendsTouchOncePerInterval()
+        {
+            List<string> sent = WatchSent();
+            Actor self, monster;
+            BattleWithSelfAndMonster(out self, out monster);
+            ActorData door = Data(5, 3001001, EActorType.NPC, 0);
+            door.position = Util.LocalToNet(new Vector3(-6, 0, 0));
+            Notice(new FC_PVP_NoticeActorData_Msg { data = door });
+            World.RunUntil(() => Object.FindObjectOfType<ActorTransportDoorTrigger>() != null, 30, "jump point trigger");
+            World.Frames(2);
+
+            self.SetPos(new Vector3(-6, 0, 0));
+            World.Frames(2);
+            Assert.Single(sent.FindAll(m => m == "CF_PVP_ActorTouchJumpPoint_Cmd"));
+            self.SetPos(Vector3.zero);
+            World.Frames(2);
+            self.SetPos(new Vector3(-6, 0, 0));   // back within the interval
+            World.Frames(2);
+            Assert.Single(sent.FindAll(m => m == "CF_PVP_ActorTouchJumpPoint_Cmd"));
+            self.SetPos(Vector3.zero);
+            World.Frames(20);
+            self.SetPos(new Vector3(-6, 0, 0));   // after it
+            World.Frames(2);
+            Assert.Equal(2, sent.FindAll(m => m == "CF_PVP_ActorTouchJumpPoint_Cmd").Count);
         }
     }
 }

@@ -212,7 +212,7 @@ public class ActorCodeBattle : ActorCode {
                     }
                     else
                     {
-                        targetPos = Vector3.zero;
+                        targetPos = targetActor.GetPos();
                     }
                 }
                 else if (skillDirCtrl == ESkillDirSelect.FrontPos)
