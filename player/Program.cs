@@ -1,11 +1,14 @@
 // The Unity player's part: sets up the stand-in engine, creates each scene's root objects and runs the frames.
 // Options: --frames N, --scene <first scene> (default Installer), --export-config.
 // Input lines on standard input: "key <KeyCode> down|up", "mouse <button> down|up", "pos <x> <y>", "click <Root/Child/...>",
-// "type <Root/Child/...> <text>" (an input field's text), "quit".
+// "type <Root/Child/...> <text>" (an input field's text), "call <Type> <Method>" (what a Lua caller would call: a public
+// method without arguments, static or on the SingletonObject<Type>), "actors" (the battle's actors as the game holds them:
+// the renderer draws nothing), "quit".
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
@@ -178,11 +181,37 @@ public static class Player
                     Console.WriteLine("[player] no input at " + parts[1]);
                 }
             }
+            else if (parts[0] == "call" && parts.Length == 3)
+            {
+                Call(parts[1], parts[2]);
+            }
+            else if (parts[0] == "actors" && SingletonObject<ActorMgr>.Get() != null)
+            {
+                foreach (Actor a in SingletonObject<ActorMgr>.Get().GetActorList())
+                {
+                    Console.WriteLine("[actor] " + a.GetGlobalID() + " " + (a.actorInfo != null ? a.actorInfo.name : a.name) + (a.isSelf ? " (self)" : "")
+                        + " hp " + a.curHP.value + "/" + a.maxHP.value + " at " + a.GetPos() + (a.isDied ? " dead" : ""));
+                }
+            }
             else if (parts[0] == "quit")
             {
                 Application.Quit();
             }
         }
+    }
+
+    static void Call(string typeName, string methodName)
+    {
+        Type type = typeof(LevelStartor).Assembly.GetType(typeName);
+        MethodInfo method = type != null ? type.GetMethod(methodName, BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance, null, Type.EmptyTypes, null) : null;
+        MethodInfo get = type != null ? type.GetMethod("Get", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy, null, Type.EmptyTypes, null) : null;
+        object target = method != null && !method.IsStatic && get != null ? get.Invoke(null, null) : null;
+        if (method == null || (!method.IsStatic && target == null))
+        {
+            Console.WriteLine("[player] cannot call " + typeName + "." + methodName);
+            return;
+        }
+        method.Invoke(target, null);
     }
 
     static string FindProjectRoot()

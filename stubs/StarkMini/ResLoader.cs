@@ -58,6 +58,7 @@ namespace StarkMini
 
         public static T LoadResource<T>(string key) where T : Object
         {
+            string assetName = key.Substring(key.LastIndexOf('/') + 1);
             key = key.ToLowerInvariant();
             string cacheKey = Root + "|" + typeof(T).FullName + ":" + key;
             Object cached;
@@ -77,7 +78,7 @@ namespace StarkMini
             bool blank = asset == null;
             if (asset == null && !IsWindowVariantKey(key))
             {
-                asset = Placeholder(typeof(T), key.Substring(key.LastIndexOf('/') + 1), IsWindowKey(key)) as T;
+                asset = Placeholder(typeof(T), assetName, IsWindowKey(key)) as T;
             }
             if (asset != null)
             {
