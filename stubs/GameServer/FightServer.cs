@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using NetIOLayer;
 
 namespace GameServer
@@ -18,6 +19,12 @@ namespace GameServer
         static readonly Dictionary<int, int> sMonsterHP = new Dictionary<int, int> { { 1001, 300 }, { 1002, 3000 } };
         const int HeroHP = 1000;        // character_stats level 1
         const int Damage = 100;
+        // A buff skill's buff: hero skin -> skill index -> (buff id, seconds) (monster_stats: 钟馗's skill3 is 104 金钟罩,
+        // "immune to damage a short time"; Buff.txt: 3 无敌 ImmunityHurt, 3 s).
+        static readonly Dictionary<int, Dictionary<int, int[]>> sSkillBuffs = new Dictionary<int, Dictionary<int, int[]>>
+        {
+            { 1001, new Dictionary<int, int[]> { { 3, new[] { 3, 3 } } } },
+        };
 
         class Fight
         {
@@ -113,6 +120,7 @@ namespace GameServer
                     FC_PVP_SyncSkillBegin_Msg begin = new FC_PVP_SyncSkillBegin_Msg();
                     begin.data = m.data;
                     ToOthers(fight, session, begin);
+                    SkillBuff(fight, m.data);
                     break;
                 case CF_PVP_SyncSkillEnd_Cmd m:
                     FC_PVP_SyncSkillEnd_Msg end = new FC_PVP_SyncSkillEnd_Msg();
@@ -325,6 +333,36 @@ namespace GameServer
                     }
                 }
             }
+        }
+
+        // A buff skill puts its buff on its user, and takes it off when its time is over.
+        static void SkillBuff(Fight fight, SkillBeginMsg skill)
+        {
+            ActorData user = fight.Actors.FirstOrDefault(a => a.actor_id == skill.attacker_actor_id);
+            Dictionary<int, int[]> buffs;
+            int[] buff;
+            if (user == null || !sSkillBuffs.TryGetValue(user.skin_id, out buffs) || !buffs.TryGetValue(skill.skill_index, out buff))
+            {
+                return;
+            }
+            FC_PVP_AddBuffInst_Msg add = new FC_PVP_AddBuffInst_Msg();
+            add.data.raiser_actor_id = user.actor_id;
+            add.data.target_actor_id = user.actor_id;
+            add.data.buff_id = buff[0];
+            add.data.layer = 1;
+            add.data.left_ms = buff[1] * 1000;
+            add.data.source_skill_index = skill.skill_index;
+            ToAll(fight, add);
+            Task.Delay(buff[1] * 1000).ContinueWith(_ =>
+            {
+                lock (LineServer.StateLock)
+                {
+                    FC_PVP_RemoveBuffInst_Msg remove = new FC_PVP_RemoveBuffInst_Msg();
+                    remove.data.actor_id = user.actor_id;
+                    remove.data.buff_id = buff[0];
+                    ToAll(fight, remove);
+                }
+            });
         }
 
         static void SendActor(Fight fight, ActorData actor)
