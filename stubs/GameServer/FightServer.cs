@@ -233,11 +233,12 @@ namespace GameServer
                 {
                     hero.equip_list.Add(level);
                 }
-                for (int i = 0; i < p.Roles[1].skill_slot_list.Count; i++)
+                // the skills the player carries (chosen in the lobby, sent with the match or team command)
+                foreach (int index in p.CarrySkills)
                 {
                     SkillInfo skill = new SkillInfo();
-                    skill.skill_index = i + 1;
-                    skill.skill_level = p.Roles[1].skill_slot_list[i];
+                    skill.skill_index = index;
+                    skill.skill_level = p.Roles[1].skill_slot_list[index - 1];
                     hero.skill_list.Add(skill);
                 }
                 fight.Actors.Add(hero);

@@ -29,6 +29,7 @@ namespace GameServer
         public string Phone = "";
         public string RealName = "";
         public string IdCard = "";
+        public List<int> CarrySkills = new List<int> { 1, 2, 3 };
         public List<int> Skins = new List<int> { 1001 };
         public List<int> Avatars = new List<int> { 1, 2 };
         public Dictionary<int, RoleInfo> Roles = new Dictionary<int, RoleInfo>();
@@ -647,6 +648,7 @@ namespace GameServer
             switch (msg)
             {
                 case CG_PlayerEnterMatch_Cmd m:
+                    p.CarrySkills = m.data.skill_list;
                     GC_PlayerEnterMatch_Success ok = new GC_PlayerEnterMatch_Success();
                     ok.data = m.data.map_level_id;
                     session.Send(ok);
@@ -659,6 +661,7 @@ namespace GameServer
                     session.Send(exit);
                     break;
                 case CG_CreateTeam_Cmd m:
+                    p.CarrySkills = m.data.master.skill_list;
                     LeaveTeam(p);
                     Team team = new Team();
                     team.Id = sNextTeamId++;
@@ -678,6 +681,7 @@ namespace GameServer
                     session.Send(Joined(p));
                     break;
                 case CG_JoinTeam_Cmd m:
+                    p.CarrySkills = m.data.member.skill_list;
                     Team joined;
                     GC_JoinTeam_Rst join = new GC_JoinTeam_Rst();
                     join.data.member = Member(p);
@@ -789,6 +793,7 @@ namespace GameServer
                     }
                     break;
                 case CG_SetTeamMemberSkill_Cmd m:
+                    p.CarrySkills = m.data.skill_list;
                     if (p.Team != null)
                     {
                         GC_NoticeTeamMemberSkill_Msg skill = new GC_NoticeTeamMemberSkill_Msg();
