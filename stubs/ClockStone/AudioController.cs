@@ -21,14 +21,12 @@ namespace ClockStone
     }
 }
 
-// One sound or music being played: what was asked for, in which category, where; its volume follows its category's.
+// One sound or music being played: what was asked for, in which category; its volume follows its category's.
 public class AudioObject
 {
     public string audioID;
     public ClockStone.AudioCategory category;
     public float playVolume = 1f;
-    public Vector3 position;
-    public Transform parent;
 
     public float volume
     {
@@ -53,8 +51,6 @@ public class AudioController : ClockStone.SingletonMonoBehaviour<AudioController
         AudioObject sound = Instance != null ? Instance.NewAudio(audioID, 1f) : null;
         if (sound != null)
         {
-            sound.position = worldPosition;
-            sound.parent = parentObj;
             Instance.mLastSound = sound;
             Debug.Log("AudioController: play " + Describe(sound));
         }

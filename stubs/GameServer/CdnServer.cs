@@ -23,11 +23,6 @@ namespace GameServer
             Task.Run(Loop);
         }
 
-        public void Stop()
-        {
-            mListener.Close();
-        }
-
         async Task Loop()
         {
             while (mListener.IsListening)

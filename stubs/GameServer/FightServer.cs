@@ -48,12 +48,7 @@ namespace GameServer
         }
 
         // The level table's scene ids are <level id> * 10000 + <part>.
-        public static int FirstScene(int mapLevelId)
-        {
-            return Scene(mapLevelId, 1);
-        }
-
-        static int Scene(int mapLevelId, int part)
+        public static int Scene(int mapLevelId, int part)
         {
             return mapLevelId * 10000 + part;
         }
@@ -110,11 +105,6 @@ namespace GameServer
                     FC_PVP_SyncActorMove_Msg move = new FC_PVP_SyncActorMove_Msg();
                     move.data = m.data;
                     ToOthers(fight, session, move);
-                    break;
-                case CF_PVP_SyncActorStop_Cmd m:
-                    FC_PVP_SyncActorStop_Msg stop = new FC_PVP_SyncActorStop_Msg();
-                    stop.data = m.data;
-                    ToOthers(fight, session, stop);
                     break;
                 case CF_PVP_SyncSkillBegin_Cmd m:
                     FC_PVP_SyncSkillBegin_Msg begin = new FC_PVP_SyncSkillBegin_Msg();
@@ -376,13 +366,11 @@ namespace GameServer
 
         static FC_PVP_NoticeActorData_Msg ActorNotice(ActorData actor, Session to)
         {
+            // is_self differs by receiver: the caller sends (encodes) it before the shared record is set for the next one
+            actor.is_self = actor.actor_type == EActorType.Hero && actor.actor_id == to.UserId ? 1 : 0;
             FC_PVP_NoticeActorData_Msg msg = new FC_PVP_NoticeActorData_Msg();
             msg.data = actor;
-            // is_self differs by receiver: encode now, before the shared record changes for the next one
-            actor.is_self = actor.actor_type == EActorType.Hero && actor.actor_id == to.UserId ? 1 : 0;
-            FC_PVP_NoticeActorData_Msg copy = new FC_PVP_NoticeActorData_Msg();
-            copy.DecodeFromString(msg.EncodeToString());
-            return copy;
+            return msg;
         }
 
         static void ToAll(Fight fight, Message msg)

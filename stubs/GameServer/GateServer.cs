@@ -77,11 +77,6 @@ namespace GameServer
             return player;
         }
 
-        public static PlayerData FindByAccount(string account)
-        {
-            return sPlayers.Values.FirstOrDefault(p => p.Account == account);
-        }
-
         static void Handle(Session session, Message msg)
         {
             if (msg is CS_VerifyAuth_Cmd)
@@ -99,7 +94,7 @@ namespace GameServer
                 session.EndSending();
                 return;
             }
-            PlayerData player = Authorize(msg);
+            PlayerData player = Find(session.UserId);
             if (player == null || player.GateLong != session)
             {
                 Console.WriteLine("[gate] long message without verify-auth: " + msg.GetType().Name);
@@ -110,12 +105,10 @@ namespace GameServer
 
         static void Closed(Session session)
         {
-            foreach (PlayerData player in sPlayers.Values)
+            PlayerData player = Find(session.UserId);
+            if (player != null && player.GateLong == session)
             {
-                if (player.GateLong == session)
-                {
-                    player.GateLong = null;
-                }
+                player.GateLong = null;
             }
         }
 
@@ -499,10 +492,7 @@ namespace GameServer
                     break;
                 case CG_DeleteFriendRecord_Cmd m:
                     p.Friends.Remove(m.data);
-                    if (Find(m.data) != null)
-                    {
-                        Find(m.data).Friends.Remove(p.UserId);
-                    }
+                    Find(m.data)?.Friends.Remove(p.UserId);
                     session.Send(FriendPage(p));
                     break;
                 case CG_PullRecommendFriendList_Cmd m:
@@ -527,7 +517,6 @@ namespace GameServer
                     {
                         order.data.response_code = EResponseCode.Success;
                         order.data.game_order_id = "order" + (sNextOrder++);
-                        order.data.paycenter_return_data = "";
                         p.Orders.Add(order.data.game_order_id);
                     }
                     else
@@ -546,8 +535,6 @@ namespace GameServer
                 case CG_ClearEnterCopyMapToken_Cmd m:
                     FightServer.ClearToken(p.UserId);
                     break;
-                case CG_ShopWatchADReward_Cmd m:
-                    break;
                 default:
                     Console.WriteLine("[gate] no answer for " + msg.GetType().Name);
                     break;
@@ -560,7 +547,7 @@ namespace GameServer
             LoginResponse r = reply.data;
             r.account_key = req.account_key;
             r.server_utc_time = Now();
-            PlayerData p = FindByAccount(req.account_key);
+            PlayerData p = sPlayers.Values.FirstOrDefault(x => x.Account == req.account_key);
             if (req.protocol_version != Message.AQUARIUS_PROTOCOL_VERSION)
             {
                 r.response_code = EResponseCode.ProtocolVersionInvalid;
@@ -590,7 +577,6 @@ namespace GameServer
                 r.id_card_number = p.IdCard;
                 r.world_ip = Host;
                 r.world_port = Program.WorldPort;
-                r.proxy_list = "";
             }
             Console.WriteLine("[gate] login " + req.account_key + ": " + r.response_code + (r.user_id != 0 ? ", user " + r.user_id : ""));
             session.Send(reply);
@@ -602,7 +588,6 @@ namespace GameServer
             p.UserId = sNextUserId++;
             p.Account = account;
             p.Password = password;
-            p.Nick = "";
             RoleInfo role = new RoleInfo();
             role.role_id = 1;
             role.skill_slot_list.AddRange(new[] { 1, 1, 1, 1 });
@@ -633,10 +618,6 @@ namespace GameServer
             rst.data.response_code = p != null ? EResponseCode.Success : EResponseCode.AuthDataBaseError;
             if (p != null)
             {
-                if (p.GateLong != null && p.GateLong != session)
-                {
-                    p.GateLong.Close();
-                }
                 p.GateLong = session;
                 session.UserId = p.UserId;
             }
@@ -653,7 +634,7 @@ namespace GameServer
                     ok.data = m.data.map_level_id;
                     session.Send(ok);
                     // the match is made at once: this player alone
-                    EnterCopyMap(new List<PlayerData> { p }, m.data.map_level_id, 0);
+                    EnterCopyMap(new List<PlayerData> { p }, m.data.map_level_id);
                     break;
                 case CG_PlayerExitMatch_Cmd m:
                     GC_PlayerExitMatch_Msg exit = new GC_PlayerExitMatch_Msg();
@@ -751,10 +732,9 @@ namespace GameServer
                     state.data.state = p.Ready ? (ETeamMemberState)2 : ETeamMemberState.Standby;    // 2: ready (the client names only Standby)
                     ToTeam(p.Team, state);
                     // the captain starts the team's battle once every member is ready
-                    if (p.Team.Members.All(x => x.Ready || x.UserId == p.Team.Captain) && p.Ready && p.UserId == p.Team.Captain)
+                    if (p.UserId == p.Team.Captain && p.Team.Members.All(x => x.Ready))
                     {
-                        Team fighting = p.Team;
-                        EnterCopyMap(fighting.Members, fighting.MapLevelId, fighting.Id);
+                        EnterCopyMap(p.Team.Members, p.Team.MapLevelId);
                     }
                     break;
                 case CG_SendTeamChat_Cmd m:
@@ -844,7 +824,7 @@ namespace GameServer
         }
 
         // Each player gets his own token for the same fight on the fight server.
-        static void EnterCopyMap(List<PlayerData> players, int mapLevelId, int teamId)
+        static void EnterCopyMap(List<PlayerData> players, int mapLevelId)
         {
             int fightId = FightServer.NewFight(mapLevelId);
             foreach (PlayerData p in players)
@@ -860,23 +840,12 @@ namespace GameServer
                     t.team_member_list.Add(fm);
                 }
                 t.user_id = p.UserId;
-                t.team_id = teamId;
-                t.avatar_id = p.AvatarId;
                 t.map_level_id = mapLevelId;
-                t.map_scene_id = FightServer.FirstScene(mapLevelId);
+                t.map_scene_id = FightServer.Scene(mapLevelId, 1);
                 t.fight_id = fightId;
                 t.fight_public_ip = Host;
                 t.fight_private_ip = Host;
                 t.fight_port = Program.FightPort;
-                t.server_utc_time = Now();
-                t.token_create_time = t.server_utc_time;
-                t.player_level = p.Level;
-                t.player_exp = p.Exp;
-                t.magic_crystal = p.Crystal;
-                t.magic_diamond = p.Diamond;
-                t.skin_id = p.SkinId;
-                t.nick_name = p.Nick;
-                t.protocol_version = Message.AQUARIUS_PROTOCOL_VERSION;
                 t.sign = ProtocolHelper.GenerateRandStr(16);
                 FightServer.IssueToken(t);
                 p.Ready = false;
@@ -932,7 +901,6 @@ namespace GameServer
         static GC_NoticeItemList_Msg ItemList(PlayerData p)
         {
             GC_NoticeItemList_Msg msg = new GC_NoticeItemList_Msg();
-            msg.data.page_index = 0;
             msg.data.page_count = 1;
             foreach (KeyValuePair<int, int> item in p.Items)
             {
@@ -1072,7 +1040,6 @@ namespace GameServer
         static GC_NoticeFriendInfoPage_Msg FriendPage(PlayerData p)
         {
             GC_NoticeFriendInfoPage_Msg msg = new GC_NoticeFriendInfoPage_Msg();
-            msg.data.page_index = 0;
             msg.data.page_count = 1;
             foreach (int id in p.Friends)
             {

@@ -92,12 +92,9 @@ namespace GameServer
                 }
             }
             session.Close();
-            if (mClosed != null)
+            lock (StateLock)
             {
-                lock (StateLock)
-                {
-                    mClosed(session);
-                }
+                mClosed(session);
             }
         }
     }
@@ -133,17 +130,9 @@ namespace GameServer
         // A line -> a message; a bad line, an unknown id or a wrong sign is logged and gives null.
         public Message Decode(string line)
         {
-            int dash = line.IndexOf('-');
-            int id;
-            if (!line.StartsWith("#") || dash < 2 || !int.TryParse(line.Substring(1, dash - 1), System.Globalization.NumberStyles.HexNumber, null, out id))
+            Message msg = ServerSocket.DecodeLine(line);
+            if (msg == null)
             {
-                Console.WriteLine("[" + mServer + "] bad line: " + line);
-                return null;
-            }
-            Message msg = MessageFactory.AllocateMessageById(id);
-            if (msg == null || !msg.DecodeFromString(line))
-            {
-                Console.WriteLine("[" + mServer + "] cannot decode: " + line);
                 return null;
             }
             if (msg.msg_id > 255)

@@ -37,7 +37,7 @@ namespace GameServer
                 return;
             }
             PlayerData p = GateServer.Find(session.UserId);
-            if (p == null || !sSessions.Contains(session))
+            if (p == null)
             {
                 Console.WriteLine("[world] message without verify-auth: " + msg.GetType().Name);
                 return;

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's EventDelegate: a handler wired to a widget event, either a C# callback or a method named on a target behaviour (as prefabs wire them), with optional arguments; a method call is logged "[ngui] -> Type.Method".
+// Stand-in for NGUI's EventDelegate: a handler wired to a widget event: a method without arguments named on a target behaviour (as prefabs wire them); a call is logged "[ngui] -> Type.Method".
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -6,17 +6,10 @@ using UnityEngine;
 [System.Serializable]
 public class EventDelegate
 {
-    public delegate void Callback();
-
     public MonoBehaviour target;
     public string methodName;
-    public object[] parameters;
-
-    readonly Callback mCallback;
 
     EventDelegate() { }   // for Instantiate's copy of a prefab's handlers
-
-    public EventDelegate(Callback call) { mCallback = call; }
 
     public EventDelegate(MonoBehaviour target, string methodName)
     {
@@ -27,22 +20,16 @@ public class EventDelegate
     // Calls the handler; false when there is nothing to call.
     public bool Execute()
     {
-        if (mCallback != null)
-        {
-            mCallback();
-            return true;
-        }
         if (target == null || string.IsNullOrEmpty(methodName))
             return false;
-        int argc = parameters == null ? 0 : parameters.Length;
         for (System.Type t = target.GetType(); t != null; t = t.BaseType)
         {
             foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (m.Name == methodName && m.GetParameters().Length == argc)
+                if (m.Name == methodName && m.GetParameters().Length == 0)
                 {
                     Debug.Log("[ngui] -> " + target.GetType().Name + "." + methodName);
-                    m.Invoke(target, argc == 0 ? null : parameters);
+                    m.Invoke(target, null);
                     return true;
                 }
             }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class NGUIText
 {
-    public enum Alignment { Automatic, Left, Center, Right, Justified }
+    public enum Alignment { Automatic, Left, Center, Right }
 
     // Settings copied from a label by UILabel.UpdateNGUIText.
     internal static int fontSize = 16;

@@ -3,13 +3,13 @@ using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
 {
-    public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
+    public enum Type { Simple, Sliced, Advanced }
 
-    public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+    public enum FillDirection { Radial360 }
 
-    public enum AdvancedType { Invisible, Sliced, Tiled }
+    public enum AdvancedType { Sliced }
 
-    public enum Flip { Nothing, Horizontally, Vertically, Both }
+    public enum Flip { Nothing }
 
     public Type type = Type.Simple;
     public Flip flip = Flip.Nothing;

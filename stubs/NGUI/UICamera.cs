@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UICamera: the UI camera(s), the touches (the mouse is touch -1, its position taken from Input each frame), the touch being handled, and Notify, which delivers an event by SendMessage (and logs "[ngui] <event> <object path>").
+// Stand-in for NGUI's UICamera: the UI camera(s), the touches by id, the touch being handled, and Notify, which delivers an event by SendMessage (and logs "[ngui] <event> <object path>").
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,9 +12,8 @@ public class UICamera : MonoBehaviour
 
     static readonly List<UICamera> sList = new List<UICamera>();
     static readonly Dictionary<int, MouseOrTouch> sTouches = new Dictionary<int, MouseOrTouch>();
-    static Camera sCurrentCamera;
 
-    // The touch and its id while an event is being handled (set by whoever delivers input).
+    // The touch and its id while an event is being handled (set by whoever delivers a touch event; the player delivers none).
     public static MouseOrTouch currentTouch;
     public static int currentTouchID = -100;
 
@@ -33,25 +32,15 @@ public class UICamera : MonoBehaviour
         }
     }
 
-    // The camera handling the current event; the main UI camera when none is set.
+    // The camera handling the current event: the main UI camera.
     public static Camera currentCamera
     {
-        get { return sCurrentCamera != null ? sCurrentCamera : mainCamera; }
-        set { sCurrentCamera = value; }
+        get { return mainCamera; }
     }
 
     void OnEnable() { sList.Add(this); }
 
     void OnDisable() { sList.Remove(this); }
-
-    void Update()
-    {
-        if (sList.Count == 0 || sList[0] != this)
-            return;
-        MouseOrTouch mouse = GetTouch(-1, true);
-        Vector2 p = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-        mouse.pos = p;
-    }
 
     public static MouseOrTouch GetTouch(int id, bool createIfMissing)
     {

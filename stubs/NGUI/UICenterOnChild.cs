@@ -56,7 +56,7 @@ public class UICenterOnChild : MonoBehaviour
             Vector3 offset = sv.transform.InverseTransformPoint(target.position) - PanelCenter(sv);
             if (sv.movement == UIScrollView.Movement.Horizontal)
                 offset.y = 0f;
-            else if (sv.movement == UIScrollView.Movement.Vertical)
+            else
                 offset.x = 0f;
             offset.z = 0f;
             sv.MoveRelative(-offset);

@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UIDrawCall: the clipping modes and the render queue a panel's batch would get. Nothing is drawn.
 public class UIDrawCall
 {
-    public enum Clipping { None, TextureMask, SoftClip, ConstrainButDontClip }
+    public enum Clipping { None, SoftClip }
 
     public int renderQueue = 3000;
 }

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UIInput: an editable text value; the selected input is UIInput.selection, and a change runs onChange with UIInput.current set.
-using System.Collections.Generic;
+// Stand-in for NGUI's UIInput: an editable text value; the selected input is UIInput.selection.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -8,7 +7,6 @@ public class UIInput : MonoBehaviour
     public static UIInput selection;
 
     public string defaultText = "";
-    public List<EventDelegate> onChange = new List<EventDelegate>();
 
     string mValue = "";
 
@@ -30,20 +28,10 @@ public class UIInput : MonoBehaviour
         }
     }
 
-    // Sets the text; with notify, runs onChange when it differs.
+    // Sets the text (no change listeners to notify here).
     public void Set(string value, bool notify)
     {
-        value = value ?? "";
-        if (mValue == value)
-            return;
-        mValue = value;
-        if (notify)
-        {
-            UIInput prev = current;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = prev; }
-        }
+        mValue = value ?? "";
     }
 
     void OnSelect(bool isSelected)

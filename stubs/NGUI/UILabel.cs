@@ -3,9 +3,9 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+    public enum Overflow { ShrinkContent, ResizeFreely, ResizeHeight }
 
-    public enum Crispness { Never, OnDesktop, Always }
+    public enum Crispness { Never, OnDesktop }
 
     public NGUIText.Alignment alignment = NGUIText.Alignment.Automatic;
     public Crispness keepCrispWhenShrunk = Crispness.OnDesktop;

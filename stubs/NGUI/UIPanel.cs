@@ -42,8 +42,6 @@ public class UIPanel : UIRect
 
     public float width { get { return finalClipRegion.z; } }
 
-    public float height { get { return finalClipRegion.w; } }
-
     // Panels render in depth order, each one queue after the previous, from 3000.
     internal UIDrawCall drawCall
     {

@@ -1,26 +1,5 @@
-// Stand-in for NGUI's UIPopupList: a choice among items; a change runs onChange with UIPopupList.current set.
-using System.Collections.Generic;
-
+// Stand-in for NGUI's UIPopupList: the game only reads the list whose choice is changing (current); no list changes here.
 public class UIPopupList : UnityEngine.MonoBehaviour
 {
     public static UIPopupList current;
-
-    public List<EventDelegate> onChange = new List<EventDelegate>();
-
-    string mValue;
-
-    public string value
-    {
-        get { return mValue; }
-        set
-        {
-            if (mValue == value)
-                return;
-            mValue = value;
-            UIPopupList prev = current;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = prev; }
-        }
-    }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum Movement { Horizontal, Vertical }
 
     public delegate void OnDragNotification();
 
@@ -74,7 +74,7 @@ public class UIScrollView : MonoBehaviour
         }
         if (movement == Movement.Horizontal)
             delta.y = 0f;
-        else if (movement == Movement.Vertical)
+        else
             delta.x = 0f;
         MoveRelative(new Vector3(delta.x, delta.y, 0f));
     }

@@ -1,21 +1,18 @@
-// Stand-in for NGUI's UIToggle: an on/off control; toggles of the same group switch each other off, and a change runs onChange with UIToggle.current set.
+// Stand-in for NGUI's UIToggle: an on/off control; a change runs onChange with UIToggle.current set.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
-    static readonly List<UIToggle> list = new List<UIToggle>();
     public static UIToggle current;
 
-    public int group;
     public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     bool mIsActive;
     bool mStarted;
 
-    // Before Start the value is the starting state; after, setting it switches the toggle
-    // (a toggle of a group cannot be switched off directly: another one must be switched on).
+    // Before Start the value is the starting state; after, setting it switches the toggle.
     public bool value
     {
         get { return mStarted ? mIsActive : startsActive; }
@@ -23,14 +20,10 @@ public class UIToggle : MonoBehaviour
         {
             if (!mStarted)
                 startsActive = value;
-            else if (group == 0 || value)
-                Set(value, true);
+            else
+                Set(value);
         }
     }
-
-    void OnEnable() { list.Add(this); }
-
-    void OnDisable() { list.Remove(this); }
 
     void Start()
     {
@@ -46,25 +39,14 @@ public class UIToggle : MonoBehaviour
             value = !value;
     }
 
-    void Set(bool state, bool notify)
+    void Set(bool state)
     {
         if (mIsActive == state)
             return;
-        if (state && group != 0)
-        {
-            foreach (UIToggle t in list.ToArray())
-            {
-                if (t != this && t.group == group && t.mStarted && t.mIsActive)
-                    t.Set(false, notify);
-            }
-        }
         mIsActive = state;
-        if (notify)
-        {
-            UIToggle prev = current;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = prev; }
-        }
+        UIToggle prev = current;
+        current = this;
+        try { EventDelegate.Execute(onChange); }
+        finally { current = prev; }
     }
 }

@@ -1,22 +1,17 @@
-// Stand-in for NGUI's UITweener: moves a value from 'from' to 'to' over 'duration' seconds in Update (after 'delay', with an easing method, once / loop / ping-pong), then runs onFinished with UITweener.current set.
-using System.Collections.Generic;
+// Stand-in for NGUI's UITweener: moves a value from 'from' to 'to' over 'duration' seconds in Update (after 'delay', with an easing method), then disables itself.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
+    public enum Method { Linear, EaseIn, EaseOut, BounceIn }
 
-    public enum Style { Once, Loop, PingPong }
-
-    public static UITweener current;
+    public enum Style { Once }
 
     public Method method = Method.Linear;
     public Style style = Style.Once;
-    public bool ignoreTimeScale = true;
     public float delay;
     public float duration = 1f;
     public float timeScale = 1f;
-    public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float mFactor;
     float mDirection = 1f;
@@ -25,7 +20,7 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        float delta = (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) * timeScale;
+        float delta = Time.unscaledDeltaTime * timeScale;
         if (!mStarted)
         {
             mStarted = true;
@@ -42,44 +37,13 @@ public abstract class UITweener : MonoBehaviour
 
         float step = duration > 0f ? delta / duration : 1f;
         mFactor += step * mDirection;
-        bool finished = false;
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f)
-                mFactor -= (float)System.Math.Floor(mFactor);
-            else if (mFactor < 0f)
-                mFactor += (float)System.Math.Ceiling(-mFactor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (mFactor > 1f)
-            {
-                mFactor = 2f - mFactor;
-                mDirection = -mDirection;
-            }
-            else if (mFactor < 0f)
-            {
-                mFactor = -mFactor;
-                mDirection = -mDirection;
-            }
-            mFactor = Mathf.Clamp01(mFactor);
-        }
-        else if (mFactor >= 1f || mFactor <= 0f)
-        {
-            mFactor = Mathf.Clamp01(mFactor);
-            finished = true;
-        }
+        bool finished = mFactor >= 1f || mFactor <= 0f;
+        mFactor = Mathf.Clamp01(mFactor);
 
         Sample(mFactor, finished);
 
         if (finished)
-        {
             enabled = false;
-            UITweener prev = current;
-            current = this;
-            try { EventDelegate.Execute(onFinished); }
-            finally { current = prev; }
-        }
     }
 
     // Applies the eased factor to the tweened value.
@@ -94,9 +58,7 @@ public abstract class UITweener : MonoBehaviour
         {
             case Method.EaseIn: return 1f - (float)System.Math.Sin(0.5 * System.Math.PI * (1f - f));
             case Method.EaseOut: return (float)System.Math.Sin(0.5 * System.Math.PI * f);
-            case Method.EaseInOut: return f - (float)(System.Math.Sin(2.0 * System.Math.PI * f) / (2.0 * System.Math.PI));
             case Method.BounceIn: return 1f - Bounce(1f - f);
-            case Method.BounceOut: return Bounce(f);
             default: return f;
         }
     }

@@ -1,11 +1,10 @@
-// Stand-in for NGUI's UIWidget: a rectangle with size, pivot, depth and color. Nothing is drawn.
+// Stand-in for NGUI's UIWidget: a rectangle with size, depth and color, its pivot at the center. Nothing is drawn.
 using UnityEngine;
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    public enum Pivot { TopLeft, Center }
 
-    public Pivot pivot = Pivot.Center;
     public Color color = Color.white;
     public int depth;
 
@@ -77,11 +76,7 @@ public class UIWidget : UIRect
     // 0..1 position of the pivot inside the rectangle, x from the left, y from the bottom.
     internal static Vector2 PivotOffset(Pivot p)
     {
-        float x = (p == Pivot.TopLeft || p == Pivot.Left || p == Pivot.BottomLeft) ? 0f
-            : (p == Pivot.TopRight || p == Pivot.Right || p == Pivot.BottomRight) ? 1f : 0.5f;
-        float y = (p == Pivot.BottomLeft || p == Pivot.Bottom || p == Pivot.BottomRight) ? 0f
-            : (p == Pivot.TopLeft || p == Pivot.Top || p == Pivot.TopRight) ? 1f : 0.5f;
-        return new Vector2(x, y);
+        return p == Pivot.TopLeft ? new Vector2(0f, 1f) : new Vector2(0.5f, 0.5f);
     }
 
     // Corners in the widget's local space: bottom-left, top-left, top-right, bottom-right.
@@ -89,8 +84,7 @@ public class UIWidget : UIRect
     {
         get
         {
-            Vector2 po = PivotOffset(pivot);
-            float x0 = -po.x * mWidth, y0 = -po.y * mHeight;
+            float x0 = -0.5f * mWidth, y0 = -0.5f * mHeight;
             float x1 = x0 + mWidth, y1 = y0 + mHeight;
             return new Vector3[]
             {

@@ -1,6 +1,6 @@
 // Stand-in for StarkMini.ResLoader (ByteDance SDK's Addressables loader). Keys are "<stream>/<asset>" in lower case, served from
-// Application.dataPath + "/FrameWork/ResourcesAsset": a text file there (.txt/.bytes/.lua ...) is a TextAsset; a .prefab file is read by PrefabReader;
-// a texture, font, material, audio clip or mixer group is a blank placeholder named as the asset, and so is a prefab the project does not hold
+// Application.dataPath + "/FrameWork/ResourcesAsset": a text file there (.txt/.bytes) is a TextAsset; a .prefab file is read by PrefabReader;
+// a texture, font, material, audio clip or mixer group (the project holds none) is a blank placeholder named as the asset, and so is a prefab the project does not hold
 // (it carries the game's MonoBehaviour of that name, if any).
 // A key that is a folder (a label such as "lua" or "login") gives every asset under it. Loads finish at once, except scenes.
 using System;
@@ -18,8 +18,6 @@ namespace StarkMini
 {
     public static class ResLoader
     {
-        private static readonly string[] sTextExtensions = { ".txt", ".bytes", ".lua", ".json", ".xml", ".csv", ".mono" };
-
         private static readonly Dictionary<string, Object> sLoaded = new Dictionary<string, Object>();
         private static Dictionary<string, Type> sBehaviours;
 
@@ -177,37 +175,16 @@ namespace StarkMini
                 .ToList();
         }
 
-        // A text file is a TextAsset named as Unity names it (file name less its last extension; a .lua file keeps ".lua").
+        // A text file (.txt, .bytes: the project's data) is a TextAsset named as Unity names it (file name less its last extension,
+        // so "x.lua.txt" is "x.lua"); a .prefab file is read by PrefabReader.
         private static Object FromFile(string file)
         {
             string ext = Path.GetExtension(file).ToLowerInvariant();
-            string fileName = Path.GetFileName(file);
-            if (Array.IndexOf(sTextExtensions, ext) >= 0)
+            if (ext == ".txt" || ext == ".bytes")
             {
-                string name = ext == ".lua" || ext == ".mono" ? fileName : Path.GetFileNameWithoutExtension(file);
-                return new TextAsset(File.ReadAllBytes(file), name);
+                return new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file));
             }
-            string assetName = Path.GetFileNameWithoutExtension(file);
-            switch (ext)
-            {
-                case ".png":
-                case ".jpg":
-                case ".jpeg":
-                case ".tga":
-                    var texture = new Texture2D(1, 1);
-                    texture.LoadImage(File.ReadAllBytes(file));
-                    texture.name = assetName;
-                    return texture;
-                case ".prefab": return PrefabReader.Read(file);
-                case ".mat": return Placeholder(typeof(Material), assetName);
-                case ".ttf":
-                case ".otf":
-                case ".fontsettings": return Placeholder(typeof(Font), assetName);
-                case ".wav":
-                case ".mp3":
-                case ".ogg": return Placeholder(typeof(AudioClip), assetName);
-                default: return null;
-            }
+            return ext == ".prefab" ? PrefabReader.Read(file) : null;
         }
 
         // A blank asset of the asked kind; a text asked for but absent stays absent.

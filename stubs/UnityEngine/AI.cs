@@ -90,7 +90,6 @@ namespace UnityEngine.AI
         public Vector3 destination
         {
             get { return mHasPath ? mDestination : transform.position; }
-            set { SetDestination(value); }
         }
 
         public bool hasPath { get { return mHasPath; } }

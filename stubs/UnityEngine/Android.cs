@@ -10,9 +10,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        readonly string mClassName;
-
-        public AndroidJavaClass(string className) { mClassName = className; }
+        public AndroidJavaClass(string className) { }
 
         public T GetStatic<T>(string fieldName) { return default(T); }
     }

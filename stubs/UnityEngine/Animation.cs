@@ -1,59 +1,30 @@
-// Stand-in for UnityEngine's animation: Animator (a plain state model: states with their StateMachineBehaviours, bool-driven transitions, cross-fades, speed), AnimatorStateInfo, StateMachineBehaviour, controllers, and the legacy Animation with its clips. Nothing moves.
+// Stand-in for UnityEngine's animation: Animator (a plain state model: states with their StateMachineBehaviours, bool-driven transitions, cross-fades, speed), AnimatorStateInfo, StateMachineBehaviour, controllers, and the legacy Animation (no clips). Nothing moves.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AnimationClip : Object
-    {
-        internal float length = 1f;
-    }
-
-    // The legacy clip player: Play starts a clip by name (or the default clip); it plays for the clip's length.
+    // The legacy clip player. Clips come with the asset, and the project's assets give it none: there is nothing to play.
     public class Animation : Behaviour
     {
-        readonly Dictionary<string, AnimationClip> mClips = new Dictionary<string, AnimationClip>();
-        AnimationClip mPlaying;
-        float mStartTime;
-
         public bool playAutomatically = true;
-        internal AnimationClip clip;   // the default clip
-
-        // Clips come with the asset; a prefab loader adds them here.
-        internal void AddClip(AnimationClip c, string name)
-        {
-            mClips[name] = c;
-            if (clip == null)
-                clip = c;
-        }
 
         public bool Play()
         {
-            return Start(clip);
+            return false;
         }
 
         public bool Play(string animation)
         {
-            AnimationClip c;
-            return mClips.TryGetValue(animation, out c) && Start(c);
-        }
-
-        bool Start(AnimationClip c)
-        {
-            if (c == null)
-                return false;
-            mPlaying = c;
-            mStartTime = Time.time;
-            return true;
+            return false;
         }
 
         public void Stop()
         {
-            mPlaying = null;
         }
 
         public bool isPlaying
         {
-            get { return mPlaying != null && enabled && Time.time - mStartTime < mPlaying.length; }
+            get { return false; }
         }
     }
 

@@ -28,7 +28,7 @@ namespace UnityEngine
         {
             get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; }
         }
-        public static string version { get; internal set; } = "1.0.0";
+        public static string version { get; } = "1.0.0";
         public static int targetFrameRate { get; set; } = -1;
 
         public static void Quit() { EngineHost.quitRequested = true; }

@@ -77,7 +77,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal object waitFor;      // the value the top enumerator yielded
@@ -93,17 +92,17 @@ namespace UnityEngine
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, routine = routine };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             sAll.Add(co);
             Step(co);
             return co;
         }
 
-        internal static void Stop(MonoBehaviour owner, Coroutine co, IEnumerator routine)
+        internal static void Stop(MonoBehaviour owner, Coroutine co)
         {
             foreach (Coroutine c in sAll)
-                if (c.owner == (object)owner && (c == co || (routine != null && c.routine == routine)))
+                if (c.owner == (object)owner && c == co)
                     c.done = true;
         }
 
@@ -150,7 +149,7 @@ namespace UnityEngine
                 co.waitFor = y;
                 if (y is WaitForSeconds w)
                     co.resumeTime = Time.time + w.mSeconds;
-                if (y is IEnumerator nested && !(y is Coroutine))
+                if (y is IEnumerator nested)
                 {
                     co.waitFor = null;
                     co.stack.Push(nested);

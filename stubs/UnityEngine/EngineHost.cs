@@ -289,7 +289,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour mb, string method)
         {
-            sInvokes.RemoveAll(e => e.target == (object)mb && (method == null || e.method == method));
+            sInvokes.RemoveAll(e => e.target == (object)mb && e.method == method);
         }
 
         static void RunInvokes()

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 
     public sealed class GameObject : Object
     {
@@ -167,35 +167,25 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
-        // Calls the method of that name (any access; no parameter, or one taking the value) on every behaviour of the object.
+        // Calls the method of that name (any access; no parameter, or one taking the value) on every behaviour of the object; an object without one is fine.
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!activeInHierarchy)
                 return;
-            bool received = false;
             foreach (Component c in mComponents.ToArray())
             {
                 if (!(c is MonoBehaviour mb) || c.mDestroyed)
                     continue;
                 MethodInfo m = EngineHost.FindMessage(c.GetType(), methodName, -1);
-                if (m == null)
-                    continue;
-                received = true;
-                EngineHost.Call(mb, m, m.GetParameters().Length == 0 ? null : new object[] { value });
+                if (m != null)
+                    EngineHost.Call(mb, m, m.GetParameters().Length == 0 ? null : new object[] { value });
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         // ---- finding ----
 
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                GameObject go = EngineHost.FindByPath(name.TrimStart('/'));
-                return go != null && go.activeInHierarchy ? go : null;
-            }
             foreach (GameObject go in EngineHost.allObjects.ToArray())
                 if (go.name == name && go.isLive)
                     return go;

@@ -7,20 +7,14 @@ namespace UnityEngine
 {
     public class Component : Object
     {
-        internal GameObject mGameObject;
+        public GameObject gameObject { get; internal set; }
 
-        public GameObject gameObject
-        {
-            get { return mGameObject; }
-            internal set { mGameObject = value; }
-        }
-
-        public Transform transform { get { return mGameObject != null ? mGameObject.transform : null; } }
+        public Transform transform { get { return gameObject != null ? gameObject.transform : null; } }
 
         public override string name
         {
-            get { return mGameObject != null ? mGameObject.name : base.name; }
-            set { if (mGameObject != null) mGameObject.name = value; else base.name = value; }
+            get { return gameObject != null ? gameObject.name : base.name; }
+            set { if (gameObject != null) gameObject.name = value; else base.name = value; }
         }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -65,8 +59,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
 
-        public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
-
         public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
 
         // ---- coroutines ----
@@ -83,9 +75,7 @@ namespace UnityEngine
             return Coroutines.Start(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine, null); }
-
-        public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, null, routine); }
+        public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine); }
 
         public void StopAllCoroutines() { Coroutines.StopAll(this); }
     }

@@ -183,11 +183,9 @@ namespace UnityEngine
         }
     }
 
-    // Draws nothing; remembers the last blit so a run can see it.
+    // Draws nothing; remembers the material of the last blit (the effect drawn) so a run can see it.
     public static class Graphics
     {
-        public static Texture lastBlitSource;
-        public static RenderTexture lastBlitDest;
         public static Material lastBlitMaterial;
 
         public static void Blit(Texture source, RenderTexture dest)
@@ -197,8 +195,6 @@ namespace UnityEngine
 
         public static void Blit(Texture source, RenderTexture dest, Material mat)
         {
-            lastBlitSource = source;
-            lastBlitDest = dest;
             lastBlitMaterial = mat;
         }
 

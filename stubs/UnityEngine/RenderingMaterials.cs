@@ -65,7 +65,6 @@ namespace UnityEngine
         public Texture mainTexture
         {
             get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
         }
 
         public void SetFloat(string name, float value) { mValues[name] = value; }
@@ -115,19 +114,15 @@ namespace UnityEngine
         // Nothing to upload: the pixels stay here.
         public void Apply() { }
 
-        // The size is read from a PNG header (other formats keep their size); used by DownloadHandlerTexture.
-        internal bool LoadImage(byte[] data)
+        // The size is read from a PNG header (other data keeps the size); used by the downloads (DownloadHandlerTexture, WWW).
+        internal void LoadImage(byte[] data)
         {
-            if (data == null || data.Length < 24)
-                return false;
-            bool png = data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G';
-            if (png)
+            if (data != null && data.Length >= 24 && data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
             {
                 width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
                 height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
                 mPixels = new Color32[width * height];
             }
-            return true;
         }
     }
 

@@ -62,7 +62,6 @@ namespace UnityEngine
         public Material material
         {
             get { Material[] m = materials; return m.Length > 0 ? m[0] : null; }
-            set { materials = new Material[] { value }; }
         }
     }
 
@@ -72,12 +71,10 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
-        internal Mesh sharedMesh;
-
-        // The current pose is the shared mesh as it stands.
+        // No mesh is skinned here: the baked pose is empty.
         public void BakeMesh(Mesh mesh)
         {
-            mesh.CopyFrom(sharedMesh);
+            mesh.Clear();
         }
     }
 
@@ -126,11 +123,9 @@ namespace UnityEngine
             mParts.AddRange(combine);
         }
 
-        internal void CopyFrom(Mesh source)
+        internal void Clear()
         {
             mParts.Clear();
-            if (source != null)
-                mParts.AddRange(source.mParts);
         }
     }
 

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.Resources and TextAsset: texts from the folders named "Resources" under Application.dataPath; other assets come through StarkMini.
-using System;
+// Stand-in for UnityEngine.Resources and TextAsset: texts (.txt files, all the project keeps there) from the folders named "Resources" under Application.dataPath; other assets come through StarkMini.
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -26,8 +25,6 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static readonly string[] sTextExtensions = { ".txt", ".bytes", ".json", ".xml", ".csv", ".lua", ".html", ".htm", ".yaml", ".fnt" };
-
         static string[] sRoots;
         static string sRootsOf;
 
@@ -51,12 +48,11 @@ namespace UnityEngine
             if (!typeof(T).IsAssignableFrom(typeof(TextAsset)))
                 return null;
             foreach (string root in Roots())
-                foreach (string ext in sTextExtensions)
-                {
-                    string file = Path.Combine(root, path + ext);
-                    if (File.Exists(file))
-                        return (T)(Object)ReadText(file);
-                }
+            {
+                string file = Path.Combine(root, path + ".txt");
+                if (File.Exists(file))
+                    return (T)(Object)ReadText(file);
+            }
             return null;
         }
 
@@ -70,9 +66,8 @@ namespace UnityEngine
                 string dir = Path.Combine(root, path);
                 if (!Directory.Exists(dir))
                     continue;
-                foreach (string file in Directory.GetFiles(dir))
-                    if (Array.IndexOf(sTextExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0)
-                        list.Add((T)(Object)ReadText(file));
+                foreach (string file in Directory.GetFiles(dir, "*.txt"))
+                    list.Add((T)(Object)ReadText(file));
             }
             return list.ToArray();
         }

@@ -12,7 +12,7 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : sDeltaTime; } }
         public static float unscaledDeltaTime { get { return sUnscaledDeltaTime; } }
 

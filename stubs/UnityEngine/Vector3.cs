@@ -63,21 +63,13 @@ namespace UnityEngine
         // Critically damped spring towards target (the smoothing of Game Programming Gems 4, 1.10).
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
         {
-            return SmoothDamp(current, target, ref currentVelocity, smoothTime, float.PositiveInfinity, Time.deltaTime);
-        }
-
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-        {
+            float deltaTime = Time.deltaTime;
             smoothTime = Math.Max(0.0001f, smoothTime);
             float omega = 2f / smoothTime;
             float k = omega * deltaTime;
             float decay = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
             Vector3 change = current - target;
             Vector3 originalTarget = target;
-            float maxChange = maxSpeed * smoothTime;
-            if (change.sqrMagnitude > maxChange * maxChange)
-                change = change / change.magnitude * maxChange;
-            target = current - change;
             Vector3 temp = (currentVelocity + change * omega) * deltaTime;
             currentVelocity = (currentVelocity - temp * omega) * decay;
             Vector3 output = target + (change + temp) * decay;

@@ -11,11 +11,8 @@ namespace XLua
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Interface | AttributeTargets.Delegate)]
     public class LuaCallCSharpAttribute : Attribute
     {
-        public GenFlag Flag { get; private set; }
-
         public LuaCallCSharpAttribute(GenFlag flag = GenFlag.No)
         {
-            Flag = flag;
         }
     }
 

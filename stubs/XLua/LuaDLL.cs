@@ -18,11 +18,8 @@ namespace XLua
     [AttributeUsage(AttributeTargets.Method)]
     public class MonoPInvokeCallbackAttribute : Attribute
     {
-        public Type Type { get; private set; }
-
         public MonoPInvokeCallbackAttribute(Type type)
         {
-            Type = type;
         }
     }
 

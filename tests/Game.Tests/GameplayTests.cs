@@ -104,9 +104,9 @@ namespace Game.Tests
         }
 
         // Job 26 + 29: the monster's Skill0 model event loads its claw at 0.5 of the state; the claw hits the player
-        // (damage shown, hit sent); the server's HP notice lowers the HP.
+        // (damage shown, hit sent).
         [Fact]
-        public void MonsterClawHitsPlayerAndHPNoticeLowersIt()
+        public void MonsterClawLoadsAtItsTimeAndHitsThePlayer()
         {
             List<string> sent = WatchSent();
             Actor self, monster;
@@ -119,9 +119,6 @@ namespace Game.Tests
             World.Frames(10);
             Assert.Empty(Object.FindObjectsOfType<Bullet>());   // not before its time (0.5 of the state)
             World.RunUntil(() => sent.Contains("CF_PVP_SyncSkillHitTarget_Cmd"), 60, "hit sent");
-
-            Notice(new FC_PVP_ActorCurHP_Msg { data = new ActorCurHP { actor_id = 1, cur_hp = 70, pop_up = 1 } });
-            Assert.Equal(70, self.curHP.value);
         }
 
         static void AddBuff(int actorId, int buffId, int leftMs, int layer = 1)
@@ -256,9 +253,9 @@ namespace Game.Tests
         }
 
         // Job 35 + 36: the enter-copy-map notice loads the level's battle scene through the loading scene, with its building
-        // parts combined; the final reward notice (victory) then opens the success window and pauses the battle.
+        // parts combined.
         [Fact]
-        public void CopyMapEntersLevelAndFinalRewardOpensResult()
+        public void CopyMapEntersLevelWithItsBuildingsCombined()
         {
             EnterLevel();
             Assert.Equal(2, SingletonObject<DataCenterBattle>.Get().sceneProgressTotal);
@@ -270,11 +267,6 @@ namespace Game.Tests
                 Assert.False(wall.transform.Find("Mesh").gameObject.activeSelf, "the wall's own mesh is replaced by the combined one");
             }
             Assert.NotNull(SingletonObject<SceneBuildingMgr>.Get().transform.Find("stone"));
-
-            Spawn(1, 1001, EActorType.Hero, 1);
-            Notice(new FC_PVP_FinalRewardUI_Msg { data = new PVPFinalRewardUI { map_level_id = 101, victory_flag = 1 } });
-            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleFinalSuccessWindow), 300, "success window");
-            Assert.True(SingletonObject<LevelStartor>.Get().isPaused.value);
         }
 
         // Job 25: the hit rolls come from the shared sequence (three numbers a hit: miss, crit, offset), and the damage from

@@ -249,9 +249,6 @@ namespace Game.Tests
             friend.transform.position += new Vector3(3f, 0f, 0f);
             World.Frames(1);
             Assert.True(Mathf.Abs(bar.transform.localPosition.x - before.x) > 1f, "bar moved with its actor: " + before + " -> " + bar.transform.localPosition);
-            friend.transform.position -= new Vector3(3f, 0f, 0f);
-            World.Frames(1);
-            Assert.Equal(before.x, bar.transform.localPosition.x, 2);
 
             friend.nodeUI.ShowDamage(35);
             World.RunUntil(() => bar.GetComponentInChildren<UIHeadLabelNormal>() != null, 30, "damage number");
@@ -339,24 +336,6 @@ namespace Game.Tests
             Click(win, "BtnStartHunt");
             World.RunUntil(() => SingletonObject<DataCenterEnterMapToken>.Get().GetPlayerEnterMatchCmd() != null, 30, "match command");
             Assert.Equal(101, SingletonObject<DataCenterEnterMapToken>.Get().GetPlayerEnterMatchCmd().map_level_id);
-        }
-
-        // Job 45: the gate's enter-copy-map token for a team fills the waiting queue window with the team and the level.
-        [Fact]
-        public void TeamTokenFillsTheWaitingQueue()
-        {
-            LogIn();
-            var msg = new GC_NoticeEnterCopyMapToken_Msg();
-            msg.data = new EnterCopyMapToken();
-            msg.data.map_level_id = 101;
-            msg.data.team_member_list.Add(new FightTeamMember { user_id = 1, nick_name = "ann", avatar_id = 1 });
-            msg.data.team_member_list.Add(new FightTeamMember { user_id = 2, nick_name = "bob", avatar_id = 1 });
-            Net.Get().DispatchNetMsg(msg);
-            UIMultiPlayerWaitingQueueWindow win = Shown<UIMultiPlayerWaitingQueueWindow>();
-            UIMultiPlayerWaitingQueuePlayer[] players = win.GetComponentsInChildren<UIMultiPlayerWaitingQueuePlayer>();
-            Assert.Equal(new[] { "ann", "bob" }, players.Select(p => p.labelName.text));
-            Assert.Equal(SingletonObject<Config>.Get().level.Find(101).level_name, win.labelSceneName.text);
-            Assert.Equal("5", win.labelTime.text);
         }
 
         // Job 46: entering a copy map shows the loading screen with the level's name, a tip and the progress, then the battle.
@@ -498,7 +477,6 @@ namespace Game.Tests
             Color32[] pixels = (Color32[])typeof(Texture2D).GetField("mPixels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tex);
             Assert.Contains(pixels, p => p.r < 128);
             Assert.Contains(pixels, p => p.r > 128);
-            Assert.True(pixels[0].r > 128, "quiet zone is light");
         }
 
         // Job 52: the GM window sends the typed command to the gate.

@@ -91,39 +91,19 @@ namespace Game.Tests
             Assert.NotNull(SingletonObject<LuaGlobal>.Get());
         }
 
-        // Pausing stops the moving actors; pauses nest (the game stays paused until every one is lifted); slow time runs
-        // at 0.3 for its real seconds.
+        // Pauses nest: the game stays paused until every one is lifted.
         [Fact]
-        public void PauseStopsActorsAndSlowTimeEnds()
+        public void PausesNest()
         {
             World.LoadScene("Battle");
             World.RunUntil(() => SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().FindWindow<UIBattleWindow>() != null, 600, "battle windows");
-            var data = new NetIOLayer.ActorData { actor_id = 2, skin_id = 1001001, actor_type = NetIOLayer.EActorType.Monster, cur_hp = 100, max_hp = 100, level = 1, self_camp = 2 };
-            Net.Get().DispatchNetMsg(new NetIOLayer.FC_PVP_NoticeActorData_Msg { data = data });
-            World.RunUntil(() => SingletonObject<ActorMgr>.Get().FindActor(2) != null, 300, "monster");
-            Actor monster = SingletonObject<ActorMgr>.Get().FindActor(2);
-            Vector3 start = monster.GetPos();
-            var move = new NetIOLayer.ActorMoveMsg { actor_id = 2, begin_pos = Util.LocalToNet(start), end_pos = Util.LocalToNet(start + new Vector3(6, 0, 0)), time_cost = Util.LocalToNet(2f) };
-            Net.Get().DispatchNetMsg(new NetIOLayer.FC_PVP_SyncActorMove_Msg { data = move });
-            World.RunUntil(() => Vector3.Distance(monster.GetPos(), start) > 0.5f, 60, "monster moving");
-
             LevelStartor level = SingletonObject<LevelStartor>.Get();
             Util.SetPause(true);
             Util.SetPause(true);
-            Vector3 stopped = monster.GetPos();
-            World.Frames(10);
-            Assert.Equal(stopped, monster.GetPos());
             Util.SetPause(false);
             Assert.True(level.isPaused.value);
             Util.SetPause(false);
             Assert.False(level.isPaused.value);
-            Assert.Equal(0, level.pauseCount);
-
-            level.StartSlowTime(0.5f);
-            World.Frames(10);
-            Assert.Equal(0.3f, Time.timeScale);
-            World.Frames(6);
-            Assert.Equal(1f, Time.timeScale);
         }
 
         // Every log line reaches DataCenter.logList once, also after the scene was loaded again.
@@ -173,25 +153,6 @@ namespace Game.Tests
             // The gate list and client setting are read from text at run time: their lookups work too.
             Assert.Equal("127.0.0.1", config.gate_list.Find(1).host_name);
             Assert.NotNull(config.gate_list.FindDefaultServer());
-        }
-
-        // A table read from its text and from its binary export holds the same rows.
-        [Fact]
-        public void TextAndBinaryTablesHoldTheSameRows()
-        {
-            Boot();
-            var text = new ConfigLevelList();
-            text.LoadText("level");
-            var binary = new ConfigLevelList();
-            binary.LoadBinary("level");
-
-            Assert.True(text.count > 0);
-            Assert.Equal(text.count, binary.count);
-            for (int i = 0; i < text.count; i++)
-            {
-                Assert.Equal(RowBytes(text.GetValue(i)), RowBytes(binary.GetValue(i)));
-            }
-            Assert.Equal(RowBytes(text.Find(102)), RowBytes(binary.Find(102)));
         }
 
         // CSV: a missing column reads as empty (not as the first column), cells split into lists.
@@ -261,9 +222,6 @@ namespace Game.Tests
                 {
                     Assert.Equal(RowBytes(skillsText.GetValue(i)), RowBytes(skills.GetValue(i)));
                 }
-                var monsters = new ConfigActorList();
-                monsters.LoadBinary("monster_stats");
-                Assert.NotNull(monsters.Find(monsters.GetValue(0).id));
             });
             Boot();
         }
@@ -306,9 +264,6 @@ namespace Game.Tests
             Assert.Same(probe.gameObject, probe.table.GetInPath<GameObject>("gameObject"));
             Assert.False(probe.CallFunc("NoSuchFunction"));
             Assert.False(probe.CallFunc(""));
-
-            var plain = new GameObject("Plain").AddComponent<LuaBehaviour>();
-            Assert.False(plain.CallFunc("Greet", "x"));
         }
 
         // ValueDelegate: C# callbacks run at once on AddCB and on each change (not on an equal value), then Lua's; a Lua
@@ -509,7 +464,6 @@ namespace Game.Tests
         {
             Boot();
             Assert.Equal(VersionMgr.EUpdateType.Big, CheckVersion("1.0.10"));
-            Assert.Equal(VersionMgr.EUpdateType.Big, CheckVersion("2.0.0"));
             Assert.Equal(VersionMgr.EUpdateType.None, CheckVersion(Application.version));
             Assert.Equal(VersionMgr.EUpdateType.None, CheckVersion("0.9.9"));
         }

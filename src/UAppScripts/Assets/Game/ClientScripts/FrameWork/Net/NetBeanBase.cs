@@ -16,11 +16,7 @@ namespace NetIOLayer
 
 		public void AsyncConnect()
 		{
-			if (this.mServerSocket != null)
-			{
-				this.mServerSocket.DisConnect();
-				this.mServerSocket = null;
-			}
+			this.CloseSocket();
 			if (this.mServerInfo == null)
 			{
 				MyLogger.LogError("AsyncConnect: no fight server");
@@ -49,21 +45,13 @@ namespace NetIOLayer
 
 		public void OnAsyncConnectFailed()
 		{
-			if (this.mServerSocket != null)
-			{
-				this.mServerSocket.DisConnect();
-				this.mServerSocket = null;
-			}
+			this.CloseSocket();
 			this.ConcreteAsyncConnectFailed();
 		}
 
 		public virtual void Disconnect()
 		{
-			if (this.mServerSocket != null)
-			{
-				this.mServerSocket.DisConnect();
-				this.mServerSocket = null;
-			}
+			this.CloseSocket();
 			this.ClearCachedMsgs();
 		}
 
@@ -95,6 +83,15 @@ namespace NetIOLayer
 				return;
 			}
 			this.mServerSocket.Send(msg);
+		}
+
+		private void CloseSocket()
+		{
+			if (this.mServerSocket != null)
+			{
+				this.mServerSocket.DisConnect();
+				this.mServerSocket = null;
+			}
 		}
 
 		protected virtual void ClearCachedMsgs()

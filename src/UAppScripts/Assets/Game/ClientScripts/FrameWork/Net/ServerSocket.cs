@@ -170,10 +170,7 @@ namespace NetIOLayer
 			{
 				msg.msg_sn = ++this.mMsgSN;
 				msg.msg_sign = 0;
-				if (msg.msg_id > 255)
-				{
-					msg.BuildMsgSign(this.mSecret);
-				}
+				msg.BuildMsgSign(this.mSecret);
 				if (msg.msg_id > 5)
 				{
 					MyLogger.LogNotice("[net] " + msg.GetType().Name + " -> " + this.mName);
