@@ -15,7 +15,7 @@ public class PostHeatEffect : MonoBehaviour
     private void OnRenderImage(RenderTexture source, RenderTexture destination)
     {
         mMtrl.SetFloat("_LuminosityAmount", mLuminosityAmount);
-        mMtrl.SetTexture("_NoiseTex", rt != null ? rt.rt : null);
+        mMtrl.SetTexture("_NoiseTex", rt.rt);
         Graphics.Blit(source, destination, mMtrl);
     }
 

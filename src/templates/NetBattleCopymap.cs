@@ -65,7 +65,6 @@ public class NetBattleCopymap
                 }
                 wnd.SetMapLevel(msg.data.map_level_id);
                 wnd.Countdown();
-                SingletonObject<NetObject>.Get().ConnectToFight();
             }
             else
             {

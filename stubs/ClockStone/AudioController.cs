@@ -1,5 +1,5 @@
 // Stand-in for ClockStone Audio Toolkit's AudioController, AudioCategory and AudioObject: a device that keeps the categories
-// (their audio IDs, volumes and mixer groups, set in the prefab file), the sound played last and the music playing now; it sounds nothing.
+// (their audio IDs, volumes and mixer groups, set in the prefab file) and the music playing now; it logs what it plays and sounds nothing.
 using UnityEngine;
 using UnityEngine.Audio;
 
@@ -39,7 +39,6 @@ public class AudioController : ClockStone.SingletonMonoBehaviour<AudioController
     public ClockStone.AudioCategory[] AudioCategories = new ClockStone.AudioCategory[0];
 
     private AudioObject mCurrentMusic;
-    private AudioObject mLastSound;
 
     public static AudioObject Play(string audioID)
     {
@@ -51,7 +50,6 @@ public class AudioController : ClockStone.SingletonMonoBehaviour<AudioController
         AudioObject sound = Instance != null ? Instance.NewAudio(audioID, 1f) : null;
         if (sound != null)
         {
-            Instance.mLastSound = sound;
             Debug.Log("AudioController: play " + Describe(sound));
         }
         return sound;
@@ -72,12 +70,6 @@ public class AudioController : ClockStone.SingletonMonoBehaviour<AudioController
     public static AudioObject GetCurrentMusic()
     {
         return Instance != null ? Instance.mCurrentMusic : null;
-    }
-
-    // The sound played last (not music).
-    public static AudioObject GetLastSound()
-    {
-        return Instance != null ? Instance.mLastSound : null;
     }
 
     private AudioObject NewAudio(string audioID, float volume)

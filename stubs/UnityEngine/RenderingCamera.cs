@@ -183,11 +183,9 @@ namespace UnityEngine
         }
     }
 
-    // Draws nothing; remembers the material of the last blit (the effect drawn) so a run can see it.
+    // Draws nothing.
     public static class Graphics
     {
-        public static Material lastBlitMaterial;
-
         public static void Blit(Texture source, RenderTexture dest)
         {
             Blit(source, dest, null);
@@ -195,7 +193,6 @@ namespace UnityEngine
 
         public static void Blit(Texture source, RenderTexture dest, Material mat)
         {
-            lastBlitMaterial = mat;
         }
 
         public static void DrawMeshInstanced(Mesh mesh, int submeshIndex, Material material, Matrix4x4[] matrices, int count,

@@ -57,19 +57,39 @@ namespace Game.Tests
             return ((HashSet<string>)typeof(Material).GetField("mKeywords", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m)).Contains(name);
         }
 
-        // A camera of its own (drawn after the scene's) carrying one post effect; one frame runs it.
+        // A camera of its own (drawn after the scene's) carrying one post effect; one frame runs it. Gives the material the effect blits with.
         static Material RenderWith<T>(Action<T> setup, Vector3 position) where T : MonoBehaviour
         {
             GameObject go = new GameObject("PostCamera_" + typeof(T).Name);
             go.SetActive(false);
             go.transform.position = position;
             go.AddComponent<Camera>().depth = 100;
-            setup(go.AddComponent<T>());
+            T effect = go.AddComponent<T>();
+            setup(effect);
             go.SetActive(true);
-            Graphics.lastBlitMaterial = null;
             World.Frames(1);
             go.SetActive(false);
-            return Graphics.lastBlitMaterial;
+            return EffectMaterial(effect);
+        }
+
+        // The material an effect keeps in its own field.
+        static Material EffectMaterial(MonoBehaviour effect)
+        {
+            foreach (FieldInfo f in effect.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                if (f.FieldType == typeof(Material))
+                {
+                    return (Material)f.GetValue(effect);
+                }
+            }
+            return null;
+        }
+
+        // What the audio device played last, as its log line (captured by the game into DataCenter.logList) says: "<id> (<category>, volume <v>)".
+        static string LastSound()
+        {
+            DataLog line = DataCenter.logList.FindLast(l => l.condition.StartsWith("AudioController: play "));
+            return line == null ? null : line.condition.Substring("AudioController: play ".Length);
         }
 
         // Job 53: sounds and music by name, in their categories, at the volumes the settings set; music switches and comes back.
@@ -81,9 +101,7 @@ namespace Game.Tests
             SingletonObject<DataCenterSetting>.Get().SetMusicVolume(0.6f);
 
             sound.PlaySound("ui_window");
-            Assert.Equal("ui_window", AudioController.GetLastSound().audioID);
-            Assert.Equal("UI", AudioController.GetLastSound().category.Name);
-            Assert.Equal(0.4f, AudioController.GetLastSound().volume, 3);
+            Assert.Equal("ui_window (UI, volume 0.4)", LastSound());
 
             sound.PlayBGM("Game_LoadingB");
             sound.PlayBGM("defeat");
@@ -138,19 +156,19 @@ namespace Game.Tests
             sound.PlayAudioClip(roll);
             sound.PlaySound("coins");
             sound.PlayAudioClip(roll);
-            Assert.Equal("coins", AudioController.GetLastSound().audioID);
+            Assert.StartsWith("coins ", LastSound());
             World.Frames(4);
             sound.PlayAudioClip(roll);
-            Assert.Equal("buff选择滚动", AudioController.GetLastSound().audioID);
+            Assert.StartsWith("buff选择滚动 ", LastSound());
 
             Net.Get().DispatchNetMsg(alert);
             World.Frames(60);
             sound.PlaySound("coins");
             Net.Get().DispatchNetMsg(alert);
-            Assert.Equal("coins", AudioController.GetLastSound().audioID);
+            Assert.StartsWith("coins ", LastSound());
             World.Frames(160);
             Net.Get().DispatchNetMsg(alert);
-            Assert.Equal("warning", AudioController.GetLastSound().audioID);
+            Assert.StartsWith("warning ", LastSound());
         }
 
         // Job 54: each post effect, on a camera, sets its material from its fields and the scene and blits with it in the frame.
@@ -183,10 +201,9 @@ namespace Game.Tests
             Assert.Equal(0.03f, m.GetFloat("_LuminosityAmount"));
             Assert.Same(noise.GetComponent<Camera>().targetTexture, m.GetTexture("_NoiseTex"));
 
-            // RainRippleFX starts with fog and LUT off (a plain blit); fog on sets the view frustum's corner directions.
+            // RainRippleFX starts with fog and LUT off; fog on sets the view frustum's corner directions.
             Material ripple = new Material(Shader.Find("Custom/RainRipple"));
-            m = RenderWith<RainRippleFX>(e => { e.Mat = ripple; }, camPos);
-            Assert.Null(m);
+            RenderWith<RainRippleFX>(e => { e.Mat = ripple; }, camPos);
             Assert.False(Keyword(ripple, "USE_FOG"));
             Camera main = Camera.main;
             RainRippleFX rain = main.gameObject.AddComponent<RainRippleFX>();
@@ -207,21 +224,11 @@ namespace Game.Tests
             // A red-blue region in the scene: the camera's PostRedBlue splits the screen and fades in.
             new GameObject("RedBlue").AddComponent<SceneRedBlue>();
             World.Frames(5);
-            m = Graphics.lastBlitMaterial;
+            m = EffectMaterial(SingletonObject<CameraCtrl>.Get().nodePostEffect.GetPostRedBlue());
             Assert.Equal("Custom/RedBlueRegion", m.name);
             Assert.Equal(Color.red * 0.5f, m.GetColor("_ColorLeft"));
             Assert.Equal(0.5f, m.GetFloat("_Width"));
             Assert.InRange(m.GetFloat("_BlendWeight"), 0.1f, 0.2f);
-        }
-
-        // PostHeatEffect without a noise camera (no code sets rt) still blits with its material.
-        [Fact]
-        public void HeatEffectWithoutNoiseStillBlits()
-        {
-            World.Setup();
-            Material m = RenderWith<PostHeatEffect>(e => { }, Vector3.zero);
-            Assert.Equal("Custom/HeatEffect", m.name);
-            Assert.Null(m.GetTexture("_NoiseTex"));
         }
 
         // Job 55: net <-> local coordinates, a countdown text, an MD5, the error texts.

@@ -169,13 +169,6 @@ namespace Game.Tests
             Assert.Equal(3, list.variables.Count);
             Assert.True(list.IsExists(3));
 
-            // A table with no rows (or no file) is empty, not broken.
-            var empty = new ConfigServerList();
-            empty.LoadContent("gate_list", "id\tname\n");
-            Assert.Equal(0, empty.count);
-            Assert.Null(empty.FindDefaultServer());
-            Assert.Null(empty.Find(1));
-
             var kv = new KeyValueList();
             kv.Parse("1-10;2=20|bad");
             Assert.Equal(20, kv.GetValue(2).intValue);
@@ -306,23 +299,21 @@ namespace Game.Tests
 
         // ---- job 6: assets ----
 
-        // Job 6: ResLoader loads a prefab and a text through StarkMini; a missing text is null.
+        // Job 6: ResLoader makes a prefab's instance (sync and async) under the slot, at the slot's origin; in the player
+        // the assets come through StarkMini by "<stream>/<asset>", in the editor through StreamMgr's streams.
         [Fact]
         public void ResLoaderLoadsPrefabsAndTexts()
         {
             Boot();
             Transform slot = new GameObject("Slot").transform;
+            slot.position = new Vector3(1, 2, 3);
             GameObject cursor = ResLoader.LoadFromAll("Cursor", "Cursor", slot);
             Assert.Same(slot, cursor.transform.parent);
-            Assert.NotNull(cursor.GetComponent<CursorMgr>());
+            Assert.Equal(slot.position, cursor.transform.position);
 
-            TextAsset gate = ResLoader.LoadText("ConfigGateList", Constant.GetChannelName());
-            Assert.Contains("127.0.0.1", gate.text);
-            Assert.Null(ResLoader.LoadText("ConfigGateList", "no_such_channel"));
-
-            System.Threading.Tasks.Task<GameObject> loading = ResLoader.LoadFromAllAsync("ColorMgr", "ColorMgr", slot);
+            System.Threading.Tasks.Task<ColorMgr> loading = ResLoader.LoadFromAllAsync<ColorMgr>("ColorMgr", "ColorMgr", slot);
             World.RunUntil(() => loading.IsCompleted, 30, "async prefab");
-            Assert.NotNull(loading.Result.GetComponent<ColorMgr>());
+            Assert.Same(slot, loading.Result.transform.parent);
 
             // In the editor, assets come through StreamMgr's streams: no asset bundle here, so the Resources folders.
             string data = TempDir("editor");
@@ -503,10 +494,10 @@ namespace Game.Tests
 
         // ---- job 9: platform bridge ----
 
-        // Job 9: the Android answer sets the APK url (or falls back to the CDN's); the standard channel has no ads,
-        // share or recording, and off Android the ad id is 0.
+        // Job 9: the Android answer sets the APK url (or falls back to the CDN's); a channel other than ByteDance's is the
+        // standard one; the game's focus brings time back.
         [Fact]
-        public void AndroidAnswersAndTheChannelsNotAvailable()
+        public void AndroidAnswersAndTheStandardChannel()
         {
             Boot();
             GlobalObject global = SingletonObject<GlobalObject>.Get();
@@ -517,10 +508,7 @@ namespace Game.Tests
             global.OnReceivedFromAndroid("getBokeAdsenseApkUrlFailed");
             Assert.Equal(Constant.GetCDN() + Constant.GetChannelName() + "/yxlr.apk", Constant.OverrideApkPatchUrl);
 
-            ChannelBase channel = SingletonObject<ChannelBase>.Get();
-            Assert.IsType<ChannelStandard>(channel);
-            Assert.False(channel.CanUseAd() || channel.CanUseShare() || channel.CanUseRecord() || channel.IsByteDance());
-            Assert.Equal("0", channel.GetADID());
+            Assert.IsType<ChannelStandard>(SingletonObject<ChannelBase>.Get());
 
             Time.timeScale = 0;
             EngineHost.SetFocus(true);

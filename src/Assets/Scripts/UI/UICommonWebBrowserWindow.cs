@@ -14,7 +14,6 @@ public class UICommonWebBrowserWindow : UIWindow
     public void SetProperty(string title, string url)
     {
         mTitle = title;
-        mUrl = url;
         UICommonWebBrowserItem item = tableSlot.LoadPrefab<UICommonWebBrowserItem>();
         if (item != null)
         {

@@ -90,7 +90,6 @@ public class Config : SingletonObject<Config>
             rand_sequence.LoadText("rand_sequence");
 
             mLoadFinished = true;
-            Debug.Log("config loaded: " + fieldInfos.Length + " tables");
         }
     }
 

@@ -95,5 +95,6 @@ public class UIMultiPlayerWaitingQueueWindow : UIWindow
             labelTime.text = i.ToString();
             yield return new WaitForSeconds(1f);
         }
+        SingletonObject<NetObject>.Get().ConnectToFight();
     }
 }

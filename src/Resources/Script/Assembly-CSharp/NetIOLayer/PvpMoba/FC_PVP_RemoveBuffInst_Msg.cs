@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using NetNodeHelper;
 using LitJson;
 
 namespace NetIOLayer

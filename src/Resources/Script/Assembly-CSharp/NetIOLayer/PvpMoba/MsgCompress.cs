@@ -1,11 +1,6 @@
 using System;
 using System.Text;
 
-// 压缩消息的辅助命名空间 (协议文件会using它)
-namespace NetNodeHelper
-{
-}
-
 namespace NetIOLayer
 {
     // 战斗高频消息的紧凑文本格式: 各字段按固定顺序写成十进制整数, 用','分隔
