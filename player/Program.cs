@@ -1,20 +1,22 @@
 // The Unity player's part: sets up the stand-in engine, creates each scene's root objects and runs the frames.
 // Options: --frames N, --scene <first scene> (default Installer), --export-config.
 // Input lines on standard input: "key <KeyCode> down|up", "mouse <button> down|up", "pos <x> <y>", "click <Root/Child/...>",
-// "type <Root/Child/...> <text>" (an input field's text), "call <Type> <Method>" (what a Lua caller would call: a public
-// method without arguments, static or on the SingletonObject<Type>), "actors" (the battle's actors as the game holds them:
-// the renderer draws nothing), "quit".
+// "type <Root/Child/...> <text>" (an input field's text; click and type say when the path reaches nothing active),
+// "lua <chunk>" (a Lua chunk run as the game's Lua windows run theirs: CS.<Type> reaches the game), "windows" (each active
+// window under the UI root and the text of its active labels), "actors" (the battle's actors as the game holds them: the
+// renderer draws nothing), "quit".
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
+using XLua;
 
 public static class Player
 {
     static readonly ConcurrentQueue<string> sInput = new ConcurrentQueue<string>();
+    static LuaEnv sLua;
 
     public static int Main(string[] args)
     {
@@ -159,31 +161,47 @@ public static class Player
             else if (parts[0] == "click" && parts.Length == 2)
             {
                 GameObject target = EngineHost.FindByPath(parts[1]);
-                if (target != null)
+                if (target != null && target.activeInHierarchy)
                 {
                     UICamera.Notify(target, "OnClick", null);
                 }
                 else
                 {
-                    Console.WriteLine("[player] no object at " + parts[1]);
+                    Console.WriteLine("[player] click reached nothing: no active object at " + parts[1]);
                 }
             }
             else if (parts[0] == "type" && parts.Length >= 2)
             {
                 GameObject target = EngineHost.FindByPath(parts[1]);
-                UIInput input = target != null ? target.GetComponent<UIInput>() : null;
+                UIInput input = target != null && target.activeInHierarchy ? target.GetComponent<UIInput>() : null;
                 if (input != null)
                 {
                     input.value = parts.Length > 2 ? line.Substring(line.IndexOf(parts[1]) + parts[1].Length + 1) : "";
                 }
                 else
                 {
-                    Console.WriteLine("[player] no input at " + parts[1]);
+                    Console.WriteLine("[player] type reached nothing: no active input at " + parts[1]);
                 }
             }
-            else if (parts[0] == "call" && parts.Length == 3)
+            else if (parts[0] == "lua" && parts.Length > 1)
             {
-                Call(parts[1], parts[2]);
+                RunLua(line.Substring(4));
+            }
+            else if (parts[0] == "windows" && SingletonObject<UI>.Get() != null)
+            {
+                Transform root = SingletonObject<UI>.Get().transform;
+                for (int i = 0; i < root.childCount; i++)
+                {
+                    UIWindow win = root.GetChild(i).GetComponent<UIWindow>();
+                    if (win != null && win.gameObject.activeInHierarchy)
+                    {
+                        Console.WriteLine("[window] " + win.name + (win.name.StartsWith(win.windowName) ? "" : " (" + win.windowName + ")"));
+                        foreach (UILabel label in win.GetComponentsInChildren<UILabel>())
+                        {
+                            Console.WriteLine("[window]   " + label.name + ": " + label.text.Replace("\n", "\\n"));
+                        }
+                    }
+                }
             }
             else if (parts[0] == "actors" && SingletonObject<ActorMgr>.Get() != null)
             {
@@ -200,18 +218,21 @@ public static class Player
         }
     }
 
-    static void Call(string typeName, string methodName)
+    // The player's own Lua VM: the game's C# is the same one the game's Lua reaches. An error in the chunk is printed; the player goes on.
+    static void RunLua(string chunk)
     {
-        Type type = typeof(LevelStartor).Assembly.GetType(typeName);
-        MethodInfo method = type != null ? type.GetMethod(methodName, BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance, null, Type.EmptyTypes, null) : null;
-        MethodInfo get = type != null ? type.GetMethod("Get", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy, null, Type.EmptyTypes, null) : null;
-        object target = method != null && !method.IsStatic && get != null ? get.Invoke(null, null) : null;
-        if (method == null || (!method.IsStatic && target == null))
+        if (sLua == null)
         {
-            Console.WriteLine("[player] cannot call " + typeName + "." + methodName);
-            return;
+            sLua = new LuaEnv();
         }
-        method.Invoke(target, null);
+        try
+        {
+            sLua.DoString(chunk);
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("[player] lua error: " + e.Message);
+        }
     }
 
     static string FindProjectRoot()

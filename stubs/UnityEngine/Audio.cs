@@ -35,15 +35,22 @@ namespace UnityEngine.Audio
     {
         readonly Dictionary<string, AudioMixerSnapshot> mSnapshots = new Dictionary<string, AudioMixerSnapshot>();
 
+        // The names of the snapshots the mixer asset holds (written where the mixer is, e.g. the AudioController prefab).
+        public string[] snapshots = new string[0];
+
         // The snapshot last transitioned to.
         internal AudioMixerSnapshot current;
 
-        // No mixer asset exists here: each name gets one placeholder snapshot of this mixer.
+        // The snapshot of that name, or null when the mixer holds none of that name.
         public AudioMixerSnapshot FindSnapshot(string name)
         {
             AudioMixerSnapshot s;
             if (!mSnapshots.TryGetValue(name, out s))
             {
+                if (System.Array.IndexOf(snapshots, name) < 0)
+                {
+                    return null;
+                }
                 s = new AudioMixerSnapshot(this);
                 s.name = name;
                 mSnapshots[name] = s;

@@ -19,6 +19,7 @@ namespace UnityEngine
         static readonly List<Object> sDestroyQueue = new List<Object>();
         static readonly List<InvokeEntry> sInvokes = new List<InvokeEntry>();
         static float sFixedAccumulator;
+        static readonly UnitySynchronizationContext sMainContext = new UnitySynchronizationContext();
 
         class InvokeEntry
         {
@@ -35,6 +36,7 @@ namespace UnityEngine
             Application.persistentDataPath = persistentDataPath;
             Application.platform = platform;
             System.IO.Directory.CreateDirectory(persistentDataPath);
+            System.Threading.SynchronizationContext.SetSynchronizationContext(sMainContext);
         }
 
         // A scene is not a file: the player gives, per scene name, the code that creates its root objects.
@@ -47,6 +49,9 @@ namespace UnityEngine
         // One frame, in Unity's order.
         public static void Frame(float deltaTime)
         {
+            // the thread that runs the frames is the main thread, whatever context its host (e.g. a test runner) gave it
+            if (System.Threading.SynchronizationContext.Current != sMainContext)
+                System.Threading.SynchronizationContext.SetSynchronizationContext(sMainContext);
             Time.BeginFrame(deltaTime);
             if (sPendingScene != null)
             {
@@ -80,6 +85,7 @@ namespace UnityEngine
                     Send(mb, "Update");
             RunInvokes();
             Coroutines.Run(false);
+            sMainContext.Exec();
             RunStarts();
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (mb.mStarted && Ready(mb))
