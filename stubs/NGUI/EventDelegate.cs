@@ -1,4 +1,4 @@
-// Stand-in for NGUI's EventDelegate: a handler wired to a widget event: a method without arguments named on a target behaviour (as prefabs wire them); a call is logged "[ngui] -> Type.Method".
+// Stand-in for NGUI's EventDelegate: a handler wired to a widget event: a method named on a target behaviour, with the objects given as its arguments (as prefabs wire them); a call is logged "[ngui] -> Type.Method".
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -8,6 +8,7 @@ public class EventDelegate
 {
     public MonoBehaviour target;
     public string methodName;
+    public Object[] parameters;
 
     EventDelegate() { }   // for Instantiate's copy of a prefab's handlers
 
@@ -22,14 +23,15 @@ public class EventDelegate
     {
         if (target == null || string.IsNullOrEmpty(methodName))
             return false;
+        int argc = parameters == null ? 0 : parameters.Length;
         for (System.Type t = target.GetType(); t != null; t = t.BaseType)
         {
             foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (m.Name == methodName && m.GetParameters().Length == 0)
+                if (m.Name == methodName && m.GetParameters().Length == argc)
                 {
                     Debug.Log("[ngui] -> " + target.GetType().Name + "." + methodName);
-                    m.Invoke(target, null);
+                    m.Invoke(target, argc == 0 ? null : parameters);
                     return true;
                 }
             }

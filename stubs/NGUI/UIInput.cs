@@ -1,4 +1,6 @@
-// Stand-in for NGUI's UIInput: an editable text value; the selected input is UIInput.selection.
+// Stand-in for NGUI's UIInput: an editable text value; the selected input is UIInput.selection, and a change runs onChange with UIInput.current set
+// (not while an onChange runs: a handler may set other inputs, as the short-key window swaps a key taken twice).
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -7,6 +9,7 @@ public class UIInput : MonoBehaviour
     public static UIInput selection;
 
     public string defaultText = "";
+    public List<EventDelegate> onChange = new List<EventDelegate>();
 
     string mValue = "";
 
@@ -28,10 +31,19 @@ public class UIInput : MonoBehaviour
         }
     }
 
-    // Sets the text (no change listeners to notify here).
+    // Sets the text; with notify, runs onChange when it differs.
     public void Set(string value, bool notify)
     {
-        mValue = value ?? "";
+        value = value ?? "";
+        if (mValue == value)
+            return;
+        mValue = value;
+        if (notify && current == null)
+        {
+            current = this;
+            try { EventDelegate.Execute(onChange); }
+            finally { current = null; }
+        }
     }
 
     void OnSelect(bool isSelected)

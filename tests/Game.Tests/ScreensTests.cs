@@ -190,6 +190,34 @@ namespace Game.Tests
             Assert.False(win.IsVisible());
         }
 
+        // Job 39: UI.ShowMsg's text shows in the message window's label in its colour; the window hides after the duration.
+        [Fact]
+        public void MessageWindowShowsItsTextThenHides()
+        {
+            LoadScene("Login");
+            Ui.ShowMsg("关卡尚未解锁", 1f, Color.red);
+            World.RunUntil(() => Ui.IsWindowVisible(EWindow.UIMsgWindow), 30, "message window");
+            UILabel label = Ui.FindWindow(EWindow.UIMsgWindow).GetComponentInChildren<UILabel>();
+            Assert.Equal("关卡尚未解锁", label.text);
+            Assert.Equal(Color.red, label.color);
+            World.Frames(25);
+            Assert.True(Ui.IsWindowVisible(EWindow.UIMsgWindow));
+            World.RunUntil(() => !Ui.IsWindowVisible(EWindow.UIMsgWindow), 10, "message hidden after 1 s");
+        }
+
+        // Job 39: the message dialog shows its text; its OK button closes it.
+        [Fact]
+        public void MessageDialogClosesOnItsButton()
+        {
+            LoadScene("Login");
+            Ui.ShowMsgDialogWindow("网络断开");
+            World.RunUntil(() => Ui.IsWindowVisible(EWindow.UIMsgDialogWindow), 30, "message dialog");
+            UIWindow dialog = Ui.FindWindow(EWindow.UIMsgDialogWindow);
+            Assert.Equal("网络断开", dialog.GetComponentInChildren<UILabel>().text);
+            Click(dialog, "BtnOK");
+            Assert.False(dialog.IsVisible());
+        }
+
         // Job 40: the battle window follows the own actor's HP and level.
         [Fact]
         public void BattleWindowShowsTheOwnActorsHP()
@@ -465,18 +493,24 @@ namespace Game.Tests
             Assert.Equal(to.ToString(), shown);
         }
 
-        // Job 51: a QR code image is made from a text: a 256 x 256 texture of dark and light modules.
+        // Job 51: a QR code image is made from a text (UTF-8): the texture the image shows reads back as that text.
         [Fact]
         public void QRCodeImageIsMadeFromAText()
         {
             LoadScene("Login");
             UIBarCodeImage image = ResLoader.LoadFromAll<UIBarCodeImage>("UI/Controls", "UIBarCodeImage", Ui.transform);
-            image.SetUrl("https://example.com/invite?id=42");
+            string url = "https://example.com/invite?id=42&name=钟馗";
+            image.SetUrl(url);
             Texture2D tex = (Texture2D)image.barCode.mainTexture;
-            Assert.Equal(256, tex.width);
             Color32[] pixels = (Color32[])typeof(Texture2D).GetField("mPixels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tex);
-            Assert.Contains(pixels, p => p.r < 128);
-            Assert.Contains(pixels, p => p.r > 128);
+            // a texture's rows go bottom-up, an image's top-down
+            byte[] gray = new byte[pixels.Length];
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                gray[(tex.height - 1 - i / tex.width) * tex.width + i % tex.width] = pixels[i].r;
+            }
+            var bitmap = new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(new ZXing.RGBLuminanceSource(gray, tex.width, tex.height, ZXing.RGBLuminanceSource.BitmapFormat.Gray8)));
+            Assert.Equal(url, new ZXing.QrCode.QRCodeReader().decode(bitmap).Text);
         }
 
         // Job 52: the GM window sends the typed command to the gate.
@@ -488,6 +522,106 @@ namespace Game.Tests
             win.mGMCmdInput.value = "AddItem 1 5";
             Click(win, "BtnSendGMCmd");
             Assert.Equal("AddItem 1 5", Sent<CG_GMCmd_Msg>().data);
+        }
+
+        // Issue 11: the short-key window, opened from the settings window, takes the key pressed on a selected input (a key
+        // taken twice goes back to the other input) and OK stores it where the battle's key move reads it.
+        [Fact]
+        public void ShortKeyWindowChangesTheKeyTheBattleReads()
+        {
+            LoadScene("Login");
+            DataCenterSetting setting = SingletonObject<DataCenterSetting>.Get();
+            KeyCode[] saved = Enumerable.Range(0, 7).Select(i => setting.GetShortKeyCode((EShortKey)i)).ToArray();
+            try
+            {
+                Click(Ui.ShowWindow<UIBattleSettingWindow>(), "BtnShortKey");
+                UIBattleSettingShortKeyWindow win = Shown<UIBattleSettingShortKeyWindow>();
+                Click(win, "BtnToggleKeyChanged");
+                PressOn(win.inputKeys[(int)EShortKey.MoveU], KeyCode.I);
+                PressOn(win.inputKeys[(int)EShortKey.MoveL], setting.GetShortKeyCode(EShortKey.MoveD));
+                Click(win, "BtnOK");
+                Assert.Equal(KeyCode.I, setting.GetShortKeyCode(EShortKey.MoveU));
+                Assert.Equal(saved[(int)EShortKey.MoveD], setting.GetShortKeyCode(EShortKey.MoveL));
+                Assert.Equal(saved[(int)EShortKey.MoveL], setting.GetShortKeyCode(EShortKey.MoveD));
+                Assert.Equal("I", PlayerPrefs.GetString("SettingMoveU"));
+            }
+            finally
+            {
+                for (int i = 0; i < saved.Length; i++)
+                {
+                    setting.SetShortKey((EShortKey)i, saved[i]);
+                }
+                setting.SaveShortKeys();
+            }
+        }
+
+        static void PressOn(UIInput input, KeyCode key)
+        {
+            input.isSelected = true;
+            EngineHost.SetKey(key, true);
+            World.Frames(1);
+            EngineHost.SetKey(key, false);
+            World.Frames(1);
+            input.isSelected = false;
+        }
+
+        // Issue 11: after a pass-level the pass-map notice opens the level select window with the opened chapter and its levels.
+        [Fact]
+        public void LevelSelectWindowOpensAfterAPassLevel()
+        {
+            LogIn();
+            SingletonObject<DataCenterBattle>.Get().showSelectLevelWindow = true;
+            var msg = new GC_NoticePassMapList_Msg();
+            msg.data = new IntMap();
+            msg.data.data.Add(new IntKeyValuePair { key = 100 / 32, value = 1 << (100 % 32) });
+            Net.Get().DispatchNetMsg(msg);
+            UIBattleLevelSelectWindow win = Shown<UIBattleLevelSelectWindow>();
+            ConfigChapter chapter = SingletonObject<Config>.Get().chapter.Find(1);
+            Assert.Equal("第1章 " + chapter.name, win.labelChapterName.text);
+            World.RunUntil(() => win.GetComponentsInChildren<UIBattleLevelSelectItem>().Length == 2, 60, "the chapter's levels");
+            Assert.Equal(new[] { SingletonObject<Config>.Get().level.Find(101).level_name, SingletonObject<Config>.Get().level.Find(102).level_name },
+                win.GetComponentsInChildren<UIBattleLevelSelectItem>().Select(i => i.nameLabel.text));
+            SingletonObject<DataCenterBattle>.Get().showSelectLevelWindow = false;
+        }
+
+        // Issue 11: the battle window's high wave shows its banner and starts its music.
+        [Fact]
+        public void BattleWindowShowsTheHighWave()
+        {
+            EnterBattle();
+            SpawnSelf(100, 100);
+            UIBattleWindow win = Shown<UIBattleWindow>();
+            Assert.False(win.highWave.gameObject.activeSelf);
+            win.ShowHighWave(true);
+            Assert.True(win.highWave.gameObject.activeSelf);
+            Assert.True(win.highWaveBGM.gameObject.activeSelf);
+        }
+
+        // Issue 11: each addiction prevention code shows its own tip (the night ban, the 1.5 hours, the pay limits, pay closed).
+        [Fact]
+        public void AddictionWindowShowsTheTipOfEachCode()
+        {
+            LoadScene("Login");
+            EResponseCode[] codes = { EResponseCode.BanMinorLoginAtNight, EResponseCode.MinorOnlineSecondsLimit, EResponseCode.BanAge8PayMoney,
+                EResponseCode.Age16SinglePayLimit, EResponseCode.Age16MonthPayLimit, EResponseCode.Age18SinglePayLimit,
+                EResponseCode.Age18MonthPayLimit, EResponseCode.PaySystemClosed };
+            var texts = new List<string>();
+            foreach (EResponseCode code in codes)
+            {
+                Net.Get().ProcessErrorResponse(code);
+                UIAddictionPreventionWindow win = Shown<UIAddictionPreventionWindow>();
+                World.RunUntil(() => win.textLabel.text != "" && !texts.Contains(win.textLabel.text), 30, code + "'s own tip");
+                texts.Add(win.textLabel.text);
+                Click(win, "BtnConfirm");
+            }
+            Assert.Contains("22点", texts[0]);
+            Assert.Contains("1.5小时", texts[1]);
+            Assert.Contains("未满8周岁", texts[2]);
+            Assert.Matches("未满16周岁.*单次", texts[3]);
+            Assert.Matches("未满16周岁.*本月", texts[4]);
+            Assert.Matches("未满18周岁.*单次", texts[5]);
+            Assert.Matches("未满18周岁.*本月", texts[6]);
+            Assert.Contains("关闭", texts[7]);
         }
     }
 }
