@@ -41,7 +41,19 @@ namespace GameServer
         public List<int> Friends = new List<int>();
         public List<int> FriendApplies = new List<int>();
         public IntMap PassedMaps = new IntMap();
+        public int SignCount;
+        public string SmsPhone = "";
+        public string SmsCode = "";
+        public List<string> GiftCodes = new List<string>();
+        public Dictionary<string, int> Progress = new Dictionary<string, int>();    // mission/achievement target type -> count
+        public List<int> PickedMissions = new List<int>();
+        public List<int> PickedAchievements = new List<int>();
+        public int MissionPoint;
+        public int MissionPointBits;
+        public int AchievementPoint;
+        public int AchievementPointBits;
         public Session GateLong;
+        public Session WorldLong;
         public GateServer.Team Team;
         public bool Ready;
     }
@@ -60,7 +72,8 @@ namespace GameServer
 
         static readonly Dictionary<int, PlayerData> sPlayers = new Dictionary<int, PlayerData>();
         static readonly Dictionary<int, Team> sTeams = new Dictionary<int, Team>();
-        static readonly int[] sGoods = { 1000, 1001, 1002, 1003 };
+        // the operator's public gift codes (PubGiftCodeRecord: the code and its items)
+        static readonly List<PubGiftCodeRecord> sGiftCodes = new List<PubGiftCodeRecord> { new PubGiftCodeRecord { code_value = "GIFT", item_list = "1-10" } };
         static int sNextUserId = 10001;
         static int sNextTeamId = 1;
         static int sNextOrder = 1;
@@ -251,27 +264,41 @@ namespace GameServer
                     session.Send(card);
                     break;
                 case CG_LevelUpSkill_Cmd m:
-                    session.Send(LevelUp(p, m.data.role_id, m.data.skill_index - 1, false));
+                    LevelUp(session, p, m.data.role_id, m.data.skill_index, false);
                     break;
                 case CG_LevelUpEquip_Cmd m:
-                    session.Send(LevelUp(p, m.data.role_id, m.data.equip_part, true));
+                    LevelUp(session, p, m.data.role_id, m.data.equip_part, true);
                     break;
                 case CG_BuyGoods_Cmd m:
+                    // the shop table's goods: <Price> of item <Money> a piece, at most <LimitedBuyTimes> (0: no limit);
+                    // recharge goods (RechargeBitIndex) are paid by an order, not here
+                    ConfigShop goods = Program.Tables.shop.Find(m.data.goods_id);
+                    int times;
+                    p.ShopBought.TryGetValue(m.data.goods_id, out times);
                     GC_BuyGoods_Msg buy = new GC_BuyGoods_Msg();
                     buy.data.goods_id = m.data.goods_id;
                     buy.data.goods_num = m.data.goods_num;
-                    buy.data.response_code = sGoods.Contains(m.data.goods_id) ? EResponseCode.Success : EResponseCode.GoodsNotExists;
-                    session.Send(buy);
+                    buy.data.response_code = goods == null || goods.RechargeBitIndex != 0 || m.data.goods_num < 1 ? EResponseCode.GoodsNotExists
+                        : goods.LimitedBuyTimes > 0 && times + m.data.goods_num > goods.LimitedBuyTimes ? EResponseCode.GoodsBuyTimesLimited
+                        : Lack(p, goods.Money, goods.Price * m.data.goods_num);
                     if (buy.data.response_code == EResponseCode.Success)
                     {
-                        int times;
-                        p.ShopBought.TryGetValue(m.data.goods_id, out times);
+                        session.Send(AddItem(p, goods.Money, -goods.Price * m.data.goods_num));
+                        foreach (ConfigMaterial item in goods.Goods.values)
+                        {
+                            Deliver(session, p, item.itemID, item.itemCount * m.data.goods_num);
+                        }
+                        foreach (ConfigMaterial item in (times == 0 ? goods.FirstBuyGiveGift : goods.NormalBuyGiveGift).values)
+                        {
+                            Deliver(session, p, item.itemID, item.itemCount);
+                        }
                         p.ShopBought[m.data.goods_id] = times + m.data.goods_num;
                         GC_NoticeShopUnit_Msg unit = new GC_NoticeShopUnit_Msg();
                         unit.data.goods_id = m.data.goods_id;
                         unit.data.already_buy_times = p.ShopBought[m.data.goods_id];
                         session.Send(unit);
                     }
+                    session.Send(buy);
                     break;
                 case CG_SetCtrlPet_Cmd m:
                     GC_SetCtrlPet_Msg ctrlPet = new GC_SetCtrlPet_Msg();
@@ -312,8 +339,17 @@ namespace GameServer
                     session.Send(petData);
                     break;
                 case CG_DailySign_Cmd m:
+                    if (ProtocolHelper.UTCTimeInTheSameDay((uint)Now(), (uint)p.DailySignTime))
+                    {
+                        session.Send(ResponseCode(EResponseCode.TodaySignAlready));
+                        break;
+                    }
+                    // the daily_sign table's days in turn, one a day
+                    ConfigDailySignList signs = Program.Tables.daily_sign;
+                    ConfigDailySign sign = signs.FindDailySign(p.SignCount % signs.count + 1);
+                    p.SignCount++;
                     p.DailySignTime = Now();
-                    session.Send(AddItem(p, 0, 100));
+                    Deliver(session, p, sign.item_id, sign.item_num);
                     session.Send(FrontData(p));
                     break;
                 case CG_PullPublicBitset_Cmd m:
@@ -321,39 +357,38 @@ namespace GameServer
                     session.Send(bits);
                     break;
                 case CG_GMCmd_Msg m:
-                    // "additem <id> <num>", "chatlock <seconds>"
-                    string[] words = (m.data ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                    int gmId, gmNum;
-                    if (words.Length == 3 && words[0] == "additem" && int.TryParse(words[1], out gmId) && int.TryParse(words[2], out gmNum))
-                    {
-                        session.Send(AddItem(p, gmId, gmNum));
-                    }
-                    else if (words.Length == 2 && words[0] == "chatlock" && int.TryParse(words[1], out gmNum))
-                    {
-                        p.ChatLockEnd = Now() + gmNum;
-                    }
-                    else
-                    {
-                        session.Send(ResponseCode(EResponseCode.RequestParamInvalid));
-                    }
+                    GMCmd(session, p, m.data ?? "");
                     break;
                 case CG_PlayerFeedback_Cmd m:
                     Console.WriteLine("[gate] feedback from " + p.UserId + ": " + m.data.feedback_content);
                     break;
                 case CG_SendSMS_Cmd m:
                     GC_SendSMS_Msg sms = new GC_SendSMS_Msg();
-                    sms.data = string.IsNullOrEmpty(m.data.phone_number) ? EResponseCode.InvalidPhoneNumber : EResponseCode.Success;
+                    string phone = m.data.phone_number ?? "";
+                    sms.data = phone.Length == 11 && phone.All(char.IsDigit) ? EResponseCode.Success : EResponseCode.InvalidPhoneNumber;
+                    if (sms.data == EResponseCode.Success)
+                    {
+                        // the text message: its code goes to the server's log
+                        p.SmsPhone = phone;
+                        p.SmsCode = new Random().Next(100000, 1000000).ToString();
+                        Console.WriteLine("[gate] SMS to " + phone + ": verify code " + p.SmsCode);
+                    }
                     session.Send(sms);
                     break;
                 case CG_BindPhoneNumber_Cmd m:
                     GC_BindPhoneNumber_Msg bind = new GC_BindPhoneNumber_Msg();
                     bind.data = m.data;
-                    bind.data.response_code = string.IsNullOrEmpty(m.data.bind_phone_number) ? EResponseCode.InvalidPhoneNumber : EResponseCode.Success;
+                    string code = m.data.verify_code ?? "";
+                    bind.data.response_code = p.Phone.Length > 0 ? EResponseCode.AlreadyBindPhoneNumber
+                        : code.Length != 6 || !code.All(char.IsDigit) ? EResponseCode.SMSVerifyCodeFormatFailed
+                        : code != p.SmsCode || m.data.bind_phone_number != p.SmsPhone ? EResponseCode.SMSVerifyCodeValueFailed
+                        : EResponseCode.Success;
                     if (bind.data.response_code == EResponseCode.Success)
                     {
                         p.Phone = m.data.bind_phone_number;
                         p.RealName = m.data.real_name;
                         p.IdCard = m.data.id_card_number;
+                        p.SmsCode = "";
                     }
                     session.Send(bind);
                     break;
@@ -364,11 +399,19 @@ namespace GameServer
                     session.Send(userToken);
                     break;
                 case CG_UseGiftCode_Cmd m:
+                    PubGiftCodeRecord record = sGiftCodes.FirstOrDefault(x => x.code_value == m.data);
                     GC_UseGiftCode_Msg gift = new GC_UseGiftCode_Msg();
-                    gift.data = m.data == "GIFT" ? EResponseCode.Success : EResponseCode.PubGiftCodeNotExists;
+                    gift.data = record == null ? EResponseCode.PubGiftCodeNotExists
+                        : p.GiftCodes.Contains(m.data) ? EResponseCode.PubGiftCodeBeUsed : EResponseCode.Success;
                     if (gift.data == EResponseCode.Success)
                     {
-                        session.Send(AddItem(p, 1, 10));
+                        p.GiftCodes.Add(m.data);
+                        ConfigMaterialList giftItems = new ConfigMaterialList();
+                        giftItems.Parse(record.item_list);
+                        foreach (ConfigMaterial item in giftItems.values)
+                        {
+                            Deliver(session, p, item.itemID, item.itemCount);
+                        }
                     }
                     session.Send(gift);
                     break;
@@ -412,30 +455,46 @@ namespace GameServer
                     session.Send(MailSummaries(p));
                     break;
                 case CG_PullMissionList_Cmd m:
-                    GC_NoticeMissionList_Msg missions = new GC_NoticeMissionList_Msg();
-                    missions.data.ongoing_normal_list.Add(Pair(1, 0));
-                    missions.data.ongoing_normal_list.Add(Pair(2, 0));
-                    missions.data.ongoing_zero_list.Add(3);
-                    session.Send(missions);
+                    session.Send(MissionList(p));
                     break;
-                case CG_PickMissionItemReward_Cmd _:
-                case CG_PickMissionPointReward_Cmd _:
-                    GC_NoticePlayerMissionPoint_Msg missionPoint = new GC_NoticePlayerMissionPoint_Msg();
-                    session.Send(missionPoint);
+                case CG_PickMissionItemReward_Cmd m:
+                    Refuse(session, PickGoal(session, p, Missions(), p.PickedMissions, m.data, true, ref p.MissionPoint));
+                    session.Send(MissionPoint(p));
+                    session.Send(MissionList(p));
+                    break;
+                case CG_PickMissionPointReward_Cmd m:
+                    ConfigMissionPoint missionBox = Program.Tables.mission_point.Find(m.data);
+                    Refuse(session, PickBox(session, p, m.data, missionBox == null ? -1 : missionBox.min_mission_point, missionBox?.reward_item_list,
+                        p.MissionPoint, ref p.MissionPointBits, true));
+                    session.Send(MissionPoint(p));
                     break;
                 case CG_PullAchievementList_Cmd m:
+                    // the achievements of one first type (its tab), or all for 0
                     GC_NoticeAchievementList_Msg achievements = new GC_NoticeAchievementList_Msg();
-                    achievements.data.ongoing_normal_list.Add(Pair(1, 0));
-                    achievements.data.ongoing_zero_list.Add(2);
+                    AchievementList a = achievements.data;
+                    FillGoals(p, Achievements().Where(g => m.data == 0 || g.FirstType == m.data), p.PickedAchievements, a.ongoing_normal_list, a.ongoing_zero_list, a.done_list, a.closed_list);
                     session.Send(achievements);
                     break;
-                case CG_PickAchievementItemReward_Cmd _:
-                case CG_PickAchievementPointReward_Cmd _:
-                    GC_NoticePlayerAchievementPoint_Msg achievementPoint = new GC_NoticePlayerAchievementPoint_Msg();
-                    session.Send(achievementPoint);
+                case CG_PickAchievementItemReward_Cmd m:
+                    Refuse(session, PickGoal(session, p, Achievements(), p.PickedAchievements, m.data, false, ref p.AchievementPoint));
+                    session.Send(AchievementPoint(p));
+                    break;
+                case CG_PickAchievementPointReward_Cmd m:
+                    ConfigAchievementPoint achievementBox = Program.Tables.achievement_point.Find(m.data);
+                    Refuse(session, PickBox(session, p, m.data, achievementBox == null ? -1 : achievementBox.min_achieve_point, achievementBox?.reward_item_list,
+                        p.AchievementPoint, ref p.AchievementPointBits, false));
+                    session.Send(AchievementPoint(p));
                     break;
                 case CG_PullAchievementProgress_Cmd m:
+                    // done achievements by their second type
                     GC_NoticeAchievementProgress_Msg progress = new GC_NoticeAchievementProgress_Msg();
+                    foreach (IGrouping<int, Goal> sub in Achievements().GroupBy(g => g.SubType))
+                    {
+                        AchievementProgressUnit unit = new AchievementProgressUnit();
+                        unit.sub_type = sub.Key;
+                        unit.done_count = sub.Count(g => p.PickedAchievements.Contains(g.Id) || Progress(p, g.Type) >= g.Count);
+                        progress.data.data_array.Add(unit);
+                    }
                     session.Send(progress);
                     break;
                 case CG_PickTowerDailyPrize_Cmd _:
@@ -513,7 +572,8 @@ namespace GameServer
                     GC_Pay_CreateOrder_Msg order = new GC_Pay_CreateOrder_Msg();
                     order.data.goods_id = m.data.goods_id;
                     order.data.pay_type = m.data.pay_type;
-                    if (sGoods.Contains(m.data.goods_id))
+                    ConfigShop payGoods = Program.Tables.shop.Find(m.data.goods_id);
+                    if (payGoods != null && payGoods.RechargeBitIndex != 0)
                     {
                         order.data.response_code = EResponseCode.Success;
                         order.data.game_order_id = "order" + (sNextOrder++);
@@ -566,6 +626,14 @@ namespace GameServer
                 {
                     p = NewPlayer(req.account_key, req.login_password ?? "");
                 }
+                // the account's session logged in elsewhere is told so on its long connections
+                GC_KickPlayerSession_Cmd kick = new GC_KickPlayerSession_Cmd();
+                kick.data = EResponseCode.LoginAnotherPlace;
+                foreach (Session earlier in new[] { p.GateLong, p.WorldLong })
+                {
+                    earlier?.Send(kick);
+                }
+                p.Progress["Login"] = Progress(p, "Login") + 1;
                 p.Token = ProtocolHelper.GenerateRandStr(16);    // the auth token's longest (auth_token_max_len)
                 r.response_code = EResponseCode.Success;
                 r.auth_token = p.Token;
@@ -874,6 +942,11 @@ namespace GameServer
             d.guide_bitset = p.GuideBits;
             d.daily_sign_time = p.DailySignTime;
             d.chat_lock_end_time = p.ChatLockEnd;
+            d.global_sign_count = p.SignCount;
+            d.total_mission_point = p.MissionPoint;
+            d.prize_mission_bitset = p.MissionPointBits;
+            d.total_achievement_point = p.AchievementPoint;
+            d.prize_achievement_bitset = p.AchievementPointBits;
             return msg;
         }
 
@@ -933,15 +1006,15 @@ namespace GameServer
         static GC_NoticeShopList_Msg ShopList(PlayerData p)
         {
             GC_NoticeShopList_Msg msg = new GC_NoticeShopList_Msg();
-            foreach (int goods in sGoods)
+            Program.Tables.shop.Foreach(goods =>
             {
                 ShopUnit unit = new ShopUnit();
-                unit.goods_id = goods;
+                unit.goods_id = goods.GoodsId;
                 int times;
-                p.ShopBought.TryGetValue(goods, out times);
+                p.ShopBought.TryGetValue(goods.GoodsId, out times);
                 unit.already_buy_times = times;
                 msg.data.data.Add(unit);
-            }
+            });
             return msg;
         }
 
@@ -961,20 +1034,303 @@ namespace GameServer
             return msg;
         }
 
-        static GC_NoticeRoleInfo_Msg LevelUp(PlayerData p, int roleId, int index, bool equip)
+        // A skill (index 1..: the role's skill<index>ID) or an equipment part (1..) one level up, for what skill_levelup or
+        // equipment_levelup ask at its level; slot <index - 1> of the role's list holds that level (DataCenterHero.SetHero).
+        static void LevelUp(Session session, PlayerData p, int roleId, int index, bool equip)
         {
-            GC_NoticeRoleInfo_Msg msg = new GC_NoticeRoleInfo_Msg();
             RoleInfo role;
-            if (p.Roles.TryGetValue(roleId, out role))
+            if (!p.Roles.TryGetValue(roleId, out role))
             {
-                List<int> levels = equip ? role.equip_slot_list : role.skill_slot_list;
-                if (index >= 0 && index < levels.Count)
-                {
-                    levels[index]++;
-                }
-                msg.data = role;
+                session.Send(ResponseCode(EResponseCode.RoleNotExists));
+                return;
             }
+            List<int> levels = equip ? role.equip_slot_list : role.skill_slot_list;
+            if (index < 1 || index > levels.Count)
+            {
+                session.Send(ResponseCode(equip ? EResponseCode.InvalidEquipPart : EResponseCode.InvalidSkillIndex));
+                return;
+            }
+            int level = levels[index - 1];
+            ConfigEquipmentLevelUp equipUp = equip ? Program.Tables.equipment_levelup.FindEquip(roleId, index, level) : null;
+            ConfigSkill skill = equip ? null : Program.Tables.monster_stats.Find(roleId).GetSkillInfo(index);
+            ConfigSkillLevelUp skillUp = skill == null ? null : Program.Tables.skill_levelup.FindLevelUp(skill.skillID, level);
+            ConfigMaterialList material = equip ? equipUp?.material : skillUp?.material;
+            EResponseCode code = material == null ? (equip ? EResponseCode.EquipReachMaxLevel : EResponseCode.SkillReachMaxLevel)
+                : p.Level < (equip ? equipUp.require_character_level : skillUp.require_character_level) ? EResponseCode.PlayerLevelTooLow
+                : material.values.Any(x => Lack(p, x.itemID, x.itemCount) != EResponseCode.Success) ? EResponseCode.LackOfMaterial
+                : equip ? EResponseCode.LevelUpEquipSuccess : EResponseCode.LevelUpSkillSuccess;
+            if (code == EResponseCode.LevelUpEquipSuccess || code == EResponseCode.LevelUpSkillSuccess)
+            {
+                foreach (ConfigMaterial x in material.values)
+                {
+                    session.Send(AddItem(p, x.itemID, -x.itemCount));
+                }
+                levels[index - 1]++;
+                GC_NoticeRoleInfo_Msg msg = new GC_NoticeRoleInfo_Msg();
+                msg.data = role;
+                session.Send(msg);
+            }
+            session.Send(ResponseCode(code));
+        }
+
+        // Success when the player holds <num> of the item, else the code for its lack (as DataCenterItem.HasEnoughItem).
+        static EResponseCode Lack(PlayerData p, int itemId, int num)
+        {
+            int have;
+            p.Items.TryGetValue(itemId, out have);
+            return have >= num ? EResponseCode.Success
+                : itemId == 0 ? EResponseCode.LackOfMagicCrystal : itemId == 1 ? EResponseCode.LackOfMagicDiamond : EResponseCode.LackOfMaterial;
+        }
+
+        // An item given to the player; one the Item table marks auto_use unlocks its pet, avatar or skin at once.
+        static void Deliver(Session session, PlayerData p, int itemId, int num)
+        {
+            ConfigItem item = Program.Tables.Item.Find(itemId);
+            if (item == null || item.auto_use == 0 || item.unlock_pet + item.unlock_head_avatar + item.unlock_skin == 0)
+            {
+                session.Send(AddItem(p, itemId, num));
+            }
+            else if (item.unlock_pet != 0)
+            {
+                PetData pet = p.Pets.FirstOrDefault(x => x.pet_id == item.unlock_pet);
+                if (pet == null)
+                {
+                    pet = new PetData();
+                    pet.pet_id = item.unlock_pet;
+                    pet.pet_level = 1;
+                    p.Pets.Add(pet);
+                }
+                session.Send(Pet(pet));
+            }
+            else if (item.unlock_head_avatar != 0)
+            {
+                p.Avatars = p.Avatars.Union(new[] { item.unlock_head_avatar }).ToList();
+                session.Send(AvatarList(p));
+            }
+            else
+            {
+                p.Skins = p.Skins.Union(new[] { item.unlock_skin }).ToList();
+                session.Send(SkinList(p));
+            }
+        }
+
+        static GC_NoticePetData_Msg Pet(PetData pet)
+        {
+            GC_NoticePetData_Msg msg = new GC_NoticePetData_Msg();
+            msg.data = pet;
             return msg;
+        }
+
+        // The GM window's commands (UIGMCmdWindow): "AddItem <id> <num>", "SetLevel <n>", "SetPetLevel <n>" (the pet in use),
+        // "SetIdCard <id>", "PassAllMap"; also "chatlock <seconds>" and "notice <MessageName> <json>" (that message to the player).
+        static void GMCmd(Session session, PlayerData p, string cmd)
+        {
+            string[] words = cmd.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            int n = 0, num;
+            bool number = words.Length > 1 && int.TryParse(words[1], out n);
+            string name = words.Length > 0 ? words[0] : "";
+            PetData pet = p.Pets.FirstOrDefault(x => x.pet_id == p.PetId);
+            Message notice = Notice.Make(cmd);
+            if (notice != null)
+            {
+                session.Send(notice);
+            }
+            else if (name == "AddItem" && number && words.Length == 3 && int.TryParse(words[2], out num))
+            {
+                session.Send(AddItem(p, n, num));
+            }
+            else if (name == "SetLevel" && number && Program.Tables.character_stats.Find(n) != null)
+            {
+                p.Level = n;
+                p.Exp = 0;
+                session.Send(FrontData(p));
+            }
+            else if (name == "SetPetLevel" && number && pet != null && Program.Tables.pet_stats.Find(pet.pet_id * 1000 + n) != null)
+            {
+                pet.pet_level = n;
+                pet.pet_exp = 0;
+                session.Send(Pet(pet));
+            }
+            else if (name == "SetIdCard" && words.Length == 2)
+            {
+                // the notice that carries the ID card to the lobby
+                p.IdCard = words[1];
+                GC_BindPhoneNumber_Msg card = new GC_BindPhoneNumber_Msg();
+                card.data.response_code = EResponseCode.Success;
+                card.data.bind_phone_number = p.Phone;
+                card.data.real_name = p.RealName;
+                card.data.id_card_number = p.IdCard;
+                session.Send(card);
+            }
+            else if (name == "PassAllMap")
+            {
+                Program.Tables.level.Foreach(level => PassMap(p, level.id));
+                session.Send(PassMapList(p));
+            }
+            else if (name == "chatlock" && number)
+            {
+                p.ChatLockEnd = Now() + n;
+            }
+            else
+            {
+                session.Send(ResponseCode(name == "SetPetLevel" && pet == null ? EResponseCode.PetNotExists : EResponseCode.RequestParamInvalid));
+            }
+        }
+
+        // A passed map: bit <id % 32> of the pair keyed <id / 32> (as NetHallPassMapList reads it).
+        public static void PassMap(PlayerData p, int mapLevelId)
+        {
+            IntKeyValuePair pair = p.PassedMaps.data.FirstOrDefault(x => x.key == mapLevelId / 32);
+            if (pair == null)
+            {
+                pair = Pair(mapLevelId / 32, 0);
+                p.PassedMaps.data.Add(pair);
+            }
+            pair.value = ProtocolHelper.Int32SetBit(pair.value, mapLevelId % 32);
+        }
+
+        // ---- missions and achievements: the tables' goals against the progress kept for the player ----
+
+        class Goal
+        {
+            public int Id;
+            public string Type;
+            public int Count;
+            public int Point;
+            public ConfigMaterialList Reward;
+            public int FirstType;
+            public int SubType;
+        }
+
+        static List<Goal> Missions()
+        {
+            List<Goal> goals = new List<Goal>();
+            Program.Tables.mission.Foreach(x => goals.Add(new Goal { Id = x.mission_id, Type = x.target_type, Count = x.target_count, Point = x.mission_point, Reward = x.mission_reward_items }));
+            return goals;
+        }
+
+        static List<Goal> Achievements()
+        {
+            List<Goal> goals = new List<Goal>();
+            Program.Tables.achievement.Foreach(x => goals.Add(new Goal { Id = x.achievement_id, Type = x.target_type, Count = x.target_count,
+                Point = x.achievement_point, Reward = x.achievement_reward_items, FirstType = x.first_type_id, SubType = x.secondary_type_id }));
+            return goals;
+        }
+
+        // The player's count of a goal's target type (the level is the player's own).
+        static int Progress(PlayerData p, string type)
+        {
+            int count;
+            p.Progress.TryGetValue(type, out count);
+            return type == "PlayerLevel" ? p.Level : count;
+        }
+
+        static void FillGoals(PlayerData p, IEnumerable<Goal> goals, List<int> picked, List<IntKeyValuePair> ongoing, List<int> zero, List<int> done, List<int> closed)
+        {
+            foreach (Goal g in goals)
+            {
+                int count = Progress(p, g.Type);
+                if (picked.Contains(g.Id))
+                {
+                    closed.Add(g.Id);
+                }
+                else if (count >= g.Count)
+                {
+                    done.Add(g.Id);
+                }
+                else if (count > 0)
+                {
+                    ongoing.Add(Pair(g.Id, count));
+                }
+                else
+                {
+                    zero.Add(g.Id);
+                }
+            }
+        }
+
+        static GC_NoticeMissionList_Msg MissionList(PlayerData p)
+        {
+            GC_NoticeMissionList_Msg msg = new GC_NoticeMissionList_Msg();
+            MissionList m = msg.data;
+            FillGoals(p, Missions(), p.PickedMissions, m.ongoing_normal_list, m.ongoing_zero_list, m.done_list, m.closed_list);
+            return msg;
+        }
+
+        // A done goal's reward (id 0: every done one's): its items and points, once.
+        static EResponseCode PickGoal(Session session, PlayerData p, List<Goal> goals, List<int> picked, int id, bool mission, ref int points)
+        {
+            List<Goal> pick = goals.Where(g => id == 0 ? !picked.Contains(g.Id) && Progress(p, g.Type) >= g.Count : g.Id == id).ToList();
+            if (pick.Count == 0)
+            {
+                return id == 0 ? EResponseCode.NoMoreDoneMission : mission ? EResponseCode.MissionNotExists : EResponseCode.AchievementNotExists;
+            }
+            if (picked.Contains(pick[0].Id))
+            {
+                return mission ? EResponseCode.MissionAlreadyPicked : EResponseCode.AchievementAlreadyPicked;
+            }
+            if (Progress(p, pick[0].Type) < pick[0].Count)
+            {
+                return mission ? EResponseCode.MissionNotComplete : EResponseCode.AchievementNotComplete;
+            }
+            foreach (Goal g in pick)
+            {
+                picked.Add(g.Id);
+                points += g.Point;
+                foreach (ConfigMaterial item in g.Reward.values)
+                {
+                    Deliver(session, p, item.itemID, item.itemCount);
+                }
+            }
+            return EResponseCode.Success;
+        }
+
+        // A point box (mission_point / achievement_point <id>, needing <min> points): its reward once, its bit set.
+        static EResponseCode PickBox(Session session, PlayerData p, int id, int min, ConfigMaterialList reward, int points, ref int bits, bool mission)
+        {
+            if (reward == null)
+            {
+                return mission ? EResponseCode.MissionPointIdNotExists : EResponseCode.AchievementPointIdNotExists;
+            }
+            if (ProtocolHelper.Int32TestBit(bits, id))
+            {
+                return mission ? EResponseCode.MissionPointAlreadyPicked : EResponseCode.AchievementPointAlreadyPicked;
+            }
+            if (points < min)
+            {
+                return mission ? EResponseCode.MissionPointNotEnough : EResponseCode.AchievementPointNotEnough;
+            }
+            bits = ProtocolHelper.Int32SetBit(bits, id);
+            foreach (ConfigMaterial item in reward.values)
+            {
+                Deliver(session, p, item.itemID, item.itemCount);
+            }
+            return EResponseCode.Success;
+        }
+
+        static GC_NoticePlayerMissionPoint_Msg MissionPoint(PlayerData p)
+        {
+            GC_NoticePlayerMissionPoint_Msg msg = new GC_NoticePlayerMissionPoint_Msg();
+            msg.data.total_mission_point = p.MissionPoint;
+            msg.data.prize_mission_bitset = p.MissionPointBits;
+            return msg;
+        }
+
+        static GC_NoticePlayerAchievementPoint_Msg AchievementPoint(PlayerData p)
+        {
+            GC_NoticePlayerAchievementPoint_Msg msg = new GC_NoticePlayerAchievementPoint_Msg();
+            msg.data.total_achievement_point = p.AchievementPoint;
+            msg.data.prize_achievement_bitset = p.AchievementPointBits;
+            return msg;
+        }
+
+        // A refusal's code, to be shown by the client.
+        static void Refuse(Session session, EResponseCode code)
+        {
+            if (code != EResponseCode.Success)
+            {
+                session.Send(ResponseCode(code));
+            }
         }
 
         static GC_NoticeItemUnit_Msg AddItem(PlayerData p, int itemId, int count)

@@ -1,7 +1,9 @@
 // Stand-in for the game's servers: starts the CDN, gate, world and fight servers on loopback and runs until stopped.
 using System;
+using System.Collections;
 using System.IO;
 using System.Threading;
+using UnityEngine;
 
 namespace GameServer
 {
@@ -36,6 +38,31 @@ namespace GameServer
             WorldServer.Start(WorldPort);
             FightServer.Start(FightPort);
             Console.WriteLine("[server] gate on 127.0.0.1:" + GatePort + ", world on " + WorldPort + ", fight on " + FightPort);
+        }
+
+        // The game's tables (src/Assets/FrameWork/ResourcesAsset/Configs): the client's own Config when it runs in this
+        // process (tests), else the game's Config loads them here from the text tables, as in the editor.
+        public static Config Tables
+        {
+            get
+            {
+                if (SingletonObject<Config>.Get() == null)
+                {
+                    string root = AppContext.BaseDirectory;
+                    while (root != null && !File.Exists(Path.Combine(root, "Assembly-CSharp.csproj")))
+                    {
+                        root = Path.GetDirectoryName(root);
+                    }
+                    EngineHost.Setup(Path.Combine(root ?? Directory.GetCurrentDirectory(), "src", "Assets"),
+                        Path.Combine(Path.GetTempPath(), "yxlr-server"), RuntimePlatform.WindowsEditor);
+                    Config.Create();
+                    IEnumerator load = SingletonObject<Config>.Get().LoadAll(null);
+                    while (load.MoveNext())
+                    {
+                    }
+                }
+                return SingletonObject<Config>.Get();
+            }
         }
     }
 }

@@ -15,7 +15,17 @@ namespace GameServer
 
         public static void Start(int port)
         {
-            new LineServer("world", port, Handle, session => sSessions.Remove(session)).Start();
+            new LineServer("world", port, Handle, Closed).Start();
+        }
+
+        static void Closed(Session session)
+        {
+            sSessions.Remove(session);
+            PlayerData player = GateServer.Find(session.UserId);
+            if (player != null && player.WorldLong == session)
+            {
+                player.WorldLong = null;
+            }
         }
 
         static void Handle(Session session, Message msg)
@@ -32,6 +42,7 @@ namespace GameServer
                 {
                     session.UserId = player.UserId;
                     sSessions.Add(session);
+                    player.WorldLong = session;
                 }
                 session.Send(rst);
                 return;

@@ -6,7 +6,6 @@ using NetIOLayer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using XLua;
 
 namespace Game.Tests
 {
@@ -15,7 +14,7 @@ namespace Game.Tests
     {
         static int sAccounts;
 
-        static string NewAccount()
+        internal static string NewAccount()
         {
             return "proto" + (++sAccounts);
         }
@@ -36,7 +35,7 @@ namespace Game.Tests
         }
 
         // The Login scene, a login through its window, then the lobby with the player's data pulled.
-        static int LogIn(string account)
+        internal static int LogIn(string account)
         {
             World.LoadScene("Login");
             TypeAndClickLogin(account, "pw");
@@ -44,21 +43,11 @@ namespace Game.Tests
             return GateHelper.GetUserId();
         }
 
-        // The message window is a Lua window the project lacks (a blank window): it is given a Lua class that keeps the text it shows.
-        static void RecordMessageWindowText()
+        // The text of the message window (UI.ShowMsg) while it shows.
+        internal static string MessageWindowText()
         {
-            Lua().DoString("UIMsgWindow = { SetProperty = function(self, msg) UIMsgWindow.text = msg end }");
-            SingletonObject<UI>.Get().GetWindow(EWindow.UIMsgWindow).code = new TextAsset(new byte[0], "UIMsgWindow.mono");
-        }
-
-        static string MessageWindowText()
-        {
-            return Lua().DoString("return UIMsgWindow.text")[0] as string;
-        }
-
-        static LuaEnv Lua()
-        {
-            return (LuaEnv)typeof(LuaGlobal).GetField("mLuaEnv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SingletonObject<LuaGlobal>.Get());
+            UIWindow win = SingletonObject<UI>.Get().FindWindow(EWindow.UIMsgWindow);
+            return win != null && win.IsVisible() ? win.GetComponentInChildren<UILabel>().text : null;
         }
 
         static string CaptureLog(Action action)
@@ -152,21 +141,29 @@ namespace Game.Tests
             Assert.Null(MessageFactory.AllocateMessageById(0x3001));
         }
 
-        // Jobs 13-14: the login window's button logs in at the gate; the lobby's pull fills the data centers; a nickname is set.
+        // Jobs 13-14: the login window's button logs in at the gate as the typed account; from the lobby's pull the client
+        // selects the hero of the worn skin (1001: hero 1) out of the skin list at the player's level and sums its fight power,
+        // keeps the items, and shows a new player (no guide bit) the nickname window and the opening; a nickname is set.
         [Fact]
         public void LoginWindowLogsInAndTheLobbyHasThePlayersData()
         {
             string account = NewAccount();
             int uid = LogIn(account);
+            GameServer.PlayerData kept = GameServer.GateServer.Find(uid);
+            Assert.Equal(account, kept.Account);
+            DataCenterPlayerInfo info = SingletonObject<DataCenterPlayerInfo>.Get();
+            Assert.Equal(uid, info.uid.value);
 
-            Assert.NotEqual(0, uid);
-            Assert.Equal(uid, SingletonObject<DataCenterPlayerInfo>.Get().uid.value);
-            Assert.Equal(1001, SingletonObject<DataCenterPlayerInfo>.Get().hallData.value.ctrl_skin_id);
-            Assert.NotNull(SingletonObject<DataCenterHero>.Get().FindHero(1));
-            Assert.Equal(5, SingletonObject<DataCenterItem>.Get().GetItemCount(20));
+            DataCenterHero heroes = SingletonObject<DataCenterHero>.Get();
+            Assert.Same(heroes.FindHero(1), heroes.selectedHero);
+            Assert.Equal(kept.Level, heroes.selectedHero.level.value);
+            Assert.True(info.power.value > 0);
+            Assert.Equal(kept.Items[20], SingletonObject<DataCenterItem>.Get().GetItemCount(20));
+            Assert.True(SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIMainInitialNicknameWindow));
+            Assert.True(SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIGameStartingAnimation));
 
             Net.Get().SendCG_SetNickName_Cmd("Zhong");
-            World.RunUntil(() => SingletonObject<DataCenterPlayerInfo>.Get().nickName.value == "Zhong", 300, "nickname set");
+            World.RunUntil(() => info.nickName.value == "Zhong", 300, "nickname set");
         }
 
         // Job 13: a second account logged in on the same machine is saved beside the first, each with its password.
@@ -192,7 +189,6 @@ namespace Game.Tests
             LogIn(account);
             World.LoadScene("Login");
             LoginWindow();
-            RecordMessageWindowText();
 
             TypeAndClickLogin(account, "wrong");
             World.RunUntil(() => MessageWindowText() != null, 300, "error text");
@@ -288,13 +284,156 @@ namespace Game.Tests
             UIMultiPlayerWaitingQueueWindow queue = SingletonObject<UI>.Get().FindWindow<UIMultiPlayerWaitingQueueWindow>();
             Assert.Equal(SingletonObject<Config>.Get().level.Find(201).level_name, queue.labelSceneName.text);
             Assert.Equal(2, queue.tableSlot.transform.childCount);
-            // the fight server refuses a token it did not issue: its answer clears the token
+            // after the countdown, the fight server refuses a token it did not issue: its answer clears the token
             World.RunUntil(() => !SingletonObject<DataCenterEnterMapToken>.Get().HasEnterCopyMapToken(), 600, "fight server's answer");
+            Assert.Equal("0", queue.labelTime.text);
         }
 
         static int Program_FightPort()
         {
             return GameServer.Program.FightPort;
+        }
+
+        // Job 19: goods of the shop table are charged and delivered (a pet contract unlocks its pet) or refused when short;
+        // the GM window's AddItem adds what was short.
+        [Fact]
+        public void BuyChargesAndDeliversOrIsRefusedWhenShort()
+        {
+            LogIn(NewAccount());
+            DataCenterItem items = SingletonObject<DataCenterItem>.Get();
+            int crystal = items.GetItemCount(0);
+            int diamond = items.GetItemCount(1);
+            Net.Get().SendCG_BuyGoods_Cmd(1000, 2);     // 魔晶袋: 1000 crystal for 10 diamonds
+            World.RunUntil(() => SingletonObject<DataCenterShop>.Get().GetGoodInfo(1000).already_buy_times == 2, 300, "bought");
+            Assert.Equal(crystal + 2000, items.GetItemCount(0));
+            Assert.Equal(diamond - 20, items.GetItemCount(1));
+
+            Net.Get().SendCG_BuyGoods_Cmd(1003, 1);     // 灵狐: 200 diamonds
+            World.RunUntil(() => MessageWindowText() == "魔钻不足", 300, "refused");
+            SingletonObject<UI>.Get().ShowWindow<UIGMCmdWindow>().AddCrystal();
+            World.RunUntil(() => items.GetItemCount(1) == diamond - 20 + 1000000, 300, "GM AddItem");
+            Net.Get().SendCG_BuyGoods_Cmd(1003, 1);
+            World.RunUntil(() => SingletonObject<DataCenterPet>.Get().ContainsPet(2001), 300, "pet delivered");
+            Assert.Equal(diamond - 220 + 1000000, items.GetItemCount(1));
+        }
+
+        // Job 19: an equipment level-up needs the player level the GM window's SetLevel gives, is refused without its
+        // material (LackOfMaterial), and charges what equipment_levelup asks (300 crystal, one 玄铁).
+        [Fact]
+        public void EquipLevelUpChargesOrLacksMaterial()
+        {
+            LogIn(NewAccount());
+            DataCenterItem items = SingletonObject<DataCenterItem>.Get();
+            UIGMCmdWindow gm = SingletonObject<UI>.Get().ShowWindow<UIGMCmdWindow>();
+            gm.levelInput.value = "5";
+            gm.OnPlayerLevelOK();
+            World.RunUntil(() => SingletonObject<DataCenterPlayerInfo>.Get().playerLevel.value == 5, 300, "level 5");
+            Net.Get().SendCG_LevelUpEquip_Cmd(1, 1);
+            World.RunUntil(() => MessageWindowText() == "缺少材料", 300, "lack of material");
+
+            Net.Get().SendCG_GMCmd_Msg("AddItem 21 1");
+            World.RunUntil(() => items.GetItemCount(21) == 1, 300, "material added");
+            int crystal = items.GetItemCount(0);
+            Net.Get().SendCG_LevelUpEquip_Cmd(1, 1);
+            DataEquip equip = SingletonObject<DataCenterHero>.Get().FindHero(1).GetEquip(0);
+            World.RunUntil(() => equip.equipInfo.equipment_level == 2, 300, "equipment level 2");
+            Assert.Equal(crystal - 300, items.GetItemCount(0));
+            Assert.Equal(0, items.GetItemCount(21));
+        }
+
+        // Job 19: the daily sign gives daily_sign's first day (500 crystal) once; another sign the same day is refused.
+        [Fact]
+        public void DailySignOnceADay()
+        {
+            LogIn(NewAccount());
+            DataCenterPlayerInfo info = SingletonObject<DataCenterPlayerInfo>.Get();
+            int crystal = SingletonObject<DataCenterItem>.Get().GetItemCount(0);
+            Net.Get().SendCG_DailySign_Cmd();
+            World.RunUntil(() => info.hallData.value.global_sign_count == 1, 300, "signed");
+            Assert.Equal(crystal + 500, SingletonObject<DataCenterItem>.Get().GetItemCount(0));
+
+            info.hallData.value.daily_sign_time = 0;    // past the client's own once-a-day check
+            Net.Get().SendCG_DailySign_Cmd();
+            World.RunUntil(() => MessageWindowText() == "今日已经签到", 300, "refused");
+            Assert.Equal(crystal + 500, SingletonObject<DataCenterItem>.Get().GetItemCount(0));
+        }
+
+        // Job 19: a mission's reward is refused until it is complete, given once (the login mission: 200 crystal, 10 points);
+        // a gift code gives its items once.
+        [Fact]
+        public void RewardsArePickedOnce()
+        {
+            LogIn(NewAccount());
+            DataCenterItem items = SingletonObject<DataCenterItem>.Get();
+            DataCenterAdventureDiary diary = SingletonObject<DataCenterAdventureDiary>.Get();
+            Net.Get().SendCG_PullMissionList_Cmd();
+            World.RunUntil(() => diary.missionList.value != null, 300, "mission list");
+            Assert.True(diary.missionList.value.Single(m => m.GetID() == 1).IsDone());
+            Net.Get().SendCG_PickMissionItemReward_Cmd(2);      // 3 passed levels
+            World.RunUntil(() => MessageWindowText() == "任务未完成", 300, "not complete");
+            int crystal = items.GetItemCount(0);
+            Net.Get().SendCG_PickMissionItemReward_Cmd(1);
+            World.RunUntil(() => diary.missionPointInfo.value.total_mission_point == 10, 300, "points");
+            Assert.Equal(crystal + 200, items.GetItemCount(0));
+            Net.Get().SendCG_PickMissionItemReward_Cmd(1);
+            World.RunUntil(() => MessageWindowText() == "任务已领奖", 300, "picked already");
+
+            int diamond = items.GetItemCount(1);
+            Net.Get().SendCG_UseGiftCode_Cmd("GIFT");
+            World.RunUntil(() => items.GetItemCount(1) == diamond + 10, 300, "gift");
+            Func<int> answers = () => DataCenter.logList.Count(l => l.condition.EndsWith("-> GC_UseGiftCode_Msg"));
+            int before = answers();
+            Net.Get().SendCG_UseGiftCode_Cmd("GIFT");
+            World.RunUntil(() => answers() > before, 300, "second use answered");
+            Assert.Equal(diamond + 10, items.GetItemCount(1));
+        }
+
+        // Job 19: the SMS step writes its code to the server's log (the text message); another code is refused, the logged one binds.
+        [Fact]
+        public void BindPhoneWithTheLoggedCode()
+        {
+            LogIn(NewAccount());
+            string log = CaptureLog(() =>
+            {
+                Net.Get().SendCG_SendSMS_Cmd("13800000000", ESMSType.Invalid);
+                World.RunUntil(() => MessageWindowText() == "下发短信成功，请查收", 300, "SMS sent");
+            });
+            string code = System.Text.RegularExpressions.Regex.Match(log, "verify code (\\d{6})").Groups[1].Value;
+            Net.Get().SendCG_BindPhoneNumber_Cmd("13800000000", code == "111111" ? "222222" : "111111", "钟馗", "123456200001011234");
+            World.RunUntil(() => MessageWindowText() == "短信验证码错误", 300, "wrong code");
+            Net.Get().SendCG_BindPhoneNumber_Cmd("13800000000", code, "钟馗", "123456200001011234");
+            World.RunUntil(() => SingletonObject<DataCenterPlayerInfo>.Get().bindPhoneNumber.value == "13800000000", 300, "bound");
+        }
+
+        // Job 15: a login of the same account elsewhere kicks this session (LoginAnotherPlace on its world connection) to the login.
+        [Fact]
+        public void SecondLoginKicksTheFirst()
+        {
+            string account = NewAccount();
+            int uid = LogIn(account);
+            World.RunUntil(() => GameServer.GateServer.Find(uid).WorldLong != null, 300, "world connection");
+            ServerSocket elsewhere = new ServerSocket("elsewhere", "127.0.0.1", GameServer.Program.GatePort, false);
+            CG_Login_Request login = new CG_Login_Request();
+            login.data.protocol_version = Message.AQUARIUS_PROTOCOL_VERSION;
+            login.data.account_key = account;
+            login.data.login_password = "pw";
+            elsewhere.Send(login);
+            World.RunUntil(() => elsewhere.Poll() != null && SceneManager.GetActiveScene().name == "Login", 600, "kicked to the login");
+            Assert.Equal(0, GateHelper.GetUserId());
+            elsewhere.DisConnect();
+        }
+
+        // Jobs 19-20: the GM command "notice" sends the named server message to the player (the anti-addiction kick opens its
+        // window); an unknown message name is refused.
+        [Fact]
+        public void GMNoticeReachesTheClientsHandler()
+        {
+            LogIn(NewAccount());
+            Net.Get().SendCG_GMCmd_Msg("notice GC_NoSuchMsg {}");
+            World.RunUntil(() => MessageWindowText() == "参数非法", 300, "refused");
+            Net.Get().SendCG_GMCmd_Msg("notice GC_AddictionPreventionKickPlayer_Msg {\"d\":5}");      // BanMinorLoginAtNight
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIAddictionPreventionWindow), 300, "anti-addiction window");
+            Assert.Equal(0, GateHelper.GetUserId());
         }
 
         // Job 19: a mail read from the server, read locally (with attachment: read, not picked), then its attachment picked.
@@ -315,7 +454,8 @@ namespace Game.Tests
             Assert.Equal(10, SingletonObject<DataCenterItem>.Get().GetItemCount(20));
         }
 
-        // Job 19: a pay order is created, then polled and stays unpaid.
+        // Job 19: a pay order is created; the payment centre polls it every real second, the gate answers each poll
+        // (the client's log line of the answer) and the order stays unpaid.
         [Fact]
         public void PayOrderStaysUnpaid()
         {
@@ -324,8 +464,9 @@ namespace Game.Tests
             Net.Get().SendCG_Pay_CreateOrder_Cmd(1001, EPayType.Invalid);
             World.RunUntil(() => payment.GetTopOrder() != null, 300, "order created");
             string order = payment.GetTopOrder().order;
-            System.Threading.Thread.Sleep(1100);      // the payment centre polls each order every real second
-            World.Frames(30);
+            Func<int> answers = () => DataCenter.logList.Count(l => l.condition.EndsWith("-> GC_Pay_PollOrder_Msg"));
+            int before = answers();
+            World.RunUntil(() => answers() >= before + 2, 3000, "two polls answered");
             Assert.NotNull(payment.FindOrder(order));
         }
     }
