@@ -54,6 +54,7 @@ namespace GameServer
         public int AchievementPointBits;
         public Session GateLong;
         public Session WorldLong;
+        public string Device;             // the device of the last login
         public GateServer.Team Team;
         public bool Ready;
     }
@@ -626,13 +627,18 @@ namespace GameServer
                 {
                     p = NewPlayer(req.account_key, req.login_password ?? "");
                 }
-                // the account's session logged in elsewhere is told so on its long connections
+                // the account's session logged in on another device is told so on its long connections (the same device
+                // logging in again keeps its connections until it replaces them)
                 GC_KickPlayerSession_Cmd kick = new GC_KickPlayerSession_Cmd();
                 kick.data = EResponseCode.LoginAnotherPlace;
                 foreach (Session earlier in new[] { p.GateLong, p.WorldLong })
                 {
-                    earlier?.Send(kick);
+                    if (p.Device != req.device_id)
+                    {
+                        earlier?.Send(kick);
+                    }
                 }
+                p.Device = req.device_id;
                 p.Progress["Login"] = Progress(p, "Login") + 1;
                 p.Token = ProtocolHelper.GenerateRandStr(16);    // the auth token's longest (auth_token_max_len)
                 r.response_code = EResponseCode.Success;

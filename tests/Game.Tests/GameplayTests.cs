@@ -398,6 +398,27 @@ namespace Game.Tests
             Assert.True(self.isInTransportDoor);
         }
 
+        // Job 34 on the engine's main loop: a late transfer-port notice, after the player went back to login (no level entered),
+        // fails inside the door's async void SetProperty; the exception is logged and the frames go on.
+        [Fact]
+        public void AsyncVoidExceptionIsLoggedAndFramesGoOn()
+        {
+            World.LoadScene("Login");
+            World.RunUntil(() => SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().IsWindowVisible(EWindow.UILoginWindow), 600, "login window");
+            string logged = null;
+            Application.LogCallback log = (text, stack, type) => logged = type == LogType.Exception ? text : logged;
+            Application.logMessageReceived += log;
+            PVPTransferPortInfo info = new PVPTransferPortInfo { left_seconds = 30 };
+            info.transfer_port_list.Add(new PVPTransferPort { port_id = 5, target_part_id = 2 });
+            Notice(new FC_PVP_NoticeTransferPortInfo_Msg { data = info });
+            World.Frames(2);
+            Application.logMessageReceived -= log;
+            Assert.Contains("NullReferenceException", logged);
+            Assert.Contains("SceneTriggerTransportDoor.SetProperty", logged);
+            World.Frames(2);
+            Assert.True(SingletonObject<UI>.Get().IsWindowVisible(EWindow.UILoginWindow));
+        }
+
         static void PressKey(KeyCode key)
         {
             EngineHost.SetKey(key, true);
@@ -627,6 +648,81 @@ namespace Game.Tests
             self.SetPos(new Vector3(-6, 0, 0));   // after it
             World.Frames(2);
             Assert.Equal(2, sent.FindAll(m => m == "CF_PVP_ActorTouchJumpPoint_Cmd").Count);
+        }
+
+        // A battle through the server stand-in as the player starts it: a new account, the guide level, keyboard mode.
+        static Actor ServerBattle()
+        {
+            int uid = ProtocolTests.LogIn(ProtocolTests.NewAccount());
+            SingletonObject<NetObject>.Get().EnterGuideLevel();
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIGuideSelectCtrlModeWindow), 1500, "guide level");
+            UICamera.Notify(SingletonObject<UI>.Get().FindWindow(EWindow.UIGuideSelectCtrlModeWindow).transform.Find("BtnSelectKeyboard").gameObject, "OnClick", null);
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get().FindActor(uid) != null, 300, "own hero");
+            return SingletonObject<ActorMgr>.Get().FindActor(uid);
+        }
+
+        // Out of the fight as the client leaves it (the exit's answer), so that its monsters stop and the next test has no fight
+        // connection, nor the guide level (whose guide a debug battle would run), nor the keyboard mode chosen in it.
+        internal static void LeaveServerBattle()
+        {
+            Net.Get().SendCF_PVP_ExitCopyMap_Cmd();
+            World.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Main", 600, "back in the lobby");
+            Net.Get().CloseFightLongConnector();
+            SingletonObject<DataCenterLevel>.Get().mapLevelInfo = null;
+            SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(true);
+        }
+
+        static Actor ServerMonster(int monsterId)
+        {
+            Actor found = null;
+            World.RunUntil(() => (found = SingletonObject<ActorMgr>.Get().GetActorList().Find(a => a.IsMonster() && a.actorInfo.id == monsterId)) != null, 300, "monster " + monsterId);
+            return found;
+        }
+
+        // Server stand-in, jobs 7-9: the hero's hits take from the monster what the client showed (a crit its factor) and a
+        // kill gives its exp; the monsters' hits kill the hero; the defeat window offers a relive, refused without its item.
+        [Fact]
+        public void ServerCountsHitsAsShownAndMonstersKillTheHero()
+        {
+            Actor self = ServerBattle();
+            Actor xiaogui = ServerMonster(1001);
+            ValueDelegateInt shown = SingletonObject<DataCenterBattleTmp>.Get().monsterAccumulateDamage;
+            List<string> hits = new List<string>();
+            xiaogui.curHP.AddCB((from, to) => hits.Add(to == 0 ? "kill" : (shown.value == xiaogui.maxHP.value - to) + (self.randGroup.isCritical ? " crit" : "")));
+
+            World.RunUntil(() => xiaogui.isDied, 9000, "the first monster killed");
+            Assert.Equal("kill", hits[hits.Count - 1]);
+            Assert.All(hits.GetRange(0, hits.Count - 1), hit => Assert.StartsWith("True", hit));
+            Assert.Contains("True crit", hits);
+            World.RunUntil(() => self.exp.value == xiaogui.actorInfo.exp, 300, "its exp");
+            // the monsters act in the server's real time: frames at the game's pace, or the hero wins first
+            World.RunUntil(() => { System.Threading.Thread.Sleep(33); return self.isDied; }, 3000, "the hero killed");
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleFinalFailedWindow), 600, "defeat window");
+            ConfigLevelRelive relive = SingletonObject<Config>.Get().level_relive.Find(1);
+            Assert.Equal(relive.itemCost.ToString(), SingletonObject<UI>.Get().FindWindow<UIBattleFinalFailedWindow>().front.labelReliveDiamond.text);
+            Net.Get().SendCF_PVP_RunBuyRelive_Cmd(relive.reliveItemID);
+            World.RunUntil(() => ProtocolTests.MessageWindowText() == ResponseCodeToStr.Invoke(EResponseCode.ReliveLackOfMoney), 300, "relive refused");
+            Assert.True(self.isDied);
+            LeaveServerBattle();
+        }
+
+        // Server stand-in, GM at the fight: AddBuff puts the buff on the hero and the server counts it in the hero's hits
+        // (战意: attack +20 %); an unknown buff is refused; CreateRobot brings a robot of the player's side.
+        [Fact]
+        public void ServerGMAddBuffCountsInHitsAndCreateRobot()
+        {
+            Actor self = ServerBattle();
+            Actor xiaogui = ServerMonster(1001);
+            Net.Get().SendCF_GMCmd_Msg("AddBuff 2");
+            World.RunUntil(() => self.property.GetModifierScale(EActorProperty.Atk) > 0, 300, "buff on the hero");
+            World.RunUntil(() => xiaogui.curHP.value < xiaogui.maxHP.value, 9000, "a hit");
+            Assert.Equal(xiaogui.maxHP.value - xiaogui.curHP.value, SingletonObject<DataCenterBattleTmp>.Get().monsterAccumulateDamage.value);
+
+            Net.Get().SendCF_GMCmd_Msg("AddBuff 99");
+            World.RunUntil(() => ProtocolTests.MessageWindowText() == ResponseCodeToStr.Invoke(EResponseCode.RequestParamInvalid), 300, "unknown buff refused");
+            Net.Get().SendCF_GMCmd_Msg("CreateRobot 1");
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get().GetActorList().Exists(a => a.IsPlayerOrRobot() && !a.isSelf), 300, "a robot");
+            LeaveServerBattle();
         }
     }
 }

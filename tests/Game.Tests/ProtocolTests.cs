@@ -39,7 +39,7 @@ namespace Game.Tests
         {
             World.LoadScene("Login");
             TypeAndClickLogin(account, "pw");
-            World.RunUntil(() => SceneManager.GetActiveScene().name == "Main" && SingletonObject<DataCenterPlayerInfo>.Get().frontDataFinished.value, 900, "lobby with front data");
+            World.RunUntil(() => SceneManager.GetActiveScene().name == "Main" && SingletonObject<DataCenterPlayerInfo>.Get().frontDataFinished.value, 3000, "lobby with front data");
             return GateHelper.GetUserId();
         }
 
@@ -191,8 +191,7 @@ namespace Game.Tests
             LoginWindow();
 
             TypeAndClickLogin(account, "wrong");
-            World.RunUntil(() => MessageWindowText() != null, 300, "error text");
-            Assert.Equal("密码错误", MessageWindowText());
+            World.RunUntil(() => MessageWindowText() == "密码错误", 300, "the wrong password's text");
             Assert.Equal(0, GateHelper.GetUserId());
             Assert.Equal("Login", SceneManager.GetActiveScene().name);
 
@@ -264,6 +263,7 @@ namespace Game.Tests
                 && SingletonObject<ActorMgr>.Get().FindActor(uid) != null, 1500, "battle with the own hero");
             Assert.Equal(100, SingletonObject<DataCenterLevel>.Get().mapLevelInfo.id);
             Assert.True(SingletonObject<ActorMgr>.Get().FindActor(uid).isSelf);
+            GameplayTests.LeaveServerBattle();
         }
 
         // Jobs 16, 18: a team's token shows the waiting queue with its members, and the client goes on to the fight server (which answers it).

@@ -532,6 +532,7 @@ namespace Game.Tests
             LoadScene("Login");
             DataCenterSetting setting = SingletonObject<DataCenterSetting>.Get();
             KeyCode[] saved = Enumerable.Range(0, 7).Select(i => setting.GetShortKeyCode((EShortKey)i)).ToArray();
+            bool mouse = setting.GetMoveMouseCtrl();
             try
             {
                 Click(Ui.ShowWindow<UIBattleSettingWindow>(), "BtnShortKey");
@@ -552,6 +553,7 @@ namespace Game.Tests
                     setting.SetShortKey((EShortKey)i, saved[i]);
                 }
                 setting.SaveShortKeys();
+                setting.SetMoveMouseCtrl(mouse);
             }
         }
 
