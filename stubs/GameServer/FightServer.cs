@@ -195,17 +195,22 @@ namespace GameServer
                     break;
                 case CF_PVP_ExitCopyMap_Cmd _:
                 case CF_PVP_SaveAndExit_Msg _:
-                    FC_PVP_ExitCopyMap_Msg exit = new FC_PVP_ExitCopyMap_Msg();
-                    exit.data = EResponseCode.Success;
-                    session.Send(exit);
-                    fight.Sessions.Remove(session);
-                    session.Tag = null;
-                    ClearToken(session.UserId);
+                    Exit(session, fight);
                     break;
                 default:
                     Console.WriteLine("[fight] no answer for " + msg.GetType().Name);
                     break;
             }
+        }
+
+        static void Exit(Session session, Fight fight)
+        {
+            FC_PVP_ExitCopyMap_Msg exit = new FC_PVP_ExitCopyMap_Msg();
+            exit.data = EResponseCode.Success;
+            session.Send(exit);
+            fight.Sessions.Remove(session);
+            session.Tag = null;
+            ClearToken(session.UserId);
         }
 
         static void EnterCopyMap(Session session, EnterCopyMapToken token)
@@ -434,12 +439,16 @@ namespace GameServer
                     reward.data.victory_flag = 1;
                     reward.data.player_exp = fight.Units[s.UserId].Exp;
                     s.Send(reward);
-                    IntMap passed = GateServer.Find(s.UserId).PassedMaps;
-                    if (!passed.data.Any(kv => kv.key == fight.MapLevelId))
-                    {
-                        passed.data.Add(new IntKeyValuePair { key = fight.MapLevelId, value = 1 });
-                    }
+                    GateServer.PassMap(GateServer.Find(s.UserId), fight.MapLevelId);
                 }
+                // the settlement window's wait, then the copy map ends for those still in it
+                Task.Delay(Program.Tables.world_param.GetParamValue("FinalRewardUIWaitingSeconds", 30) * 1000).ContinueWith(_ =>
+                {
+                    lock (LineServer.StateLock)
+                    {
+                        fight.Sessions.ToList().ForEach(s => Exit(s, fight));
+                    }
+                });
             }
         }
 
