@@ -163,6 +163,7 @@ public static class Player
                 GameObject target = EngineHost.FindByPath(parts[1]);
                 if (target != null && target.activeInHierarchy)
                 {
+                    UICamera.Notify(target, "OnSelect", true);    // a press selects what it presses: a clicked input takes the keys then
                     UICamera.Notify(target, "OnClick", null);
                 }
                 else
