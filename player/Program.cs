@@ -1,7 +1,8 @@
 // The Unity player's part: sets up the stand-in engine, creates each scene's root objects and runs the frames.
 // Options: --frames N, --scene <first scene> (default Installer), --export-config.
 // Input lines on standard input: "key <KeyCode> down|up", "mouse <button> down|up", "pos <x> <y>", "click <Root/Child/...>",
-// "type <Root/Child/...> <text>" (an input field's text; click and type say when the path reaches nothing active),
+// "press <Root/Child/...> down|up" (the left button pressed or let go on it: NGUI's OnPress),
+// "type <Root/Child/...> <text>" (an input field's text; click, press and type say when the path reaches nothing active),
 // "lua <chunk>" (a Lua chunk run as the game's Lua windows run theirs: CS.<Type> reaches the game), "windows" (each active
 // window under the UI root and the text of its active labels), "actors" (the battle's actors as the game holds them: the
 // renderer draws nothing), "quit".
@@ -169,6 +170,19 @@ public static class Player
                 else
                 {
                     Console.WriteLine("[player] click reached nothing: no active object at " + parts[1]);
+                }
+            }
+            else if (parts[0] == "press" && parts.Length == 3)
+            {
+                GameObject target = EngineHost.FindByPath(parts[1]);
+                if (target != null && target.activeInHierarchy)
+                {
+                    EngineHost.SetMouseButton(0, parts[2] == "down");     // NGUI's press is the left button's, at the mouse position
+                    UICamera.Notify(target, "OnPress", parts[2] == "down");
+                }
+                else
+                {
+                    Console.WriteLine("[player] press reached nothing: no active object at " + parts[1]);
                 }
             }
             else if (parts[0] == "type" && parts.Length >= 2)

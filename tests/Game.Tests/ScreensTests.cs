@@ -625,5 +625,106 @@ namespace Game.Tests
             Assert.Matches("未满18周岁.*本月", texts[6]);
             Assert.Contains("关闭", texts[7]);
         }
+
+        // Issue 18: the victory's result window loads the final camera, which shows the own hero away from the level (y -1000)
+        // and moves its camera to that hero's distance.
+        [Fact]
+        public void VictoryLoadsTheFinalCameraWithTheOwnHero()
+        {
+            EnterBattle();
+            SpawnSelf(100, 100);
+            SendFinalReward(new int[0], new int[0]);
+            Shown<UIBattleFinalSuccessWindow>();
+            UIBattleFinalCamera cam = null;
+            World.RunUntil(() => (cam = UnityEngine.Object.FindObjectOfType<UIBattleFinalCamera>()) != null && cam.actorCamera.transform.localPosition.z == 1.6f,
+                300, "final camera at the hero");
+            Assert.Equal(-1000f, cam.transform.position.y);
+            Assert.Equal(1, cam.GetComponentInChildren<Actor>().actorInfo.id);
+        }
+
+        // Issue 18: a level NPC (the merchant, active) gets its trigger at its place; the own hero stepping in shows the NPC's guide.
+        [Fact]
+        public void NPCTriggerShowsItsGuideWhenTheHeroStepsIn()
+        {
+            EnterBattle();
+            Actor self = SpawnSelf(100, 100);
+            var msg = new FC_PVP_NoticeActorData_Msg();
+            msg.data = new ActorData { actor_id = 30, skin_id = 4001001, actor_type = EActorType.NPC, npc_id = 1, cur_hp = 1, max_hp = 1,
+                npc_activation_flag = 1, interactive_left_count = 1 };
+            msg.data.position = Util.LocalToNet(new Vector3(-4, 0, 0));
+            Net.Get().DispatchNetMsg(msg);
+            Actor npc = null;
+            World.RunUntil(() => (npc = SingletonObject<ActorMgr>.Get().FindActor(30)) != null && npc.npcTrigger != null, 100, "the merchant's trigger");
+            Assert.Equal(npc.GetPos(), npc.npcTrigger.transform.position);
+            Assert.False(Ui.IsWindowVisible(EWindow.UIBattleNPCGuideWindow));
+            self.SetPos(new Vector3(-2, 0, 0));
+            World.RunUntil(() => Ui.IsWindowVisible(EWindow.UIBattleNPCGuideWindow), 100, "the NPC's guide");
+        }
+
+        // Issue 18: in mouse mode a press on the battle window walks the own hero to the ground under the mouse.
+        [Fact]
+        public void PressOnTheBattleWindowWalksTheHeroThere()
+        {
+            EnterBattle();
+            Actor self = SpawnSelf(100, 100);
+            GameObject ground = Shown<UIBattleWindow>().transform.Find("clickTerrain").gameObject;
+            SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(true);
+            EngineHost.SetMousePosition(new Vector3(900, 200, 0));
+            Vector3 point = SingletonObject<ActorController>.Get().GetTerrainHitPoint();
+            Assert.True(Vector3.Distance(point, self.GetPos()) > 2f, "ground point " + point);
+            EngineHost.SetMouseButton(0, true);
+            UICamera.Notify(ground, "OnPress", true);
+            UICamera.Notify(ground, "OnPress", false);
+            EngineHost.SetMouseButton(0, false);
+            World.RunUntil(() => Vector3.Distance(self.GetPos(), point) < 0.1f, 300, "the hero at " + point + " (at " + self.GetPos() + ")");
+        }
+
+        // Issue 18: in the novice level the move guide shows the chosen mode's text (with keys: the direction keys').
+        [Fact]
+        public void MoveGuideShowsTheTextOfTheKeys()
+        {
+            LoadScene("Login");
+            Net.Get().DispatchNetMsg(new FC_PVP_EnterCopyMap_Msg { data = new EnterCopyMapToken { map_level_id = 100, map_scene_id = 1000001 } });
+            World.RunUntil(() => Ui != null && Ui.IsWindowVisible(EWindow.UIGuideSelectCtrlModeWindow), 1500, "control mode choice");
+            Click(Ui.FindWindow(EWindow.UIGuideSelectCtrlModeWindow), "BtnSelectKeyboard");
+            UIBattleGuideWindow guide = Ui.FindWindow<UIBattleGuideWindow>();
+            World.RunUntil(() => guide.msgLabel.gameObject.activeSelf && guide.msgLabel.text != "", 100, "the move guide");
+            Assert.Equal("按住方向键移动到光圈处", guide.msgLabel.text);
+            SingletonObject<DataCenterLevel>.Get().mapLevelInfo = null;
+            SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(true);
+        }
+
+        // Issue 18: a buff of the 头像 slot (战意) on the own hero shows in the battle window's buff list.
+        [Fact]
+        public void HeadBuffShowsInTheBattleWindow()
+        {
+            EnterBattle();
+            SpawnSelf(100, 100);
+            UIBattleWindow win = Shown<UIBattleWindow>();
+            AddBuff(7, 2);
+            World.RunUntil(() => win.buffListPanel.GetComponentInChildren<UIBuffListItem>() != null, 30, "a buff in the list");
+            Assert.Equal("战意", win.buffListPanel.GetComponentInChildren<UIBuffListItem>().GetBuff().info.name);
+        }
+
+        static void AddBuff(int actorId, int buffId)
+        {
+            Net.Get().DispatchNetMsg(new FC_PVP_AddBuffInst_Msg { data = new AddBuffInstMsg { raiser_actor_id = actorId, target_actor_id = actorId,
+                buff_id = buffId, layer = 1, left_ms = 10000000, source_skill_index = 1 } });
+        }
+
+        // Issue 18: 正向箭矢 (Buff 11) makes the hero's weapon fire two sword waves side by side in place of its one.
+        [Fact]
+        public void ForwardArrowBuffFiresTwoSwordWavesSideBySide()
+        {
+            EnterBattle();
+            Actor self = SpawnSelf(100, 100);
+            World.RunUntil(() => self.nodeWeaponMgr.curWeapon != null, 30, "weapon 0");
+            AddBuff(7, 11);
+            self.nodeWeaponMgr.curWeapon.Attack(EActorState.Skill0);
+            World.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Bullet>().Length > 0, 30, "shots");
+            Bullet[] shots = UnityEngine.Object.FindObjectsOfType<Bullet>();
+            Assert.Equal(2, shots.Length);
+            Assert.Equal(0.6f, Vector3.Distance(shots[0].transform.position, shots[1].transform.position), 2);
+        }
     }
 }

@@ -3,7 +3,7 @@ public enum EBuffSlot
 {
     MainIcon,       // 头像
     HPBar,          // 血条
-    HeadSlot0,      // 头顶
+    HeadSlot0 = MainIcon,   // 头像：自己的头像旁（战斗窗口）的 buff 列表
 }
 
 public class EBuffSlotFunc
