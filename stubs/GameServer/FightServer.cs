@@ -10,7 +10,7 @@ using NetIOLayer;
 
 namespace GameServer
 {
-    public static class FightServer
+    public static partial class FightServer
     {
         // A buff skill's buff: hero skin -> skill index -> buff id (monster_stats: 钟馗's skill3 is 104 金钟罩,
         // "immune to damage a short time"; Buff.txt: 3 无敌 ImmunityHurt).
@@ -36,6 +36,8 @@ namespace GameServer
             public List<ActorData> Actors = new List<ActorData>();
             public Dictionary<int, Unit> Units = new Dictionary<int, Unit>();
             public bool MonstersBorn;
+            public int Hatched;     // the parts whose wave has hatched (FightLevel.cs)
+            public Dictionary<int, List<int>> ChosenBuffs = new Dictionary<int, List<int>>();   // user -> the scene-reward buffs chosen
         }
 
         // What the fight keeps of an actor beside its record: the game's own stats (DataHero) and random group on an
@@ -48,6 +50,8 @@ namespace GameServer
             public Position MovedTo;
             public int Exp;
             public int Relives;
+            public int Damage;
+            public Dictionary<int, int> Drops = new Dictionary<int, int>();     // item -> count picked up
         }
 
         static readonly Dictionary<int, EnterCopyMapToken> sTokens = new Dictionary<int, EnterCopyMapToken>();
@@ -135,6 +139,8 @@ namespace GameServer
                     if (mover != null)
                     {
                         mover.position = m.data.begin_pos;
+                        Approach(fight, mover);
+                        Hatch(fight, mover);
                     }
                     FC_PVP_SyncActorMove_Msg move = new FC_PVP_SyncActorMove_Msg();
                     move.data = m.data;
@@ -155,17 +161,22 @@ namespace GameServer
                     Hit(fight, m.data);
                     break;
                 case CF_PVP_ActorTouchTransferPort_Msg m:
-                    // the open door leads to the next part: its scene, then (once the players are ready) its monsters
-                    if (fight.PortOpen)
-                    {
-                        fight.PortOpen = false;
-                        fight.Part++;
-                        fight.MonstersBorn = false;
-                        fight.Actors.RemoveAll(a => a.actor_type == EActorType.Monster);
-                        FC_PVP_SwitchMapScene_Msg switchScene = new FC_PVP_SwitchMapScene_Msg();
-                        switchScene.data.scene_id = Scene(fight.MapLevelId, fight.Part);
-                        ToAll(fight, switchScene);
-                    }
+                    TouchPort(fight);
+                    break;
+                case CF_PVP_ChoseSceneRewardBuffId_Msg m:
+                    ChooseBuff(session, fight, m.data);
+                    break;
+                case CF_PVP_NPCInteractive_Cmd m:
+                    NPCInteractive(session, fight, p, m.data);
+                    break;
+                case CF_PVP_PullNPCSellItemList_Msg m:
+                    NPCSellList(session, fight, m.data);
+                    break;
+                case CF_PVP_ActorTouchJumpPoint_Cmd m:
+                    TouchJumpPoint(session, fight, m.data);
+                    break;
+                case CF_PVP_SummonMonster_Cmd m:
+                    Summon(fight, m.data);
                     break;
                 case CF_PVP_PauseFight_Cmd m:
                     fight.Paused = true;
@@ -174,6 +185,7 @@ namespace GameServer
                     break;
                 case CF_PVP_ResumeFight_Cmd m:
                     fight.Paused = false;
+                    Chase(fight);
                     FC_PVP_ResumeFight_Msg resume = new FC_PVP_ResumeFight_Msg();
                     ToAll(fight, resume);
                     break;
@@ -274,21 +286,7 @@ namespace GameServer
             if (!fight.MonstersBorn)
             {
                 fight.MonstersBorn = true;
-                for (int i = 0; i < level.enemy_list.variables.Count; i++)
-                {
-                    ConfigActor config = Program.Tables.monster_stats.Find(level.enemy_list.variables[i].intValue);
-                    ActorData monster = new ActorData();
-                    monster.actor_type = EActorType.Monster;
-                    monster.actor_id = sNextActorId++;
-                    monster.skin_id = config.id * 1000 + 1;
-                    monster.level = config.level;
-                    monster.self_camp = 2;
-                    monster.enemy_camp.Add(1);
-                    monster.attach_ai = 1;
-                    monster.position = Pos(5000 + 3000 * i, 5000);
-                    monster.born_pos = monster.position;
-                    Born(fight, monster).Awake = DateTime.UtcNow.AddSeconds(config.birthWaitingTime + SkillPause);
-                }
+                DungeonObjects(fight);
             }
             // the newcomer gets every actor; the others get the newcomer's hero
             foreach (ActorData actor in fight.Actors)
@@ -306,6 +304,8 @@ namespace GameServer
                 }
             }
             Items(session, p);
+            LevelReady(session, fight);     // the monsters hatch at the hero's first move (FightLevel.cs)
+            ChosenBuffsAgain(session, fight);      // the hero of a new part has its chosen buffs (FightDungeon.cs)
             FC_PVP_NoticeFightMaxLeftSeconds_Msg left = new FC_PVP_NoticeFightMaxLeftSeconds_Msg();
             left.data = level.max_battle_time;
             session.Send(left);
@@ -380,6 +380,7 @@ namespace GameServer
             {
                 return;
             }
+            user.Damage += damage;
             // the client showed the number when it hit: the HP comes without a second one
             target.cur_hp = Math.Max(0, target.cur_hp - damage);
             FC_PVP_ActorCurHP_Msg hp = new FC_PVP_ActorCurHP_Msg();
@@ -399,7 +400,8 @@ namespace GameServer
             {
                 return;
             }
-            // a kill gives every hero the monster's exp
+            // a kill drops the level's items and gives every hero the monster's exp
+            Drop(fight, target);
             foreach (Session s in fight.Sessions)
             {
                 Unit hero;
@@ -407,7 +409,7 @@ namespace GameServer
                 {
                     hero.Exp += fight.Units[target.actor_id].Stats.property.actorInfo.exp;
                     FC_PVP_NoticeRewardPlayerExp_Msg exp = new FC_PVP_NoticeRewardPlayerExp_Msg();
-                    exp.data = hero.Exp;
+                    exp.data = LevelExp(fight, s, hero);
                     s.Send(exp);
                 }
             }
@@ -438,6 +440,7 @@ namespace GameServer
                     reward.data.map_level_id = fight.MapLevelId;
                     reward.data.victory_flag = 1;
                     reward.data.player_exp = fight.Units[s.UserId].Exp;
+                    FinalReward(fight, s, reward.data);
                     s.Send(reward);
                     GateServer.PassMap(GateServer.Find(s.UserId), fight.MapLevelId);
                 }
@@ -586,18 +589,13 @@ namespace GameServer
         }
 
         // GM commands of the fight, in the GM window's spelling: "AddBuff <id>" (on the player's hero),
-        // "CreateRobot <n>" (n robots of the player's side), and "notice <MessageName> <json>".
+        // "CreateRobot <n>" (n robots of the player's side).
         static void GMCmd(Session session, Fight fight, string cmd)
         {
             string[] words = cmd.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             ActorData hero = fight.Actors.FirstOrDefault(a => a.actor_type == EActorType.Hero && a.actor_id == session.UserId);
-            Message notice = Notice.Make(cmd);
             int n;
-            if (notice != null)
-            {
-                session.Send(notice);
-            }
-            else if (words.Length == 2 && words[0] == "AddBuff" && int.TryParse(words[1], out n) && hero != null && AddBuff(fight, hero.actor_id, n, 0))
+            if (words.Length == 2 && words[0] == "AddBuff" && int.TryParse(words[1], out n) && hero != null && AddBuff(fight, hero.actor_id, n, 0))
             {
             }
             else if (words.Length == 2 && words[0] == "CreateRobot" && int.TryParse(words[1], out n) && hero != null)

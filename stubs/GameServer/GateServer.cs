@@ -1128,7 +1128,7 @@ namespace GameServer
         }
 
         // The GM window's commands (UIGMCmdWindow): "AddItem <id> <num>", "SetLevel <n>", "SetPetLevel <n>" (the pet in use),
-        // "SetIdCard <id>", "PassAllMap"; also "chatlock <seconds>" and "notice <MessageName> <json>" (that message to the player).
+        // "SetIdCard <id>", "PassAllMap"; also "chatlock <seconds>".
         static void GMCmd(Session session, PlayerData p, string cmd)
         {
             string[] words = cmd.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -1136,12 +1136,7 @@ namespace GameServer
             bool number = words.Length > 1 && int.TryParse(words[1], out n);
             string name = words.Length > 0 ? words[0] : "";
             PetData pet = p.Pets.FirstOrDefault(x => x.pet_id == p.PetId);
-            Message notice = Notice.Make(cmd);
-            if (notice != null)
-            {
-                session.Send(notice);
-            }
-            else if (name == "AddItem" && number && words.Length == 3 && int.TryParse(words[2], out num))
+            if (name == "AddItem" && number && words.Length == 3 && int.TryParse(words[2], out num))
             {
                 session.Send(AddItem(p, n, num));
             }
@@ -1183,6 +1178,12 @@ namespace GameServer
             }
         }
 
+        // Each player's long connection, at the gate or else the world (the console's GC_/WC_ notices).
+        public static List<Session> Sessions()
+        {
+            return sPlayers.Values.Select(x => x.GateLong ?? x.WorldLong).Where(x => x != null).ToList();
+        }
+
         // A passed map: bit <id % 32> of the pair keyed <id / 32> (as NetHallPassMapList reads it).
         public static void PassMap(PlayerData p, int mapLevelId)
         {
@@ -1193,6 +1194,38 @@ namespace GameServer
                 p.PassedMaps.data.Add(pair);
             }
             pair.value = ProtocolHelper.Int32SetBit(pair.value, mapLevelId % 32);
+        }
+
+        // Items that a fight gives (drops, a level's reward): the player's, as the lobby pulls them after the battle.
+        public static void Give(PlayerData p, int itemId, int count)
+        {
+            AddItem(p, itemId, count);
+        }
+
+        // A fight's exp: past a level's need the player levels up, and each level reached gives its rewards (character_stats).
+        public static void GiveExp(PlayerData p, int exp)
+        {
+            int level = p.Level;
+            p.Exp += exp;
+            p.Level = LevelUp(p.Level, ref p.Exp);
+            for (int next = level + 1; next <= p.Level; next++)
+            {
+                foreach (KeyValuePair<string, StringVariable> item in Program.Tables.character_stats.Find(next).rewards.values)
+                {
+                    AddItem(p, int.Parse(item.Key), item.Value.intValue);
+                }
+            }
+        }
+
+        // Exp past the level's need (character_stats exp) is the next level's, up to the table's last level.
+        public static int LevelUp(int level, ref int exp)
+        {
+            while (Program.Tables.character_stats.Find(level + 1) != null && exp >= Program.Tables.character_stats.Find(level).exp)
+            {
+                exp -= Program.Tables.character_stats.Find(level).exp;
+                level++;
+            }
+            return level;
         }
 
         // ---- missions and achievements: the tables' goals against the progress kept for the player ----

@@ -1,4 +1,5 @@
-// Stand-in for the game's servers: starts the CDN, gate, world and fight servers on loopback and runs until stopped.
+// Stand-in for the game's servers: starts the CDN, gate, world and fight servers on loopback and runs until stopped; each line
+// on its standard input is an operator's command (Command).
 using System;
 using System.Collections;
 using System.IO;
@@ -19,7 +20,25 @@ namespace GameServer
         public static void Main(string[] args)
         {
             Start();
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                Command(line);
+            }
             Thread.Sleep(Timeout.Infinite);
+        }
+
+        // A line of the server's console: "notice <MessageName> <json>" (Notice); returns how many players got it.
+        public static int Command(string line)
+        {
+            if (line.Trim().Length == 0)
+            {
+                return 0;
+            }
+            lock (LineServer.StateLock)
+            {
+                return Notice.Send(line.Trim());
+            }
         }
 
         // Starts every server of the stand-in (tests call this in-process).

@@ -672,8 +672,11 @@ namespace Game.Tests
             SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(true);
         }
 
+        // A monster of the part's wave, which hatches at the hero's first move.
         static Actor ServerMonster(int monsterId)
         {
+            Actor self = SingletonObject<ActorMgr>.Get().selfActor;
+            Net.Get().SendCF_PVP_SyncActorMove_Cmd(self.GetGlobalID(), self.GetPos(), self.GetPos(), 0);
             Actor found = null;
             World.RunUntil(() => (found = SingletonObject<ActorMgr>.Get().GetActorList().Find(a => a.IsMonster() && a.actorInfo.id == monsterId)) != null, 300, "monster " + monsterId);
             return found;
@@ -723,6 +726,163 @@ namespace Game.Tests
             Net.Get().SendCF_GMCmd_Msg("CreateRobot 1");
             World.RunUntil(() => SingletonObject<ActorMgr>.Get().GetActorList().Exists(a => a.IsPlayerOrRobot() && !a.isSelf), 300, "a robot");
             LeaveServerBattle();
+        }
+
+        // A battle through the server stand-in in a level the player picks (keyboard mode), with the part's dungeon objects.
+        static Actor ServerLevel(int mapLevelId)
+        {
+            int uid = ProtocolTests.LogIn(ProtocolTests.NewAccount());
+            SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(false);
+            SingletonObject<DataCenterEnterMapToken>.Get().SetPlayerEnterMatchCmd(mapLevelId, 0);
+            SingletonObject<NetObject>.Get().ConnectToGate(EVerifyAuthType.EnterMatch);
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get().FindActor(uid) != null && DungeonActor(a => a.IsTrap()) != null, 1500, "own hero and the objects");
+            return SingletonObject<ActorMgr>.Get().FindActor(uid);
+        }
+
+        static Actor DungeonActor(System.Predicate<Actor> match)
+        {
+            return SingletonObject<ActorMgr>.Get().GetActorList().Find(a => a.IsNPC() && match(a));
+        }
+
+        // Chooses the first buff of the choice window as the player does (a second click on the same card).
+        static int ChooseFirstBuff()
+        {
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleSelectBuffWindow), 300, "buff choice window");
+            UIBattleSelectBuffItem[] cards = SingletonObject<UI>.Get().FindWindow<UIBattleSelectBuffWindow>().GetComponentsInChildren<UIBattleSelectBuffItem>();
+            World.RunUntil(() => System.Array.TrueForAll(cards, c => c.boxCollider.enabled), 300, "cards shown");
+            UICamera.Notify(cards[0].boxCollider.gameObject, "OnClick", null);
+            UICamera.Notify(cards[0].boxCollider.gameObject, "OnClick", null);
+            return cards[0].GetBuffInfo().id;
+        }
+
+        // Server stand-in, issue 16: a console notice of the scene-reward buffs opens the choice window and pauses the battle;
+        // the chosen buff goes on the hero (战意: attack +20 %) and the battle resumes.
+        [Fact]
+        public void ServerConsoleBuffListChoiceGoesOnTheHeroAndResumes()
+        {
+            Actor self = ServerLevel(101);
+            Assert.Equal(1, GameServer.Program.Command("notice FC_PVP_NoticeSceneRewardBuffList_Msg {\"d\":{\"d\":[2,4,5]}}"));
+            World.RunUntil(() => SingletonObject<LevelStartor>.Get().isPaused.value, 30, "paused");
+            Assert.Equal(2, ChooseFirstBuff());
+            World.RunUntil(() => self.property.GetModifierScale(EActorProperty.Atk) > 0 && !SingletonObject<LevelStartor>.Get().isPaused.value, 300, "buff on the hero, resumed");
+            LeaveServerBattle();
+        }
+
+        // Server stand-in, issue 17: the cleared part's open door, touched, offers the first three 选择buff buffs of Buff.txt;
+        // the choice resumes the battle and the next part loads, where the hero has the buff.
+        [Fact]
+        public void ServerDoorOffersBuffsThenTheNextPartLoads()
+        {
+            Actor self = ServerLevel(101);
+            Net.Get().SendCF_PVP_SyncActorMove_Cmd(self.GetGlobalID(), self.GetPos(), self.GetPos(), 0);     // its first move hatches the wave
+            World.RunUntil(() => { System.Threading.Thread.Sleep(10); return Object.FindObjectOfType<SceneTriggerTransportDoor>() != null; }, 9000, "the door");
+            self.SetPos(Object.FindObjectOfType<SceneTriggerTransportDoor>().transform.position);
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleSelectBuffWindow), 300, "buff choice window");
+            Assert.Equal(new[] { 2, 4, 5 }, System.Array.ConvertAll(SingletonObject<UI>.Get().FindWindow<UIBattleSelectBuffWindow>().GetComponentsInChildren<UIBattleSelectBuffItem>(), c => c.GetBuffInfo().id));
+            ChooseFirstBuff();
+            World.RunUntil(() => SingletonObject<DataCenterBattle>.Get().sceneProgressCurIndex == 2 && SingletonObject<ActorMgr>.Get().selfActor != null
+                && SingletonObject<ActorMgr>.Get().selfActor != self, 1500, "the next part");
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get().selfActor.property.GetModifierScale(EActorProperty.Atk) > 0, 300, "the buff on the hero there");
+            LeaveServerBattle();
+        }
+
+        // Server stand-in, issue 17: a level's NPC is activated when the hero comes within its 互动距离, with its count (the
+        // chest: once); an interaction uses it, and one more is refused by the server with the game's code. The 商人's goods
+        // are its shop row's.
+        [Fact]
+        public void ServerNPCActivatesNearAndRefusesAUsedUpCount()
+        {
+            Actor self = ServerLevel(101);
+            Actor chest = DungeonActor(a => a.npcConfigAttr != null && a.npcConfigAttr.GetNPCType() == ENPCType.Treasure);
+            Assert.Equal(0, chest.isActivated.value);
+            Net.Get().SendCF_PVP_SyncActorMove_Cmd(self.GetGlobalID(), chest.GetPos() + Vector3.right, chest.GetPos() + Vector3.right, 0);
+            World.RunUntil(() => chest.isActivated.value == 1 && chest.interactiveLeftCount.value == 1, 300, "chest activated");
+            Net.Get().SendCF_PVP_NPCInteractive_Cmd(chest.GetGlobalID(), 0);
+            World.RunUntil(() => chest.interactiveLeftCount.value == 0, 300, "chest opened");
+            Net.Get().Send(new CF_PVP_NPCInteractive_Cmd { data = new PVPNPCInteractiveCmd { npc_actor_id = chest.GetGlobalID() } });
+            World.RunUntil(() => ProtocolTests.MessageWindowText() == ResponseCodeToStr.Invoke(EResponseCode.NPCInteractiveCountLimited), 300, "used up, refused");
+            LeaveServerBattle();
+        }
+
+        // Server stand-in, issue 16: stepping on a jump point puts the hero at the other one of its pair; a monster that the
+        // hero's skill calls (ModelEventCallActor) is born at its unit's position, on the hero's side.
+        [Fact]
+        public void ServerJumpPointMovesTheHeroAndASummonIsBorn()
+        {
+            Actor self = ServerLevel(101);
+            List<Actor> points = SingletonObject<ActorMgr>.Get().GetActorList().FindAll(a => a.IsTransportDoor());
+            Assert.Equal(2, points.Count);
+            World.RunUntil(() => Object.FindObjectOfType<ActorTransportDoorTrigger>() != null, 30, "jump point trigger");
+            self.SetPos(points[0].GetPos());
+            World.RunUntil(() => Vector3.Distance(self.GetPos(), points[1].GetPos()) < 0.01f, 300, "at the other point");
+
+            self.CallActor(1001001, null);
+            World.RunUntil(() => SingletonObject<ActorMgr>.Get().GetActorList().Exists(a => a.IsMonster() && a.GetCamp() == self.GetCamp()
+                && Vector3.Distance(a.GetPos(), self.GetPos()) < 0.01f), 300, "the summoned monster");
+            LeaveServerBattle();
+        }
+
+        // Server stand-in, issue 17: the guide level's progress shows no wave until the hero's first move, which hatches the
+        // part's wave (its three waves have a boss: big stars) and so ends the guide's first step; the boss makes its entrance.
+        [Fact]
+        public void ServerWaveHatchesAtTheFirstMoveAndTheBossEnters()
+        {
+            ServerBattle();
+            DataCenterBattle battle = SingletonObject<DataCenterBattle>.Get();
+            World.RunUntil(() => battle.monsterProgressTotal == 3 && battle.monsterProgressCurIndex == 0, 300, "no wave yet");
+            UILabel guide = SingletonObject<UI>.Get().FindWindow<UIBattleGuideWindow>().msgLabel;
+            ConfigGuideTextList texts = SingletonObject<Config>.Get().guide_text;
+            World.RunUntil(() => guide.text == texts.FindGuideText("BattleMoveToPoint").content.variables[1].strValue, 300, "the guide's first step");
+            EngineHost.SetKey(KeyCode.W, true);
+            World.Frames(10);
+            EngineHost.SetKey(KeyCode.W, false);
+            World.RunUntil(() => battle.monsterProgressCurIndex == 1, 300, "the first wave");
+            Assert.Equal(new List<int> { 1, 2, 3 }, battle.big_star_list);
+            World.RunUntil(() => guide.text == texts.FindGuideText("BattleStopMoveAndAttack").content.variables[0].strValue, 300, "the guide's next step");
+            Assert.True(ServerMonster(1002).showBossAppearAnimation);
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleBossInfoWindow), 300, "boss info");
+            World.RunUntil(() => !SingletonObject<LevelStartor>.Get().isPaused.value, 300, "the entrance over");
+            LeaveServerBattle();
+        }
+
+        static List<string> Counts(UITableSlot table)
+        {
+            return new List<string>(System.Array.ConvertAll(table.GetComponentsInChildren<UIBattleFinalWindowItem>(), i => i.labelCount.text));
+        }
+
+        // Server stand-in, issue 17: a monster stopped by a pause walks on after it; a kill drops the level's reward_list (as
+        // many as the monster's level) that fly to the hero and are the player's; the victory lists the first pass's reward,
+        // the drops and the chosen buff, and the lobby's items then hold them.
+        [Fact]
+        public void ServerKillsDropAndTheVictoryListsRewardDropsAndBuff()
+        {
+            Actor self = ServerLevel(101);
+            DataCenterItem items = SingletonObject<DataCenterItem>.Get();
+            int coins = items.GetItemCount(0);
+            Actor monster = ServerMonster(1001);
+            World.RunUntil(() => { System.Threading.Thread.Sleep(10); return monster.motion.IsRunning(); }, 300, "the monster walks");
+            Util.SetPause(true);
+            World.RunUntil(() => !monster.motion.IsRunning(), 30, "stopped by the pause");
+            Util.SetPause(false);
+            World.RunUntil(() => { System.Threading.Thread.Sleep(10); return monster.motion.IsRunning(); }, 300, "walks on");
+
+            World.RunUntil(() => { System.Threading.Thread.Sleep(10); return monster.isDied; }, 9000, "the monster killed");
+            World.RunUntil(() => Object.FindObjectOfType<SceneObjectDropItem>() != null && items.GetItemCount(0) == coins + 1, 300, "the drops");
+            World.RunUntil(() => Object.FindObjectOfType<SceneObjectDropItem>() == null, 400, "the drops flown to the hero");
+            World.RunUntil(() => Object.FindObjectOfType<SceneTriggerTransportDoor>() != null, 300, "the door");
+            self.SetPos(Object.FindObjectOfType<SceneTriggerTransportDoor>().transform.position);
+            int buff = ChooseFirstBuff();
+            World.RunUntil(() => SingletonObject<DataCenterBattle>.Get().sceneProgressCurIndex == 2 && SingletonObject<ActorMgr>.Get().selfActor != null
+                && SingletonObject<ActorMgr>.Get().selfActor != self, 1500, "the next part");
+            ServerMonster(1001);
+            World.RunUntil(() => { System.Threading.Thread.Sleep(10); return SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleFinalSuccessWindow); }, 9000, "victory");
+            UIBattleFinalContentSuccess content = SingletonObject<UI>.Get().FindWindow<UIBattleFinalSuccessWindow>().contentSuccess;
+            World.RunUntil(() => Counts(content.tableItem).Count == 2 && content.tableBuff.GetComponentsInChildren<UIBattleFinalWindowBuf>().Length == 1, 300, "drops and buff listed");
+            Assert.Equal(new List<string> { "300", "2" }, Counts(content.tableLevelItem));     // level.txt 101: 首次通关奖励道具 0-300;21-2
+            Assert.Equal(new List<string> { "2", "2" }, Counts(content.tableItem));           // 报酬 0|21, two 小鬼 of level 1
+            Assert.NotEqual(0, buff);
+            LeaveServerBattle();
+            World.RunUntil(() => items.GetItemCount(0) == coins + 2 + 300, 300, "the lobby's items");
         }
     }
 }

@@ -423,15 +423,16 @@ namespace Game.Tests
             elsewhere.DisConnect();
         }
 
-        // Jobs 19-20: the GM command "notice" sends the named server message to the player (the anti-addiction kick opens its
-        // window); an unknown message name is refused.
+        // Jobs 19-20: a "notice" line on the server's console sends the named server message to the players connected (the
+        // anti-addiction kick opens its window); an unknown message name or bad JSON sends nothing.
         [Fact]
-        public void GMNoticeReachesTheClientsHandler()
+        public void ConsoleNoticeReachesTheClientsHandler()
         {
-            LogIn(NewAccount());
-            Net.Get().SendCG_GMCmd_Msg("notice GC_NoSuchMsg {}");
-            World.RunUntil(() => MessageWindowText() == "参数非法", 300, "refused");
-            Net.Get().SendCG_GMCmd_Msg("notice GC_AddictionPreventionKickPlayer_Msg {\"d\":5}");      // BanMinorLoginAtNight
+            int uid = LogIn(NewAccount());
+            World.RunUntil(() => GameServer.GateServer.Find(uid).WorldLong != null, 300, "world connection");
+            Assert.Equal(0, GameServer.Program.Command("notice GC_NoSuchMsg {}"));
+            Assert.Equal(0, GameServer.Program.Command("notice GC_AddictionPreventionKickPlayer_Msg {\"d\":"));
+            Assert.NotEqual(0, GameServer.Program.Command("notice GC_AddictionPreventionKickPlayer_Msg {\"d\":5}"));      // BanMinorLoginAtNight
             World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIAddictionPreventionWindow), 300, "anti-addiction window");
             Assert.Equal(0, GateHelper.GetUserId());
         }
