@@ -24,8 +24,8 @@ namespace GameServer
             session.Send(exp);
         }
 
-        // A part's wave (the level's enemy_list) hatches at a hero's first move in the part; a boss (monster_type 5) is born
-        // with its entrance. Then every player gets the wave and the level's progress.
+        // A part's wave (the level's enemy_list, a boss (monster_type 5) only in the last part) hatches at a hero's first
+        // move in the part; a boss is born with its entrance. Then every player gets the wave and the level's progress.
         static void Hatch(Fight fight, ActorData mover)
         {
             if (mover.actor_type != EActorType.Hero || fight.Hatched >= fight.Part)
@@ -34,9 +34,15 @@ namespace GameServer
             }
             fight.Hatched = fight.Part;
             ConfigLevel level = Program.Tables.level.Find(fight.MapLevelId);
+            int count = 0;
             for (int i = 0; i < level.enemy_list.variables.Count; i++)
             {
                 ConfigActor config = Program.Tables.monster_stats.Find(level.enemy_list.variables[i].intValue);
+                if (config.IsBoss() && fight.Part < level.level_part.values.Count)
+                {
+                    continue;
+                }
+                count++;
                 ActorData monster = new ActorData();
                 monster.actor_type = EActorType.Monster;
                 monster.actor_id = sNextActorId++;
@@ -51,12 +57,12 @@ namespace GameServer
                 Born(fight, monster).Awake = DateTime.UtcNow.AddSeconds(config.birthWaitingTime + SkillPause);
                 SendActor(fight, monster);
             }
-            Console.WriteLine("[fight] wave " + fight.Hatched + " of fight " + fight.Id + ": " + level.enemy_list.variables.Count + " monsters");
+            Console.WriteLine("[fight] wave " + fight.Hatched + " of fight " + fight.Id + ": " + count + " monsters");
             ToAll(fight, Progress(fight));
         }
 
-        // The level's progress: a wave a part (level_part), those hatched so far; the waves with a boss have a big star,
-        // the others a small one.
+        // The level's progress: a wave a part (level_part), those hatched so far; the wave with a boss (the last) has a big
+        // star, the others a small one.
         static FC_PVP_HatchMonsterProgress_Msg Progress(Fight fight)
         {
             ConfigLevel level = Program.Tables.level.Find(fight.MapLevelId);
@@ -66,7 +72,7 @@ namespace GameServer
             progress.data.progress = fight.Hatched;
             for (int wave = 1; wave <= progress.data.total; wave++)
             {
-                (boss ? progress.data.big_star_list : progress.data.small_star_list).Add(wave);
+                (boss && wave == progress.data.total ? progress.data.big_star_list : progress.data.small_star_list).Add(wave);
             }
             return progress;
         }

@@ -684,11 +684,14 @@ namespace Game.Tests
 
         // Server stand-in, jobs 7-9: the hero's hits take from the monster what the client showed (a crit its factor) and a
         // kill gives its exp; the monsters' hits kill the hero; the defeat window offers a relive, refused without its item.
+        // Issue 17: the boss of the level's last part (201 has one) makes its entrance.
         [Fact]
         public void ServerCountsHitsAsShownAndMonstersKillTheHero()
         {
-            Actor self = ServerBattle();
+            Actor self = ServerLevel(201);
             Actor xiaogui = ServerMonster(1001);
+            Assert.True(ServerMonster(1002).showBossAppearAnimation);
+            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleBossInfoWindow), 300, "boss info");
             ValueDelegateInt shown = SingletonObject<DataCenterBattleTmp>.Get().monsterAccumulateDamage;
             List<string> hits = new List<string>();
             xiaogui.curHP.AddCB((from, to) => hits.Add(to == 0 ? "kill" : (shown.value == xiaogui.maxHP.value - to) + (self.randGroup.isCritical ? " crit" : "")));
@@ -823,9 +826,9 @@ namespace Game.Tests
         }
 
         // Server stand-in, issue 17: the guide level's progress shows no wave until the hero's first move, which hatches the
-        // part's wave (its three waves have a boss: big stars) and so ends the guide's first step; the boss makes its entrance.
+        // part's wave (its boss in the last of its three: a big star there) and so ends the guide's first step.
         [Fact]
-        public void ServerWaveHatchesAtTheFirstMoveAndTheBossEnters()
+        public void ServerWaveHatchesAtTheFirstMove()
         {
             ServerBattle();
             DataCenterBattle battle = SingletonObject<DataCenterBattle>.Get();
@@ -837,11 +840,8 @@ namespace Game.Tests
             World.Frames(10);
             EngineHost.SetKey(KeyCode.W, false);
             World.RunUntil(() => battle.monsterProgressCurIndex == 1, 300, "the first wave");
-            Assert.Equal(new List<int> { 1, 2, 3 }, battle.big_star_list);
+            Assert.Equal(new List<int> { 3 }, battle.big_star_list);
             World.RunUntil(() => guide.text == texts.FindGuideText("BattleStopMoveAndAttack").content.variables[0].strValue, 300, "the guide's next step");
-            Assert.True(ServerMonster(1002).showBossAppearAnimation);
-            World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleBossInfoWindow), 300, "boss info");
-            World.RunUntil(() => !SingletonObject<LevelStartor>.Get().isPaused.value, 300, "the entrance over");
             LeaveServerBattle();
         }
 
