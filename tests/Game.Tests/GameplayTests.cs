@@ -790,8 +790,8 @@ namespace Game.Tests
         }
 
         // Server stand-in, issue 17: a level's NPC is activated when the hero comes within its 互动距离, with its count (the
-        // chest: once); an interaction uses it, and one more is refused by the server with the game's code. The 商人's goods
-        // are its shop row's.
+        // chest: once); an interaction uses it, and one more is refused by the server with the game's code. The active 商人's
+        // goods, asked for, open its shop window.
         [Fact]
         public void ServerNPCActivatesNearAndRefusesAUsedUpCount()
         {
@@ -804,6 +804,13 @@ namespace Game.Tests
             World.RunUntil(() => chest.interactiveLeftCount.value == 0, 300, "chest opened");
             Net.Get().Send(new CF_PVP_NPCInteractive_Cmd { data = new PVPNPCInteractiveCmd { npc_actor_id = chest.GetGlobalID() } });
             World.RunUntil(() => ProtocolTests.MessageWindowText() == ResponseCodeToStr.Invoke(EResponseCode.NPCInteractiveCountLimited), 300, "used up, refused");
+            Actor shop = DungeonActor(a => a.npcConfigAttr != null && a.npcConfigAttr.GetNPCType() == ENPCType.Shop);
+            Net.Get().SendCF_PVP_SyncActorMove_Cmd(self.GetGlobalID(), shop.GetPos() + Vector3.right, shop.GetPos() + Vector3.right, 0);
+            World.RunUntil(() => shop.isActivated.value == 1, 300, "shop activated");
+            bool listed = false;
+            Application.logMessageReceived += (text, stack, type) => listed |= text.EndsWith("-> FC_PVP_NoticeNPCSellItemList_Msg");
+            Net.Get().SendCF_PVP_PullNPCSellItemList_Msg(shop.GetGlobalID());
+            World.RunUntil(() => listed && SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleNPCShopWindow), 300, "shop window and goods");
             LeaveServerBattle();
         }
 
