@@ -261,12 +261,10 @@ namespace GameServer
                 npc.interactive_left_count--;
                 if (goods != null)
                 {
-                    p.Items[goods.Money] = money - goods.Price;
+                    GateServer.AddItem(p, goods.Money, -goods.Price);
                     foreach (ConfigMaterial item in goods.Goods.values)
                     {
-                        int have;
-                        p.Items.TryGetValue(item.itemID, out have);
-                        p.Items[item.itemID] = have + item.itemCount;
+                        GateServer.AddItem(p, item.itemID, item.itemCount);
                     }
                     Items(session, p);
                 }

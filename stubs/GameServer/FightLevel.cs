@@ -99,7 +99,7 @@ namespace GameServer
                     int picked;
                     hero.Drops.TryGetValue(item.intValue, out picked);
                     hero.Drops[item.intValue] = picked + count;
-                    GateServer.Give(p, item.intValue, count);
+                    GateServer.AddItem(p, item.intValue, count);
                     drop.data.drop_summary.Add(new ItemUnit { item_id = item.intValue, item_num = count });
                     FC_PVP_NoticeItemUnit_Msg unit = new FC_PVP_NoticeItemUnit_Msg();
                     unit.data.item_id = item.intValue;
@@ -156,7 +156,7 @@ namespace GameServer
                 foreach (ConfigMaterial item in Program.Tables.level.Find(id).first_pass_reward_list.values)
                 {
                     reward.levle_reward.Add(new IntKeyValuePair { key = item.itemID, value = item.itemCount });
-                    GateServer.Give(p, item.itemID, item.itemCount);
+                    GateServer.AddItem(p, item.itemID, item.itemCount);
                 }
             }
             foreach (KeyValuePair<int, int> item in unit.Drops)

@@ -1196,12 +1196,6 @@ namespace GameServer
             pair.value = ProtocolHelper.Int32SetBit(pair.value, mapLevelId % 32);
         }
 
-        // Items that a fight gives (drops, a level's reward): the player's, as the lobby pulls them after the battle.
-        public static void Give(PlayerData p, int itemId, int count)
-        {
-            AddItem(p, itemId, count);
-        }
-
         // A fight's exp: past a level's need the player levels up, and each level reached gives its rewards (character_stats).
         public static void GiveExp(PlayerData p, int exp)
         {
@@ -1372,7 +1366,8 @@ namespace GameServer
             }
         }
 
-        static GC_NoticeItemUnit_Msg AddItem(PlayerData p, int itemId, int count)
+        // Items given or taken (also by a fight: drops, a level's reward, an NPC's goods), as the lobby pulls them.
+        public static GC_NoticeItemUnit_Msg AddItem(PlayerData p, int itemId, int count)
         {
             int have;
             p.Items.TryGetValue(itemId, out have);

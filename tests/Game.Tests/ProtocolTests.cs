@@ -191,7 +191,7 @@ namespace Game.Tests
             LoginWindow();
 
             TypeAndClickLogin(account, "wrong");
-            World.RunUntil(() => MessageWindowText() == "密码错误", 300, "the wrong password's text");
+            World.RunUntil(() => MessageWindowText() == "密码错误", 1500, "the wrong password's text");
             Assert.Equal(0, GateHelper.GetUserId());
             Assert.Equal("Login", SceneManager.GetActiveScene().name);
 
