@@ -52,6 +52,7 @@ namespace GameServer
             public int Relives;
             public int Damage;
             public Dictionary<int, int> Drops = new Dictionary<int, int>();     // item -> count picked up
+            public Dictionary<int, Buff> Buffs = new Dictionary<int, Buff>();   // buff id -> its latest adding
         }
 
         static readonly Dictionary<int, EnterCopyMapToken> sTokens = new Dictionary<int, EnterCopyMapToken>();
@@ -657,6 +658,7 @@ namespace GameServer
             Buff buff = new Buff();
             buff.actor = fight.Units[actorId].Stats;
             buff.layer = 1;
+            fight.Units[actorId].Buffs[buffId] = buff;
             List<BuffEffect> effects = new List<BuffEffect>();
             foreach (ConfigBuffEffectInfo effectInfo in new[] { info.effect1, info.effect2, info.effect3 })
             {
@@ -675,6 +677,10 @@ namespace GameServer
                 lock (LineServer.StateLock)
                 {
                     effects.ForEach(effect => effect.Leave());
+                    if (fight.Units[actorId].Buffs[buffId] != buff)
+                    {
+                        return;     // added again before its time was over: the newer adding takes it off
+                    }
                     FC_PVP_RemoveBuffInst_Msg remove = new FC_PVP_RemoveBuffInst_Msg();
                     remove.data.actor_id = actorId;
                     remove.data.buff_id = buffId;

@@ -38,6 +38,7 @@ namespace Game.Tests
         internal static int LogIn(string account)
         {
             World.LoadScene("Login");
+            SingletonObject<DataCenterPlayerInfo>.Get().frontDataFinished.value = false;     // the game never lowers it: wait for this login's own
             TypeAndClickLogin(account, "pw");
             World.RunUntil(() => SceneManager.GetActiveScene().name == "Main" && SingletonObject<DataCenterPlayerInfo>.Get().frontDataFinished.value, 3000, "lobby with front data");
             return GateHelper.GetUserId();
@@ -186,7 +187,9 @@ namespace Game.Tests
         public void WrongPasswordShowsItsTextAndAddictionCodesTheirWindow()
         {
             string account = NewAccount();
-            LogIn(account);
+            int uid = LogIn(account);
+            // the lobby's chat connection verified before its auth is cleared, or its failure's text would cover the one looked for
+            World.RunUntil(() => GameServer.GateServer.Find(uid).WorldLong != null, 300, "world connection");
             World.LoadScene("Login");
             LoginWindow();
 

@@ -240,7 +240,7 @@ namespace Game.Tests
             Assert.Equal(-2250, net.y);
             Assert.Equal(new Vector3(1.5f, 0f, -2.25f), Util.NetToLocal(net));
 
-            Assert.Equal("01:02:05", Util.GetTimeLeft(GateHelper.GetServerUTCTime() + 3725));
+            Assert.Matches("^01:02:0[45]$", Util.GetTimeLeft(GateHelper.GetServerUTCTime() + 3725)); // the clock may tick between the two reads
             Assert.Equal("900150983CD24FB0D6963F7D28E17F72", Util.CalcFileMd5(new MD5CryptoServiceProvider(), Encoding.ASCII.GetBytes("abc")));
             Assert.Equal(32, Util.DeviceUID().Length);
 
