@@ -1,5 +1,5 @@
 // Stand-in for the game's fight server, its level side: a part's monster wave hatched at a hero's first move in it (with the
-// level's progress), a boss's entrance, the kills' drops and exp (a level-up in the battle), the chase after a pause, and the
+// level's progress), a boss's entrance, the kills' drops and exp (a level-up at a part's start), the chase after a pause, and the
 // victory's contents (credited at the gate).
 using System;
 using System.Collections.Generic;
@@ -111,14 +111,26 @@ namespace GameServer
             ToAll(fight, new FC_PVP_GroundItemFlyToActor_Cmd());
         }
 
-        // The hero's exp in its level: the battle's exp counted from the player's level; past a level's need (character_stats
-        // exp) a living hero levels up in the battle (its stats and HP grow, its record is noticed again, then its items).
+        // The hero's exp in its level of the battle: the battle's exp counted from the player's level (past the level's need,
+        // character_stats exp, until the hero levels up at the next part's start).
         static int LevelExp(Fight fight, Session s, Unit unit)
         {
-            PlayerData p = GateServer.Find(s.UserId);
             ActorData hero = fight.Actors.First(a => a.actor_type == EActorType.Hero && a.actor_id == s.UserId);
             int exp = unit.Exp;
-            int level = GateServer.LevelUp(p.Level, ref exp);
+            for (int level = GateServer.Find(s.UserId).Level; level < hero.level; level++)
+            {
+                exp -= Program.Tables.character_stats.Find(level).exp;
+            }
+            return exp;
+        }
+
+        // At a part's start, before its hero is noticed (the client makes it anew there): past a level's need a living hero
+        // levels up in the battle (its stats and HP grow).
+        static void LevelUp(Fight fight, Session s, ActorData hero)
+        {
+            Unit unit = fight.Units[s.UserId];
+            int exp = unit.Exp;
+            int level = GateServer.LevelUp(GateServer.Find(s.UserId).Level, ref exp);
             if (level != hero.level && hero.cur_hp > 0)
             {
                 hero.level = level;
@@ -128,10 +140,7 @@ namespace GameServer
                 hero.cur_hp += maxHp - hero.max_hp;
                 hero.max_hp = maxHp;
                 Console.WriteLine("[fight] hero " + hero.actor_id + " up to level " + level);
-                SendActor(fight, hero);
-                Items(s, p);
             }
-            return exp;
         }
 
         // A pause stopped the monsters' moves: after it each walks on to its target.

@@ -289,6 +289,7 @@ namespace GameServer
                 fight.MonstersBorn = true;
                 DungeonObjects(fight);
             }
+            LevelUp(fight, session, hero);      // a level passed in the last part (FightLevel.cs)
             // the newcomer gets every actor; the others get the newcomer's hero
             foreach (ActorData actor in fight.Actors)
             {

@@ -772,13 +772,20 @@ namespace Game.Tests
         }
 
         // Server stand-in, issue 17: the cleared part's open door, touched, offers the first three 选择buff buffs of Buff.txt;
-        // the choice resumes the battle and the next part loads, where the hero has the buff.
+        // the choice resumes the battle and the next part loads, where the hero has the buff. Issue 21: five kills (100 exp,
+        // level 1's need) leave the part's hero as it is, its exp shown past the need, and level it up at the next part.
         [Fact]
         public void ServerDoorOffersBuffsThenTheNextPartLoads()
         {
             Actor self = ServerLevel(101);
-            Net.Get().SendCF_PVP_SyncActorMove_Cmd(self.GetGlobalID(), self.GetPos(), self.GetPos(), 0);     // its first move hatches the wave
+            Actor xiaogui = ServerMonster(1001);
+            for (int i = 0; i < 4; i++)
+            {
+                xiaogui.CallActor(1001001, null);
+            }
             World.RunUntil(() => { System.Threading.Thread.Sleep(10); return Object.FindObjectOfType<SceneTriggerTransportDoor>() != null; }, 9000, "the door");
+            Assert.Same(self, SingletonObject<ActorMgr>.Get().selfActor);
+            World.RunUntil(() => SingletonObject<UI>.Get().FindWindow<UIBattleWindow>().expLabel.text == "100/100", 300, "exp past the need");
             self.SetPos(Object.FindObjectOfType<SceneTriggerTransportDoor>().transform.position);
             World.RunUntil(() => SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIBattleSelectBuffWindow), 300, "buff choice window");
             Assert.Equal(new[] { 2, 4, 5 }, System.Array.ConvertAll(SingletonObject<UI>.Get().FindWindow<UIBattleSelectBuffWindow>().GetComponentsInChildren<UIBattleSelectBuffItem>(), c => c.GetBuffInfo().id));
@@ -786,6 +793,7 @@ namespace Game.Tests
             World.RunUntil(() => SingletonObject<DataCenterBattle>.Get().sceneProgressCurIndex == 2 && SingletonObject<ActorMgr>.Get().selfActor != null
                 && SingletonObject<ActorMgr>.Get().selfActor != self, 1500, "the next part");
             World.RunUntil(() => SingletonObject<ActorMgr>.Get().selfActor.property.GetModifierScale(EActorProperty.Atk) > 0, 300, "the buff on the hero there");
+            Assert.Equal("2", SingletonObject<UI>.Get().FindWindow<UIBattleWindow>().labelLevel.text);
             LeaveServerBattle();
         }
 
@@ -874,7 +882,7 @@ namespace Game.Tests
             World.RunUntil(() => { System.Threading.Thread.Sleep(10); return monster.motion.IsRunning(); }, 300, "walks on");
 
             World.RunUntil(() => { System.Threading.Thread.Sleep(10); return monster.isDied; }, 9000, "the monster killed");
-            World.RunUntil(() => Object.FindObjectOfType<SceneObjectDropItem>() != null && items.GetItemCount(0) == coins + 1, 300, "the drops");
+            World.RunUntil(() => Object.FindObjectsOfType<SceneObjectDropItem>().Length == 2 && items.GetItemCount(0) == coins + 1, 300, "the drops (魔晶, 玄铁)");
             World.RunUntil(() => Object.FindObjectOfType<SceneObjectDropItem>() == null, 400, "the drops flown to the hero");
             World.RunUntil(() => Object.FindObjectOfType<SceneTriggerTransportDoor>() != null, 300, "the door");
             self.SetPos(Object.FindObjectOfType<SceneTriggerTransportDoor>().transform.position);
