@@ -186,7 +186,7 @@ public class CSV
                 }
                 else
                 {
-                    float.TryParse(str, out v);
+                    float.TryParse(str, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out v);
                 }
             }
             else
