@@ -8,11 +8,11 @@ namespace ChatSystem.Utils
     {
         public static float HorSize(this Vector4 v4)
         {
-            return v4.z + v4.w;
+            return v4.x + v4.y;
         }
         public static float VerSize(this Vector4 v4)
         {
-            return v4.x + v4.y;
+            return v4.z + v4.w;
         }
 
         public static Vector2 Size(this Vector4 v4)
