@@ -18,7 +18,7 @@ public class BulletComponentRope : BulletComponent
     {        
         if (mState == EState.Go)
         {
-            if (mCurTime < mMaxTime)
+            if (mCurTime <= mMaxTime)
             {
                 mCurTime += Time.deltaTime;
                 float w = mCurTime / mMaxTime;
@@ -32,7 +32,7 @@ public class BulletComponentRope : BulletComponent
         }
         else if (mState == EState.Wait)
         {
-            if (mCurTime < mMaxTime)
+            if (mCurTime <= mMaxTime)
             {
                 mCurTime += Time.deltaTime;
                 if (mCurTime >= mMaxTime)
@@ -49,7 +49,7 @@ public class BulletComponentRope : BulletComponent
         }
         else
         {
-            if (mCurTime < mMaxTime)
+            if (mCurTime <= mMaxTime)
             {
                 mCurTime += Time.deltaTime;
                 float w = 1 - mCurTime / mMaxTime;
