@@ -6,16 +6,27 @@ using UnityEngine;
 public class BuffEffect_链接 :BuffEffect
 {
     LineLinker mLink;
+    int mLoads;
     public override void Enter()
     {
+        int load = ++mLoads;
         ResLoader.LoadFromAllAsync<LineLinker>("Prefabs",info.a.strValue, (LineLinker link) =>
         {
+            if (load != mLoads)
+            {
+                if (link != null)
+                {
+                    ResLoader.DestroyObject(link.gameObject);
+                }
+                return;
+            }
             mLink = link;
         });
     }
 
     public override void Leave()
     {
+        mLoads++;
         if(mLink != null)
         {
             ResLoader.DestroyObject(mLink.gameObject);

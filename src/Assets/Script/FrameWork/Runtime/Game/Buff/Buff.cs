@@ -13,6 +13,7 @@ public class Buff
     public GameObject gameObject;
     private float mDuration;
     private EActorSkill mSkillIndex;
+    private bool mDestroyed;
 
     private List<GameObject> mParticles = new List<GameObject>();
     private List<BuffEffect> mEffects = new List<BuffEffect>();
@@ -71,6 +72,7 @@ public class Buff
 
     public void OnDestroy()
     {
+        mDestroyed = true;
         ClearParticles();
         ClearEffects();
         actor.nodeUI.DestroyBuffUI(this);
@@ -126,6 +128,7 @@ public class Buff
         this.leftTime = leftTime;
         mDuration = info.duration;
         mSkillIndex = skillIndex;
+        mDestroyed = false;
 
         if(this.info.effectPrefab != "")
         {
@@ -178,6 +181,11 @@ public class Buff
     public async void CreateParticle(Transform par)
     {
         GameObject buffObj = await ResLoader.LoadFromAllAsync("BuffParticles", info.effectPrefab, par);
+        if (buffObj != null && mDestroyed)
+        {
+            ResLoader.DestroyObject(buffObj);
+            return;
+        }
         if (buffObj != null)
         {
             if(releaser != null)
