@@ -37,7 +37,7 @@ public class ModelEventTimeLine : ActorSubNode
     public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)//状态更新
     {
         int curNormalTime = Mathf.FloorToInt(stateInfo.normalizedTime);
-        float remainder = Mathf.Clamp01((stateInfo.normalizedTime - curNormalTime) / stateInfo.speed);
+        float remainder = Mathf.Clamp01(stateInfo.normalizedTime - curNormalTime);
 
         float currentNormalizedTime = curNormalTime + remainder;//当前时间
         float triggerTime = curNormalTime + time;//触发时间
