@@ -24,4 +24,14 @@ public class RT : MonoBehaviour
             }
         }
     }
+
+    void OnDestroy()
+    {
+        if (mCamera != null && mCamera.targetTexture != null)
+        {
+            var currentRT = mCamera.targetTexture;
+            mCamera.targetTexture = null;
+            RenderTexture.ReleaseTemporary(currentRT);
+        }
+    }
 }
