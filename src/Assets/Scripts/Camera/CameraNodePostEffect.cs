@@ -46,7 +46,7 @@ public class CameraNodePostEffect : CameraNode {
     }
 
     void OnQualityChanged(bool prev,bool cur){
-        SetPostEffect(false);
+        SetPostEffect(cur);
     }
 
     public void SetPostEffect(bool f){
