@@ -284,7 +284,17 @@ public class Bullet : MonoBehaviour
     {
         foreach (BulletCollider collider in mBulletColliders)
         {
-            collider.gameObject.SetActive(f);
+            if (collider.gameObject == gameObject)
+            {
+                foreach (Collider col in GetComponents<Collider>())
+                {
+                    col.enabled = f;
+                }
+            }
+            else
+            {
+                collider.gameObject.SetActive(f);
+            }
         }
     }
 
@@ -743,6 +753,7 @@ public class BulletComponentGravityCurve : BulletComponent
 
         this.speed = new Vector3((pointB.x - pointA.x) / time, (pointB.y - pointA.y) / time - 0.5f * gravity * time, (pointB.z - pointA.z) / time);
         Gravity = Vector3.zero;
+        dTime = 0;
 
         if (landRegion != null)
         {
@@ -886,6 +897,7 @@ public class BulletComponentMove : BulletComponent
         mTo = mFrom + transform.forward * bullet.maxRange;
 
         Vector3 hit = Vector3.zero;
+        mHitWall = false;
         if (bullet.collideShelter && UtilPhy.RayCastWall(mFrom, mTo, ref hit))
         {
             mTo = hit;
