@@ -99,7 +99,7 @@ public class DebugActor : SingletonObject<DebugActor>
         {
             if (Input.GetKeyUp(KeyCode.Keypad0))
             {
-                mActor.AttackTarget(self, EActorSkill.Skill0, self.GetPos());
+                mActor.AttackTarget(self, EActorSkill.Skill0, self != null ? self.GetPos() : Vector3.zero);
             }
             if (Input.GetKeyUp(KeyCode.Keypad1))
             {
