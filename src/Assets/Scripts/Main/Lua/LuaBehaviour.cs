@@ -268,8 +268,9 @@ public class LuaBehaviour : MonoBehaviour
                 {
                     func(table, args);
                 }
-                catch (System.Exception)
+                catch (System.Exception e)
                 {
+                    Debug.LogException(e);
                 }
             }
         }
