@@ -31,6 +31,7 @@ public class UIBattleSelectSkillWindow : UIWindow
     public void SetPropertyFromSkillIndex(int fromIndex, EActorSkill skillIndex)
     {
         mFromIndex = fromIndex;
+        mFromSlot = null;
         skillSlot.Clear();
         for (int i = 1; i <= 5; ++i)
         {
