@@ -179,7 +179,7 @@ public class UIBattleSkillBarIcon : UIIcon
     public void SyncFreezeSkillState()
     {
         Actor selfActor = SingletonObject<ActorMgr>.Get().selfActor;
-        if (selfActor.property.freeze && !mSkillInfo.ignoreLockBody)
+        if (selfActor.property.freeze && (mSkillInfo == null || !mSkillInfo.ignoreLockBody))
         {
             gray.SetActive(true);
         }
