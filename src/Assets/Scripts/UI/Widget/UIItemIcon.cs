@@ -14,7 +14,7 @@ public class UIItemIcon : UIIcon {
 		{
 			SetItem(item.item);
 		}
-		countLabel.text = string.Format("[s]{0}[/s] {1}", item.count, discountPrice);
+		countLabel.text = string.Format("[s]{0}[/s] {1}", item != null ? item.count.ToString() : "", discountPrice);
 	}
 
 	public void SetItemWithXChar(DataItem item)
@@ -32,6 +32,6 @@ public class UIItemIcon : UIIcon {
 		if (item != null) {
 			SetItem (item.item);
 		}
-		countLabel.text = string.Format ("{0}{1}{2}", prevString, item.count, afterString);
+		countLabel.text = string.Format ("{0}{1}{2}", prevString, item != null ? item.count.ToString() : "", afterString);
 	}
 }
