@@ -17,6 +17,10 @@ public class UIPrice : MonoBehaviour
             normalLabel.gameObject.SetActive(true);
             normalLabel.text = price;
         }
+        if (freeLabel != null)
+        {
+            freeLabel.SetActive(false);
+        }
         if (originalLabel != null)
         {
             originalLabel.gameObject.SetActive(false);
@@ -46,6 +50,10 @@ public class UIPrice : MonoBehaviour
         if (normalLabel != null)
         {
             normalLabel.gameObject.SetActive(false);
+        }
+        if (freeLabel != null)
+        {
+            freeLabel.SetActive(false);
         }
         if (originalLabel != null)
         {
