@@ -48,6 +48,11 @@ public class UITigerMachineLabelNumber : MonoBehaviour
 		}
 	}
 
+	void OnDisable()
+	{
+		mCoRollNext = null;
+	}
+
 	public bool IsRolling()
 	{
 		return ( mCoRollNext != null );
