@@ -70,6 +70,7 @@ public class UIBattleJoyStick : MonoBehaviour
 		if(pressed)
 		{
             mTouchID = UICamera.currentTouchID;
+            mCurrentDir = Vector3.zero;
             UICamera.MouseOrTouch touch = UICamera.GetTouch(mTouchID, false);
 
             if (touch != null)
