@@ -5,6 +5,10 @@ public class BTActionUseSkill : BTNodeCD
 
     public override EResult Do()
     {
+        if (skillIndex >= SingletonObject<DataCenterSelectedSkills>.Get().selectedSkills.Length)
+        {
+            return EResult.Failed;
+        }
         var skillType = SingletonObject<DataCenterSelectedSkills>.Get().selectedSkills[skillIndex].value;
         if (IsSkillReady(skillType))
         {
@@ -27,6 +31,10 @@ public class BTActionUseSkill : BTNodeCD
 
     public override bool IsCooling()
     {
+        if (skillIndex >= SingletonObject<DataCenterSelectedSkills>.Get().selectedSkills.Length)
+        {
+            return true;
+        }
         var skillType = SingletonObject<DataCenterSelectedSkills>.Get().selectedSkills[skillIndex].value;
         return actor.IsSkillCooling((int) skillType);
     }

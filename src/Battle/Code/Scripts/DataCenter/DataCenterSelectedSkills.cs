@@ -90,7 +90,7 @@ public class DataCenterSelectedSkills : SingletonObject<DataCenterSelectedSkills
     /// <param name="skillList"></param>
     public void LoadSkillsFromNet(List<SkillInfo> skillList)
     {
-        selectedSkills = new ValueDelegate<EActorSkill>[3];
+        selectedSkills = new ValueDelegate<EActorSkill>[Mathf.Min(3, skillList.Count)];
         for (int i = 0; i < selectedSkills.Length && i < skillList.Count; i++)
         {
             selectedSkills[i] = new ValueDelegate<EActorSkill>();
