@@ -39,6 +39,7 @@ public class UIHeroController : SingletonObject<UIHeroController>
         if(mCurActor == null && id != SingletonObject<DataCenterHero>.Get().selectedHeroIDFromNet && SingletonObject<DataCenterHero>.Get().selectedHeroIDFromNet != -1 ) //第一次（打开界面）进来显示服务器上次登录的角色，之后一直显示的是当前点击选中的角色
         {
             id = SingletonObject<DataCenterHero>.Get().selectedHeroIDFromNet;
+            mCurHeroID = id;
         }
         Actor actor = await SingletonObject<ActorMgr>.Get().CreateActor(id);
         if (actor != null)
