@@ -39,6 +39,8 @@ public class UIMainPlayerCircle : MonoBehaviour
         Config.Get().monster_stats.CollectActorByMonsterType((int)ETemplateMonsterType.PlayerHero, playerList);
 
         mIDList.Clear();
+        mCo = null;
+        mOuterCo = null;
 
         foreach (var v in DataCenterHero.Get().heroList)
         {
@@ -52,6 +54,12 @@ public class UIMainPlayerCircle : MonoBehaviour
                 mIDList.Add(v.id);
             }                
         }
+
+        foreach (var c in mChilds)
+        {
+            Destroy(c);
+        }
+        mChilds.Clear();
 
         for (int i =0; i < 5; i++)
         {
