@@ -66,11 +66,13 @@ public class MiniGameDownloadMgr : SingletonObject<MiniGameDownloadMgr>
         if(IsLoadSuccess())
         {
             SaveToDisk();
+            mCurWebRequest = null;
             mOnSuccessCB?.Invoke();
         }
         else
         {
             mCurWebRequest = null;
+            mOnFailedCB?.Invoke();
         }
     }
 
