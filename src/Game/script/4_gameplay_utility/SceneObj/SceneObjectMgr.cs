@@ -45,7 +45,10 @@ public class SceneObjectMgr : SingletonObject<SceneObjectMgr>
     {
         foreach (SceneObjectDropItem item in mDropItems)
         {
-            ResLoader.DestroyObject(item.gameObject);
+            if (item != null)
+            {
+                ResLoader.DestroyObject(item.gameObject);
+            }
         }
 
         mDropItems.Clear();
