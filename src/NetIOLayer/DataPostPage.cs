@@ -126,9 +126,13 @@ public class DataPostPage
             haveEndTime = true;
         }
 
-        foreach (XmlElement elem in elemPage)
+        foreach (XmlNode node in elemPage)
         {
-            AddXmlElem(elem);
+            XmlElement elem = node as XmlElement;
+            if (null != elem)
+            {
+                AddXmlElem(elem);
+            }
         }
     }
 
