@@ -45,6 +45,8 @@ public class ShortCut
                 {
                     UnicodeEncoding uniEncoding = new UnicodeEncoding();
                     byte[] tmp = uniEncoding.GetBytes(vbs);
+                    byte[] bom = uniEncoding.GetPreamble();
+                    fileStream.Write(bom, 0, bom.Length);
                     fileStream.Write(tmp, 0, tmp.Length);
                     fileStream.Flush();
                     fileStream.Close();
