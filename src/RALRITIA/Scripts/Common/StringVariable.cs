@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
     public class StringVariable
     {
@@ -15,7 +16,7 @@ using UnityEngine;
             get
             {
                 float v = 0;
-                if (float.TryParse(content, out v))
+                if (float.TryParse(content, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out v))
                 {
                     return v;
                 }
@@ -43,9 +44,9 @@ using UnityEngine;
                 if( values.Length == 3 )
                 {
                     Vector3 v = new Vector3();
-                    float.TryParse(values[0], out v.x);
-                    float.TryParse(values[1], out v.y);
-                    float.TryParse(values[2], out v.z);
+                    float.TryParse(values[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out v.x);
+                    float.TryParse(values[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out v.y);
+                    float.TryParse(values[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out v.z);
                     return v;
                 }
                 return Vector3.zero;
