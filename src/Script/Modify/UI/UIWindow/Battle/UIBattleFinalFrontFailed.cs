@@ -176,6 +176,7 @@ public class UIBattleFinalFrontFailed : UIBattleFinalFront
         }
         if (n <= 0)
         {
+            mUpdateCountdown = false;
             OnBtnCancel();
         }
     }
