@@ -6,7 +6,7 @@ public class FollowActor : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        mOwner = GetComponentInParent<Actor>();
+        if (mOwner == null) mOwner = GetComponentInParent<Actor>();
         if (mOwner != null)
         {
             transform.parent = null;
@@ -15,7 +15,8 @@ public class FollowActor : MonoBehaviour
 
     void OnEnable()
     {
-        mOwner = GetComponentInParent<Actor>();
+        Actor owner = GetComponentInParent<Actor>();
+        if (owner != null) mOwner = owner;
         if (mOwner != null)
         {
             transform.parent = null;
