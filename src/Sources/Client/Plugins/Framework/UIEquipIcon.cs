@@ -10,6 +10,7 @@ public class UIEquipIcon : UIIcon
 
     void Awake()
     {
+        base.Awake();
         mQualityPrefix = "pic_forge_belt_";
         if(qualitySprite.spriteName.Contains("pic_forge_frame_"))
         {

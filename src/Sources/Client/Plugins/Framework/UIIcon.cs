@@ -24,7 +24,7 @@ public class UIIcon : MonoBehaviour
     public OnCB  onPressedDown;
     public OnCB  onPressedUp;
 
-    void Awake()
+    protected void Awake()
     {
         if (showTip)
         {
