@@ -216,7 +216,7 @@ public class DataCenterChatMsg : SingletonObject<DataCenterChatMsg>
         int minChatId = 0;
         int maxChatId = 0;
         List<ChatSystem.MsgBody> chatMsgBodyList = new List<MsgBody>();
-        foreach (ChatMsg chatMsg in list.dictChatList.Values)
+        foreach (ChatMsg chatMsg in new SortedDictionary<int, ChatMsg>(list.dictChatList).Values)
         {
             MsgBody chatMsgBody = ChatMsgToMsgBody(chatMsg);
             if (chatMsgBodyList.Count == 0)
@@ -266,7 +266,10 @@ public class DataCenterChatMsg : SingletonObject<DataCenterChatMsg>
             || NetIOLayer.EChatChannel.Fight == channel 
             || NetIOLayer.EChatChannel.Team == channel)
         {
-            return worldChatList.value.minChatMsgSN;
+            return (NetIOLayer.EChatChannel.System == channel ? systemChatList
+                : NetIOLayer.EChatChannel.Fight == channel ? fightChatList
+                : NetIOLayer.EChatChannel.Team == channel ? teamChatList
+                : worldChatList).value.minChatMsgSN;
         }
         else if(NetIOLayer.EChatChannel.Private == channel)
         {
