@@ -34,6 +34,7 @@ public class TConfigList<T> : IConfigList where T : ConfigRow,new()
         if (mTable != null)
         {
             mTable.Close();
+            mTable = null;
         }
     }
 
