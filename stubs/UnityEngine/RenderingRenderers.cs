@@ -7,6 +7,8 @@ namespace UnityEngine.Rendering
 
     public enum AmbientMode { Skybox = 0 }
 
+    public enum IndexFormat { UInt16 = 0, UInt32 = 1 }
+
     // Sorts the renderers below it as one group.
     public class SortingGroup : Behaviour
     {
@@ -116,6 +118,8 @@ namespace UnityEngine
     public class Mesh : Object
     {
         readonly List<CombineInstance> mParts = new List<CombineInstance>();
+
+        public Rendering.IndexFormat indexFormat;
 
         public void CombineMeshes(CombineInstance[] combine)
         {

@@ -63,6 +63,7 @@ public class SceneCombinedMesh : MonoBehaviour
         meshRenderer.receiveShadows = false;
 
         meshFilter.mesh = new Mesh();
+        meshFilter.mesh.indexFormat = UnityEngine.Rendering.IndexFormat.UInt32;
         meshFilter.mesh.CombineMeshes(combineList.ToArray());
 
         meshRenderer.sharedMaterial = mtrl;

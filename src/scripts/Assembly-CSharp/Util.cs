@@ -500,6 +500,7 @@ public class Util
 			array2[i].transform = ((Component)array[i]).transform.localToWorldMatrix;
 		}
 		((Component)ori.transform).GetComponent<MeshFilter>().mesh = new Mesh();
+		((Component)ori.transform).GetComponent<MeshFilter>().mesh.indexFormat = UnityEngine.Rendering.IndexFormat.UInt32;
 		((Component)ori.transform).GetComponent<MeshFilter>().mesh.CombineMeshes(array2);
 	}
 
