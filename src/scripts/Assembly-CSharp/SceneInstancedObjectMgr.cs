@@ -20,10 +20,9 @@ public class SceneInstancedObjectMgr : SingletonObject<SceneInstancedObjectMgr>
     {
         if (Util.IsMobile()) return;
 
-        var loop = FindRenderLoop(obj.instancedMtrl, obj.instancedMesh);
-        if (loop != null)
+        foreach (var loop in mRenderLoops)
         {
-            loop.RemoveObject(obj);
+            if (loop.material == obj.instancedMtrl && loop.mesh == obj.instancedMesh) loop.RemoveObject(obj);
         }
     }
 
