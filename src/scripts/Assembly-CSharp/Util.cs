@@ -426,7 +426,7 @@ public class Util
 
 	public static bool FloatEqual(float a, float b)
 	{
-		return Mathf.Abs(a - b) <= float.Epsilon;
+		return Mathf.Approximately(a, b);
 	}
 
 	public static float FloatPrecision(float v, int n)
