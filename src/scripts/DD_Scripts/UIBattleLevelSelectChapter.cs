@@ -247,6 +247,9 @@ public class UIBattleLevelSelectChapter : MonoBehaviour
 			else
 				item.transform.localPosition = Vector3.zero;
 		}
+		var curNode = FindCurrentItem();
+		if (single && curNode != null)
+			curNode.SetCurrentFlag(true);
 		Util.SortWidgets(gameObject);
 	}
 
