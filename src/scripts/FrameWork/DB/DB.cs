@@ -27,7 +27,7 @@ public class DBTable<T> :  System.Collections.IEnumerable where T : ConfigRow, n
 
     public int count
     {
-        get { return mValues.Length; }
+        get { return mValues == null ? 0 : mValues.Length; }
     }
 
     public virtual T GetValue(int i)
