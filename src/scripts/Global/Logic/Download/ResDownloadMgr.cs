@@ -88,16 +88,17 @@ public class ResDownloadMgr : SingletonObject<ResDownloadMgr>
 
         for (int i = 0; i < info.tryCount; ++i)
         {
-            mCurWebRequest = UnityWebRequest.Get(url);
-            info.webRequest = mCurWebRequest;
-            yield return mCurWebRequest.SendWebRequest();
+            var request = UnityWebRequest.Get(url);
+            mCurWebRequest = request;
+            info.webRequest = request;
+            yield return request.SendWebRequest();
 
-            if (mCurWebRequest != null && mCurWebRequest.isDone && !mCurWebRequest.isHttpError &&
-                !mCurWebRequest.isNetworkError)
+            if (request != null && request.isDone && !request.isHttpError &&
+                !request.isNetworkError)
             {
                 if (!string.IsNullOrEmpty(info.md5))
                 {
-                    string writeOutMd5 = Util.CalcFileMd5(mMd5Provider, mCurWebRequest.downloadHandler.data);
+                    string writeOutMd5 = Util.CalcFileMd5(mMd5Provider, request.downloadHandler.data);
                     if (writeOutMd5 != info.md5)
                     {
                         Debug.LogError(string.Format("download file md5 error:{0}, {1}, {2}", info.localUrl,
@@ -107,15 +108,15 @@ public class ResDownloadMgr : SingletonObject<ResDownloadMgr>
                 }
 
 
-                info.size = mCurWebRequest.downloadHandler.data.Length;
+                info.size = request.downloadHandler.data.Length;
                 if (info.saveType == ESaveType.Disk || info.saveType == ESaveType.Cache)
                 {
-                    SaveToDisk(info, mCurWebRequest.downloadHandler.data);
+                    SaveToDisk(info, request.downloadHandler.data);
                 }
 
                 if (info.saveType == ESaveType.Memory || info.saveType == ESaveType.Cache)
                 {
-                    info.content = mCurWebRequest.downloadHandler.text;
+                    info.content = request.downloadHandler.text;
                 }
 
                 OnLoadFinished(info, EResDownloadStatus.Success);
