@@ -97,7 +97,7 @@ public class ActorCodeBattle : ActorCode {
     {
         ConfigSkill skill = actor.actorInfo.GetSkillInfo(EActorSkill.Skill0);
         if (Util.VecDis(actor.GetPos(), target.GetPos()) >= (float)(skill.range * scale) ||
-            actor.nodeWeaponMgr.curWeapon.IsTargetAttackable(target) == false)
+            (actor.nodeWeaponMgr.curWeapon != null && actor.nodeWeaponMgr.curWeapon.IsTargetAttackable(target) == false))
         {
             return false;
         }
