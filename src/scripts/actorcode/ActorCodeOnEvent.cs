@@ -9,6 +9,8 @@ public class ActorCodeOnEvent : ActorCode {
     private Coroutine mCoDied = null;
     private GameObject mMouseSelectedEffect = null;
     private GameObject mCurSelectedEffect = null;
+    private int mMouseSelectedVer = 0;
+    private int mCurSelectedVer = 0;
     
 	public void Update()
     {
@@ -245,7 +247,15 @@ public class ActorCodeOnEvent : ActorCode {
     {
         if (mMouseSelectedEffect == null || !mMouseSelectedEffect.activeSelf)
         {
-	        mMouseSelectedEffect = await ResLoader.LoadFromAllAsync("EffectPublic", "eff_m_xuanzhong_1", transform);
+	        int ver = ++mMouseSelectedVer;
+	        var effect = await ResLoader.LoadFromAllAsync("EffectPublic", "eff_m_xuanzhong_1", transform);
+	        if (ver != mMouseSelectedVer)
+	        {
+		        if (effect != null)
+			        ResLoader.DestroyObject(effect);
+		        return;
+	        }
+	        mMouseSelectedEffect = effect;
 	        if (mMouseSelectedEffect != null)
 	        {
 		        mMouseSelectedEffect.transform.localScale = Vector3.one * (actor.actorInfo.radius + 0.5f);
@@ -255,6 +265,7 @@ public class ActorCodeOnEvent : ActorCode {
 
     private void HideMouseSelectedEffect()
     {
+        mMouseSelectedVer++;
         if (mMouseSelectedEffect != null)
         {
             ResLoader.DestroyObject(mMouseSelectedEffect);
@@ -266,7 +277,15 @@ public class ActorCodeOnEvent : ActorCode {
     {
         if (mCurSelectedEffect == null || !mCurSelectedEffect.activeSelf)
         {
-	        mCurSelectedEffect = await ResLoader.LoadFromAllAsync("EffectPublic", "eff_m_xuanzhong_2", transform);
+	        int ver = ++mCurSelectedVer;
+	        var effect = await ResLoader.LoadFromAllAsync("EffectPublic", "eff_m_xuanzhong_2", transform);
+	        if (ver != mCurSelectedVer)
+	        {
+		        if (effect != null)
+			        ResLoader.DestroyObject(effect);
+		        return;
+	        }
+	        mCurSelectedEffect = effect;
 	        if (mCurSelectedEffect != null)
 	        {
 		        mCurSelectedEffect.transform.localScale = Vector3.one * (actor.actorInfo.radius + 0.5f);
@@ -276,6 +295,7 @@ public class ActorCodeOnEvent : ActorCode {
 
     private void HideCurSelectedEffect()
     {
+        mCurSelectedVer++;
         if (mCurSelectedEffect != null)
         {
             ResLoader.DestroyObject(mCurSelectedEffect);
