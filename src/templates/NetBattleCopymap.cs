@@ -81,11 +81,11 @@ public class NetBattleCopymap
     {
         SingletonObject<DataCenterLevel>.Get().mapLevelInfo = SingletonObject<Config>.Get().level.Find(msg.data.map_level_id);
         SingletonObject<DataCenterLevel>.Get().mapLevelSceneInfo = SingletonObject<Config>.Get().level_scene.Find(msg.data.map_scene_id);
-        SingletonObject<DataCenterBattle>.Get().sceneProgressTotal = SingletonObject<DataCenterLevel>.Get().mapLevelInfo.level_part.values.Count;
-        SingletonObject<DataCenterBattle>.Get().sceneProgressCurIndex = SingletonObject<DataCenterLevel>.Get().mapLevelSceneInfo.level_part;
         NetBattleActor.sWaitingMonsterCreateList.Clear();
-        if (null != SingletonObject<DataCenterLevel>.Get().mapLevelSceneInfo)
+        if (null != SingletonObject<DataCenterLevel>.Get().mapLevelSceneInfo && null != SingletonObject<DataCenterLevel>.Get().mapLevelInfo)
         {
+            SingletonObject<DataCenterBattle>.Get().sceneProgressTotal = SingletonObject<DataCenterLevel>.Get().mapLevelInfo.level_part.values.Count;
+            SingletonObject<DataCenterBattle>.Get().sceneProgressCurIndex = SingletonObject<DataCenterLevel>.Get().mapLevelSceneInfo.level_part;
             ResLoader.LoadSceneWithLoading(SingletonObject<DataCenterLevel>.Get().mapLevelSceneInfo.maplist, 0, SingletonObject<DataCenterLevel>.Get().mapLevelInfo.level_name, LevelStartor.EDomain.Battle);
         }
         return false;
