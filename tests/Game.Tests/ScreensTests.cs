@@ -491,6 +491,15 @@ namespace Game.Tests
             string shown = string.Concat(win.powerLabel.numbers.Where(n => n.gameObject.activeSelf)
                 .Select(n => n.labels.OrderBy(l => l.transform.localPosition.y).First().text));
             Assert.Equal(to.ToString(), shown);
+
+            // hidden while it rolls, it rolls again when the next rise shows it
+            info.power.value = to + 34;
+            World.Frames(3);
+            win.Hide();
+            World.Frames(2);
+            info.power.value = to + 68;
+            win = Shown<UIPowerIncWindow>();
+            World.RunUntil(() => win.powerLabel.curNumber == to + 68, 300, "number rolled after a hide");
         }
 
         // Job 51: a QR code image is made from a text (UTF-8): the texture the image shows reads back as that text.

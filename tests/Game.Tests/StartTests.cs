@@ -173,6 +173,21 @@ namespace Game.Tests
             kv.Parse("1-10;2=20|bad");
             Assert.Equal(20, kv.GetValue(2).intValue);
             Assert.Equal(2, kv.values.Count);
+
+            // the tables' dotted decimals read the same where the device writes a decimal comma
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                new CSV("f", "id\tf\n1\t0.5\n", '\t').GetRowValue(0, "f", out float f);
+                Assert.Equal(0.5f, f);
+                Assert.Equal(0.3f, new StringVariable { content = "0.3" }.floatValue);
+                Assert.Equal(new Vector3(0, 12, 7.2f), new StringVariable { content = "0,12,7.2" }.vectorValue);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
         }
 
         // ---- job 4: config export ----
@@ -226,7 +241,8 @@ namespace Game.Tests
             "Probe = {}\n" +
             "function Probe:Greet(who) self.greeted = who; CS.UnityEngine.Debug.Log('hello ' .. who) end\n" +
             "function Probe:Changed(from, to) self.changes = (self.changes or 0) + 1; self.last = to; CS.UnityEngine.Debug.Log('changed ' .. to) end\n" +
-            "function Probe:Once() self.once = (self.once or 0) + 1; self.done:RemoveLuaAction(self.this, 'Once') end\n";
+            "function Probe:Once() self.once = (self.once or 0) + 1; self.done:RemoveLuaAction(self.this, 'Once') end\n" +
+            "function Probe:Fail() error('broken') end\n";
 
         static LuaBehaviour NewProbe()
         {
@@ -257,6 +273,9 @@ namespace Game.Tests
             Assert.Same(probe.gameObject, probe.table.GetInPath<GameObject>("gameObject"));
             Assert.False(probe.CallFunc("NoSuchFunction"));
             Assert.False(probe.CallFunc(""));
+            // a function that fails is still there (no fallback runs instead), and its error is logged
+            Assert.True(probe.CallFunc("Fail"));
+            Assert.Contains(DataCenter.logList, l => l.type == LogType.Exception && l.condition.Contains("broken"));
         }
 
         // ValueDelegate: C# callbacks run at once on AddCB and on each change (not on an equal value), then Lua's; a Lua
