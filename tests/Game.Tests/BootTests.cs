@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     public class BootTests
     {
-        // Job 1: Installer loads the tables and goes to Login, where GlobalObject builds its managers and the login window shows.
+        // Installer loads the tables and goes to Login, where GlobalObject builds its managers and the login window shows.
         [Fact]
         public void BootFromInstallerShowsTheLoginWindow()
         {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs 21-37: the battle, driven as the game drives it (fight notices through Net's dispatch, input, the public calls).
+    // The battle, driven as the game drives it (fight notices through Net's dispatch, input, the public calls).
     public class GameplayTests
     {
         static ActorData Data(int actorId, int skinId, EActorType type, int isSelf, int hp = 100)
@@ -45,7 +45,7 @@ namespace Game.Tests
             World.RunUntil(() => SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().FindWindow<UIBattleWindow>() != null, 600, "battle windows");
         }
 
-        // Job 21 + 22 + 23: an actor-data notice creates the actor (self and monster) with its server data, motion and collider;
+        // An actor-data notice creates the actor (self and monster) with its server data, motion and collider;
         // a buff notice that comes before its actor waits for it; a destroy notice removes the actor.
         [Fact]
         public void ActorCreatedByNoticeAndRemovedByDestroy()
@@ -86,7 +86,7 @@ namespace Game.Tests
             monster = Spawn(2, 1001001, EActorType.Monster, 0, 300);
         }
 
-        // Job 24 + 29: the player's skill enters its animator state, whose behaviour puts the skill in CD and sends its begin.
+        // The player's skill enters its animator state, whose behaviour puts the skill in CD and sends its begin.
         [Fact]
         public void SelfSkillEntersCDAndSendsBegin()
         {
@@ -103,7 +103,7 @@ namespace Game.Tests
             Assert.Equal(EActorSkill.Null, self.curSkillType);
         }
 
-        // Job 26 + 29: the monster's Skill0 model event loads its claw at 0.5 of the state; the claw hits the player
+        // The monster's Skill0 model event loads its claw at 0.5 of the state; the claw hits the player
         // (damage shown, hit sent).
         [Fact]
         public void MonsterClawLoadsAtItsTimeAndHitsThePlayer()
@@ -126,7 +126,7 @@ namespace Game.Tests
             Notice(new FC_PVP_AddBuffInst_Msg { data = new AddBuffInstMsg { raiser_actor_id = actorId, target_actor_id = actorId, buff_id = buffId, layer = layer, left_ms = leftMs, source_skill_index = 1 } });
         }
 
-        // Job 28: a buff notice changes the stat by its table value, a removal undoes it; the shield absorbs hurt while it lasts.
+        // A buff notice changes the stat by its table value, a removal undoes it; the shield absorbs hurt while it lasts.
         [Fact]
         public void BuffChangesStatAndUndoesItOnLeave()
         {
@@ -145,7 +145,7 @@ namespace Game.Tests
             World.RunUntil(() => !self.property.absortHurt, 200, "shield timed out");
         }
 
-        // Job 28: a buff that times out is removed while the buff list updates; the buff after it still counts down that frame.
+        // A buff that times out is removed while the buff list updates; the buff after it still counts down that frame.
         [Fact]
         public void BuffTimingOutDoesNotSkipTheNextBuff()
         {
@@ -166,7 +166,7 @@ namespace Game.Tests
             return (Buff)find.Invoke(actor.nodeBuffList, new object[] { id });
         }
 
-        // Job 22 + 23: a monster alerted to the player turns toward it (ActorCodeBattle ticked by the actor).
+        // A monster alerted to the player turns toward it (ActorCodeBattle ticked by the actor).
         [Fact]
         public void AlertedMonsterTurnsToItsTarget()
         {
@@ -180,7 +180,7 @@ namespace Game.Tests
             Assert.True(Vector3.Dot(monster.GetForwardDir().normalized, toSelf) > 0.9f, "monster faces " + monster.GetForwardDir());
         }
 
-        // Job 30: the drop notice drops the items and the hit effects; the fly notice collects them to the owner.
+        // The drop notice drops the items and the hit effects; the fly notice collects them to the owner.
         [Fact]
         public void DropsLandAndFlyToTheOwner()
         {
@@ -197,7 +197,7 @@ namespace Game.Tests
             World.RunUntil(() => Object.FindObjectsOfType<SceneObjectDropItem>().Length == 0, 400, "drops collected");
         }
 
-        // Job 32: with auto-fight on, the player's tree picks the nearest enemy and uses its carried skills, each once while in CD.
+        // With auto-fight on, the player's tree picks the nearest enemy and uses its carried skills, each once while in CD.
         [Fact]
         public void BehaviourTreeChoosesTargetAndSkillsHonouringCD()
         {
@@ -230,7 +230,7 @@ namespace Game.Tests
             Notice(new FC_PVP_SyncActorMove_Msg { data = new ActorMoveMsg { actor_id = actorId, begin_pos = Util.LocalToNet(from), end_pos = Util.LocalToNet(to), time_cost = Util.LocalToNet(seconds) } });
         }
 
-        // Job 23 + 31: a server move notice queues a run command; the walking monster and the flying pet each reach the point.
+        // A server move notice queues a run command; the walking monster and the flying pet each reach the point.
         [Fact]
         public void QueuedMovesReachTheirPoint()
         {
@@ -252,7 +252,7 @@ namespace Game.Tests
             Assert.Equal(pet.property.GetSpeed() * pet.property.speedScale, pet.motion.GetSpeed(), 3);
         }
 
-        // Job 35 + 36: the enter-copy-map notice loads the level's battle scene through the loading scene, with its building
+        // The enter-copy-map notice loads the level's battle scene through the loading scene, with its building
         // parts combined.
         [Fact]
         public void CopyMapEntersLevelWithItsBuildingsCombined()
@@ -269,7 +269,7 @@ namespace Game.Tests
             Assert.NotNull(SingletonObject<SceneBuildingMgr>.Get().transform.Find("stone"));
         }
 
-        // Job 25: the hit rolls come from the shared sequence (three numbers a hit: miss, crit, offset), and the damage from
+        // The hit rolls come from the shared sequence (three numbers a hit: miss, crit, offset), and the damage from
         // attack and the target's defence; a crit multiplies it by the crit effect.
         [Fact]
         public void DamageRollsComeFromTheSharedSequence()
@@ -303,7 +303,7 @@ namespace Game.Tests
             Assert.Equal(hit * monster.property.GetCriticalEffect(), monster.property.GetCriticalDamage(self), 3);
         }
 
-        // Job 30: the server's HP notice at 0 kills the monster: death state, collider off, then after its fade it is removed.
+        // The server's HP notice at 0 kills the monster: death state, collider off, then after its fade it is removed.
         [Fact]
         public void DeathFadesOutAndRemovesTheMonster()
         {
@@ -319,7 +319,7 @@ namespace Game.Tests
             Assert.True(monster == null);
         }
 
-        // Job 27 + 28: the "load weapon" buff puts on a weapon of higher priority, whose center shooter fires a burst of three
+        // The "load weapon" buff puts on a weapon of higher priority, whose center shooter fires a burst of three
         // bullets, one at a time; the side-arrow buff opens its side shooters (two more); the buff's end gives the first back.
         [Fact]
         public void WeaponBuffsLoadABurstWeaponAndSideArrows()
@@ -360,7 +360,7 @@ namespace Game.Tests
                 && SingletonObject<UI>.Get() != null && SingletonObject<UI>.Get().FindWindow<UIBattleWindow>() != null, 600, "battle scene");
         }
 
-        // Job 33: the camera follows the player at the configured offset, its look-at point kept inside the scene's camera region.
+        // The camera follows the player at the configured offset, its look-at point kept inside the scene's camera region.
         [Fact]
         public void CameraFollowsThePlayerWithinItsRegion()
         {
@@ -379,7 +379,7 @@ namespace Game.Tests
             Assert.InRange(cam.nodeFollowPlayer.realLookAt.x, 20f, 21f);
         }
 
-        // Job 34: the transfer-port notice places a door; the player's own actor walking into it sends the touch message.
+        // The transfer-port notice places a door; the player's own actor walking into it sends the touch message.
         [Fact]
         public void TransferDoorSendsTouchWhenThePlayerEnters()
         {
@@ -398,7 +398,7 @@ namespace Game.Tests
             Assert.True(self.isInTransportDoor);
         }
 
-        // Job 34 on the engine's main loop: a late transfer-port notice, after the player went back to login (no level entered),
+        // On the engine's main loop: a late transfer-port notice, after the player went back to login (no level entered),
         // fails inside the door's async void SetProperty; the exception is logged and the frames go on.
         [Fact]
         public void AsyncVoidExceptionIsLoggedAndFramesGoOn()
@@ -427,7 +427,7 @@ namespace Game.Tests
             World.Frames(1);
         }
 
-        // Job 37: the Debug scene loads the battle with the player's actor and the debug control window; a click on a
+        // The Debug scene loads the battle with the player's actor and the debug control window; a click on a
         // monster of the list creates it at the debug slot; keypad 0 makes it attack the player, F6 makes the player use skill 1.
         [Fact]
         public void DebugSceneCreatesActorsAndKeysDriveThem()
@@ -456,7 +456,7 @@ namespace Game.Tests
             Constant.debugMode = false;
         }
 
-        // Job 31: in key-move mode, holding W walks the player's actor away from the camera toward the arena's wall, then D
+        // In key-move mode, holding W walks the player's actor away from the camera toward the arena's wall, then D
         // turns it; each new move target goes to the fight server (at most every 0.2 s), and so does the stop on release.
         [Fact]
         public void KeyMoveWalksThePlayerAndSendsItsMoves()
@@ -486,7 +486,7 @@ namespace Game.Tests
             SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(true);
         }
 
-        // Job 36: a boss notice with its entrance: the birth effect hands the notice on, the boss joins the boss list with its
+        // A boss notice with its entrance: the birth effect hands the notice on, the boss joins the boss list with its
         // HP bar, the fight pauses for the entrance (info window shown), resumes after it, and a later pause still pauses;
         // its death takes it off the list.
         [Fact]
@@ -515,7 +515,7 @@ namespace Game.Tests
             World.RunUntil(() => !SingletonObject<BossMgr>.Get().HaveBoss(), 200, "boss off the list");
         }
 
-        // Job 26 + 29: skill 2's model event lays the talisman on the target; it hits the target every 0.3 s of its life
+        // Skill 2's model event lays the talisman on the target; it hits the target every 0.3 s of its life
         // (each hit reported to the fight server), then bursts into a child bullet that hits once more.
         [Fact]
         public void TalismanHitsRepeatedlyThenBurstsIntoAChildBullet()
@@ -535,7 +535,7 @@ namespace Game.Tests
             Assert.Equal(3 + 1, sent.FindAll(m => m == "CF_PVP_SyncSkillHitTarget_Cmd").Count);
         }
 
-        // Job 24: the player's target after a move follows the target-choice setting: nearest, lowest HP, lowest HP share.
+        // The player's target after a move follows the target-choice setting: nearest, lowest HP, lowest HP share.
         [Fact]
         public void TargetChoiceFollowsTheSetting()
         {
@@ -561,7 +561,7 @@ namespace Game.Tests
             choice.value = ETargetSelect.Nearest;
         }
 
-        // Job 24 + 29: skill 1 (破魔斩) dashes its move distance (4) toward the selected enemy through its model event.
+        // Skill 1 (破魔斩) dashes its move distance (4) toward the selected enemy through its model event.
         [Fact]
         public void DashSkillRunsTowardTheSelectedEnemy()
         {
@@ -576,7 +576,7 @@ namespace Game.Tests
             Assert.True(Vector3.Distance(new Vector3(5, 0, 4), self.GetPos()) < 0.2f, "dashed to " + self.GetPos());
         }
 
-        // Job 35: the fight server pauses the fight (moves stop), resumes it with the time left, slows it for a while,
+        // The fight server pauses the fight (moves stop), resumes it with the time left, slows it for a while,
         // and its exit notice leaves the battle (for the lobby, or the login when no account is logged in).
         [Fact]
         public void FightPausesResumesSlowsAndExits()
@@ -604,7 +604,7 @@ namespace Game.Tests
             World.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == back, 300, "back to " + back);
         }
 
-        // Job 30: the player's actor dies at 0 HP; the fight server's new actor notice for it (the relive) brings the same
+        // The player's actor dies at 0 HP; the fight server's new actor notice for it (the relive) brings the same
         // actor back to life, out of the death state.
         [Fact]
         public void DeadPlayerRelivesOnItsNewNotice()
@@ -621,7 +621,7 @@ namespace Game.Tests
             World.RunUntil(() => self.nodeModel.curState.state == EActorState.Idle, 30, "out of the death state");
         }
 
-        // Job 34: a jump point (an actor of the door kind) carries a trigger; the player's actor stepping on it sends the touch,
+        // A jump point (an actor of the door kind) carries a trigger; the player's actor stepping on it sends the touch,
         // and stepping on it again within the jump interval (world_param JumpPointTransferInterval, 0.5 s) does not.
         [Fact]
         public void JumpPointSendsTouchOncePerInterval()
@@ -682,9 +682,9 @@ namespace Game.Tests
             return found;
         }
 
-        // Server stand-in, jobs 7-9: the hero's hits take from the monster what the client showed (a crit its factor) and a
+        // Server stand-in: the hero's hits take from the monster what the client showed (a crit its factor) and a
         // kill gives its exp; the monsters' hits kill the hero; the defeat window offers a relive, refused without its item.
-        // Issue 17: the boss of the level's last part (201 has one) makes its entrance.
+        // The boss of the level's last part (201 has one) makes its entrance.
         [Fact]
         public void ServerCountsHitsAsShownAndMonstersKillTheHero()
         {
@@ -758,7 +758,7 @@ namespace Game.Tests
             return cards[0].GetBuffInfo().id;
         }
 
-        // Server stand-in, issue 16: a console notice of the scene-reward buffs opens the choice window and pauses the battle;
+        // Server stand-in: a console notice of the scene-reward buffs opens the choice window and pauses the battle;
         // the chosen buff goes on the hero (战意: attack +20 %) and the battle resumes.
         [Fact]
         public void ServerConsoleBuffListChoiceGoesOnTheHeroAndResumes()
@@ -771,8 +771,8 @@ namespace Game.Tests
             LeaveServerBattle();
         }
 
-        // Server stand-in, issue 17: the cleared part's open door, touched, offers the first three 选择buff buffs of Buff.txt;
-        // the choice resumes the battle and the next part loads, where the hero has the buff. Issue 21: five kills (100 exp,
+        // Server stand-in: the cleared part's open door, touched, offers the first three 选择buff buffs of Buff.txt;
+        // the choice resumes the battle and the next part loads, where the hero has the buff. Five kills (100 exp,
         // level 1's need) leave the part's hero as it is, its exp shown past the need, and level it up at the next part.
         [Fact]
         public void ServerDoorOffersBuffsThenTheNextPartLoads()
@@ -797,7 +797,7 @@ namespace Game.Tests
             LeaveServerBattle();
         }
 
-        // Server stand-in, issue 17: a level's NPC is activated when the hero comes within its 互动距离, with its count (the
+        // Server stand-in: a level's NPC is activated when the hero comes within its 互动距离, with its count (the
         // chest: once); an interaction uses it, and one more is refused by the server with the game's code. The active 商人's
         // goods, asked for, open its shop window.
         [Fact]
@@ -822,7 +822,7 @@ namespace Game.Tests
             LeaveServerBattle();
         }
 
-        // Server stand-in, issue 16: stepping on a jump point puts the hero at the other one of its pair; a monster that the
+        // Server stand-in: stepping on a jump point puts the hero at the other one of its pair; a monster that the
         // hero's skill calls (ModelEventCallActor) is born at its unit's position, on the hero's side.
         [Fact]
         public void ServerJumpPointMovesTheHeroAndASummonIsBorn()
@@ -840,7 +840,7 @@ namespace Game.Tests
             LeaveServerBattle();
         }
 
-        // Server stand-in, issue 17: the guide level's progress shows no wave until the hero's first move, which hatches the
+        // Server stand-in: the guide level's progress shows no wave until the hero's first move, which hatches the
         // part's wave (its boss in the last of its three: a big star there) and so ends the guide's first step.
         [Fact]
         public void ServerWaveHatchesAtTheFirstMove()
@@ -865,7 +865,7 @@ namespace Game.Tests
             return new List<string>(System.Array.ConvertAll(table.GetComponentsInChildren<UIBattleFinalWindowItem>(), i => i.labelCount.text));
         }
 
-        // Server stand-in, issue 17: a monster stopped by a pause walks on after it; a kill drops the level's reward_list (as
+        // Server stand-in: a monster stopped by a pause walks on after it; a kill drops the level's reward_list (as
         // many as the monster's level) that fly to the hero and are the player's; the victory lists the first pass's reward,
         // the drops and the chosen buff, and the lobby's items then hold them.
         [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs 10-20: the wire protocol, the transport and the server jobs, against the server stand-in on loopback.
+    // The wire protocol, the transport and the server jobs, against the server stand-in on loopback.
     public class ProtocolTests
     {
         static int sAccounts;
@@ -67,7 +67,7 @@ namespace Game.Tests
             return log.ToString();
         }
 
-        // Jobs 10-12: every id of the factory makes its message, which encodes to its line and decodes back to the same line
+        // Every id of the factory makes its message, which encodes to its line and decodes back to the same line
         // (the fight messages through MsgCompress's compact payloads).
         [Fact]
         public void EveryMessageRoundTripsThroughItsLine()
@@ -93,7 +93,7 @@ namespace Game.Tests
             Assert.Equal(218, count);
         }
 
-        // Job 10: user text travels as Base64, the sign sums header + sn + secret, a bad line is refused with a log line, a too long field is cut.
+        // User text travels as Base64, the sign sums header + sn + secret, a bad line is refused with a log line, a too long field is cut.
         [Fact]
         public void TextSignAndBadLines()
         {
@@ -128,7 +128,7 @@ namespace Game.Tests
             Assert.Equal(LoginResponse.auth_token_max_len, login.data.auth_token.Length);
         }
 
-        // Job 11: a server message reaches its Net handler; an id with no handler is logged; an unknown id makes no message.
+        // A server message reaches its Net handler; an id with no handler is logged; an unknown id makes no message.
         [Fact]
         public void DispatchReachesTheHandlerAndLogsUnknownIds()
         {
@@ -142,7 +142,7 @@ namespace Game.Tests
             Assert.Null(MessageFactory.AllocateMessageById(0x3001));
         }
 
-        // Jobs 13-14: the login window's button logs in at the gate as the typed account; from the lobby's pull the client
+        // The login window's button logs in at the gate as the typed account; from the lobby's pull the client
         // selects the hero of the worn skin (1001: hero 1) out of the skin list at the player's level and sums its fight power,
         // keeps the items, and shows a new player (no guide bit) the nickname window and the opening; a nickname is set.
         [Fact]
@@ -167,7 +167,7 @@ namespace Game.Tests
             World.RunUntil(() => info.nickName.value == "Zhong", 300, "nickname set");
         }
 
-        // Job 13: a second account logged in on the same machine is saved beside the first, each with its password.
+        // A second account logged in on the same machine is saved beside the first, each with its password.
         [Fact]
         public void TwoAccountsAreBothSaved()
         {
@@ -182,7 +182,7 @@ namespace Game.Tests
             Assert.Equal("pw", PlayerPrefs.GetString("AccountDB." + first + ".accountPwd"));
         }
 
-        // Jobs 13, 20: a wrong password stays on the login window and shows the code's text; anti-addiction codes open their window.
+        // A wrong password stays on the login window and shows the code's text; anti-addiction codes open their window.
         [Fact]
         public void WrongPasswordShowsItsTextAndAddictionCodesTheirWindow()
         {
@@ -204,7 +204,7 @@ namespace Game.Tests
             Assert.Equal(tip, SingletonObject<UI>.Get().FindWindow<UIAddictionPreventionWindow>().textLabel.text);
         }
 
-        // Job 15: a kick from the gate brings the lobby back to the login scene.
+        // A kick from the gate brings the lobby back to the login scene.
         [Fact]
         public void KickGoesBackToLogin()
         {
@@ -214,7 +214,7 @@ namespace Game.Tests
             Assert.Equal(0, GateHelper.GetUserId());
         }
 
-        // Job 16: verify-auth on the gate's long connection, then the stored create command makes a team; joining a missing team fails and clears only the join command.
+        // Verify-auth on the gate's long connection, then the stored create command makes a team; joining a missing team fails and clears only the join command.
         [Fact]
         public void CreateTeamAfterVerifyAuthAndAFailedJoin()
         {
@@ -233,7 +233,7 @@ namespace Game.Tests
             Assert.NotNull(commands.GetCreateTeamCmd());
         }
 
-        // Job 17: a world chat message comes back on the world connection into the chat data center; a locked player's is refused.
+        // A world chat message comes back on the world connection into the chat data center; a locked player's is refused.
         [Fact]
         public void WorldChatComesBack()
         {
@@ -252,7 +252,7 @@ namespace Game.Tests
             Assert.DoesNotContain(chat.worldChatList.value.dictChatList.Values, m => m.chat_content == "again");
         }
 
-        // Jobs 16, 18: a match gives the enter-copy-map token; the fight connection enters the copy map, its notices start the battle.
+        // A match gives the enter-copy-map token; the fight connection enters the copy map, its notices start the battle.
         [Fact]
         public void MatchThenFightNoticesStartTheBattle()
         {
@@ -269,7 +269,7 @@ namespace Game.Tests
             GameplayTests.LeaveServerBattle();
         }
 
-        // Jobs 16, 18: a team's token shows the waiting queue with its members, and the client goes on to the fight server (which answers it).
+        // A team's token shows the waiting queue with its members, and the client goes on to the fight server (which answers it).
         [Fact]
         public void TeamTokenShowsTheWaitingQueueAndConnectsToTheFight()
         {
@@ -297,7 +297,7 @@ namespace Game.Tests
             return GameServer.Program.FightPort;
         }
 
-        // Job 19: goods of the shop table are charged and delivered (a pet contract unlocks its pet) or refused when short;
+        // Goods of the shop table are charged and delivered (a pet contract unlocks its pet) or refused when short;
         // the GM window's AddItem adds what was short.
         [Fact]
         public void BuyChargesAndDeliversOrIsRefusedWhenShort()
@@ -320,7 +320,7 @@ namespace Game.Tests
             Assert.Equal(diamond - 220 + 1000000, items.GetItemCount(1));
         }
 
-        // Job 19: an equipment level-up needs the player level the GM window's SetLevel gives, is refused without its
+        // An equipment level-up needs the player level the GM window's SetLevel gives, is refused without its
         // material (LackOfMaterial), and charges what equipment_levelup asks (300 crystal, one 玄铁).
         [Fact]
         public void EquipLevelUpChargesOrLacksMaterial()
@@ -344,7 +344,7 @@ namespace Game.Tests
             Assert.Equal(0, items.GetItemCount(21));
         }
 
-        // Job 19: the daily sign gives daily_sign's first day (500 crystal) once; another sign the same day is refused.
+        // The daily sign gives daily_sign's first day (500 crystal) once; another sign the same day is refused.
         [Fact]
         public void DailySignOnceADay()
         {
@@ -361,7 +361,7 @@ namespace Game.Tests
             Assert.Equal(crystal + 500, SingletonObject<DataCenterItem>.Get().GetItemCount(0));
         }
 
-        // Job 19: a mission's reward is refused until it is complete, given once (the login mission: 200 crystal, 10 points);
+        // A mission's reward is refused until it is complete, given once (the login mission: 200 crystal, 10 points);
         // a gift code gives its items once.
         [Fact]
         public void RewardsArePickedOnce()
@@ -391,7 +391,7 @@ namespace Game.Tests
             Assert.Equal(diamond + 10, items.GetItemCount(1));
         }
 
-        // Job 19: the SMS step writes its code to the server's log (the text message); another code is refused, the logged one binds.
+        // The SMS step writes its code to the server's log (the text message); another code is refused, the logged one binds.
         [Fact]
         public void BindPhoneWithTheLoggedCode()
         {
@@ -408,7 +408,7 @@ namespace Game.Tests
             World.RunUntil(() => SingletonObject<DataCenterPlayerInfo>.Get().bindPhoneNumber.value == "13800000000", 300, "bound");
         }
 
-        // Job 15: a login of the same account elsewhere kicks this session (LoginAnotherPlace on its world connection) to the login.
+        // A login of the same account elsewhere kicks this session (LoginAnotherPlace on its world connection) to the login.
         [Fact]
         public void SecondLoginKicksTheFirst()
         {
@@ -426,7 +426,7 @@ namespace Game.Tests
             elsewhere.DisConnect();
         }
 
-        // Jobs 19-20: a "notice" line on the server's console sends the named server message to the players connected (the
+        // A "notice" line on the server's console sends the named server message to the players connected (the
         // anti-addiction kick opens its window); an unknown message name or bad JSON sends nothing.
         [Fact]
         public void ConsoleNoticeReachesTheClientsHandler()
@@ -440,7 +440,7 @@ namespace Game.Tests
             Assert.Equal(0, GateHelper.GetUserId());
         }
 
-        // Job 19: a mail read from the server, read locally (with attachment: read, not picked), then its attachment picked.
+        // A mail read from the server, read locally (with attachment: read, not picked), then its attachment picked.
         [Fact]
         public void MailReadThenPicked()
         {
@@ -458,7 +458,7 @@ namespace Game.Tests
             Assert.Equal(10, SingletonObject<DataCenterItem>.Get().GetItemCount(20));
         }
 
-        // Job 19: a pay order is created; the payment centre polls it every real second, the gate answers each poll
+        // A pay order is created; the payment centre polls it every real second, the gate answers each poll
         // (the client's log line of the answer) and the order stays unpaid.
         [Fact]
         public void PayOrderStaysUnpaid()

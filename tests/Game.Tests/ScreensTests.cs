@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs 38-52: the window manager and the C# windows, driven as the player drives them (scenes, server messages, clicks).
+    // The window manager and the C# windows, driven as the player drives them (scenes, server messages, clicks).
     public class ScreensTests
     {
         static UI Ui { get { return SingletonObject<UI>.Get(); } }
@@ -107,7 +107,7 @@ namespace Game.Tests
             return SingletonObject<ActorMgr>.Get().FindActor(actorId);
         }
 
-        // Job 38: a window is loaded and shown on top, found by type and name, hidden, and popped by Esc.
+        // A window is loaded and shown on top, found by type and name, hidden, and popped by Esc.
         [Fact]
         public void WindowIsShownFoundHiddenAndPoppedByEsc()
         {
@@ -132,7 +132,7 @@ namespace Game.Tests
             Assert.Same(confirm, Ui.FindWindow<UIConfirmWindow>());
         }
 
-        // Job 38: layers order the panels (a Top window stays above a Normal one shown later); a window of another domain is dropped.
+        // Layers order the panels (a Top window stays above a Normal one shown later); a window of another domain is dropped.
         [Fact]
         public void LayersOrderDepthsAndOtherDomainWindowsAreDropped()
         {
@@ -148,7 +148,7 @@ namespace Game.Tests
             Assert.Null(Ui.FindWindow(EWindow.UIBattleLevelWindow));
         }
 
-        // Job 38: a window with a background, click-close and the popup effect: the background fades in, the window scales up, a click outside hides it.
+        // A window with a background, click-close and the popup effect: the background fades in, the window scales up, a click outside hides it.
         [Fact]
         public void BackgroundPopupAndClickOutsideClose()
         {
@@ -168,7 +168,7 @@ namespace Game.Tests
             Assert.False(gm.IsVisible());
         }
 
-        // Job 39: the confirm window shows its text; OK runs the OK callback only, Cancel the cancel one; both hide it.
+        // The confirm window shows its text; OK runs the OK callback only, Cancel the cancel one; both hide it.
         [Fact]
         public void ConfirmWindowRunsTheCallbackOfTheButton()
         {
@@ -190,7 +190,7 @@ namespace Game.Tests
             Assert.False(win.IsVisible());
         }
 
-        // Job 39: UI.ShowMsg's text shows in the message window's label in its colour; the window hides after the duration.
+        // UI.ShowMsg's text shows in the message window's label in its colour; the window hides after the duration.
         [Fact]
         public void MessageWindowShowsItsTextThenHides()
         {
@@ -205,7 +205,7 @@ namespace Game.Tests
             World.RunUntil(() => !Ui.IsWindowVisible(EWindow.UIMsgWindow), 10, "message hidden after 1 s");
         }
 
-        // Job 39: the message dialog shows its text; its OK button closes it.
+        // The message dialog shows its text; its OK button closes it.
         [Fact]
         public void MessageDialogClosesOnItsButton()
         {
@@ -218,7 +218,7 @@ namespace Game.Tests
             Assert.False(dialog.IsVisible());
         }
 
-        // Job 40: the battle window follows the own actor's HP and level.
+        // The battle window follows the own actor's HP and level.
         [Fact]
         public void BattleWindowShowsTheOwnActorsHP()
         {
@@ -234,7 +234,7 @@ namespace Game.Tests
             Assert.Equal(0.25f, win.hpSlider.value, 3);
         }
 
-        // Job 41: after the white screen the skill bar holds the carried skills; a click on an icon uses its skill.
+        // After the white screen the skill bar holds the carried skills; a click on an icon uses its skill.
         [Fact]
         public void SkillIconClickUsesTheSkill()
         {
@@ -259,7 +259,7 @@ namespace Game.Tests
             Assert.Equal(EActorSkill.Null, self.curSkillType);
         }
 
-        // Job 42: the head bar follows its actor on screen and shows the HP; a damage number is shown over it.
+        // The head bar follows its actor on screen and shows the HP; a damage number is shown over it.
         [Fact]
         public void HeadBarFollowsItsActorAndShowsDamage()
         {
@@ -283,7 +283,7 @@ namespace Game.Tests
             Assert.Equal("35", bar.GetComponentInChildren<UIHeadLabelNormal>().label.text);
         }
 
-        // Job 43: the server offers buffs; the first click on one selects it, the second sends the choice.
+        // The server offers buffs; the first click on one selects it, the second sends the choice.
         [Fact]
         public void BuffChoiceSendsItsMessageOnTheSecondClick()
         {
@@ -305,7 +305,7 @@ namespace Game.Tests
             Assert.Equal(2, Sent<CF_PVP_ChoseSceneRewardBuffId_Msg>().data);
         }
 
-        // Job 44: the final reward notice shows the success window with its rewards; a second battle's rewards replace the first's.
+        // The final reward notice shows the success window with its rewards; a second battle's rewards replace the first's.
         [Fact]
         public void SuccessWindowListsItsRewards()
         {
@@ -345,7 +345,7 @@ namespace Game.Tests
             Net.Get().DispatchNetMsg(msg);
         }
 
-        // Job 45: a level chosen opens the level window; starting the hunt stores the match command for that level.
+        // A level chosen opens the level window; starting the hunt stores the match command for that level.
         [Fact]
         public void LevelChosenOpensTheLevelWindowAndStoresTheMatchCommand()
         {
@@ -366,7 +366,7 @@ namespace Game.Tests
             Assert.Equal(101, SingletonObject<DataCenterEnterMapToken>.Get().GetPlayerEnterMatchCmd().map_level_id);
         }
 
-        // Job 46: entering a copy map shows the loading screen with the level's name, a tip and the progress, then the battle.
+        // Entering a copy map shows the loading screen with the level's name, a tip and the progress, then the battle.
         [Fact]
         public void LoadingScreenShowsTheLevelThenLoadsTheBattle()
         {
@@ -380,7 +380,7 @@ namespace Game.Tests
             World.RunUntil(() => SingletonObject<LevelStartor>.Get().domain == LevelStartor.EDomain.Battle && Ui.IsWindowVisible(EWindow.UIBattleWindow), 1500, "battle");
         }
 
-        // Job 47: moving the music slider of the settings window stores the volume in the settings and PlayerPrefs.
+        // Moving the music slider of the settings window stores the volume in the settings and PlayerPrefs.
         [Fact]
         public void SettingsWindowSavesAVolume()
         {
@@ -391,7 +391,7 @@ namespace Game.Tests
             Assert.Equal(0.3f, PlayerPrefs.GetFloat("SettingMusicVolume"), 3);
         }
 
-        // Job 48: a ready guide startor opens the guide mask on its anchor; a click in the hole reaches the anchor and ends the guide.
+        // A ready guide startor opens the guide mask on its anchor; a click in the hole reaches the anchor and ends the guide.
         [Fact]
         public void GuideStartorOpensTheMaskOnItsAnchor()
         {
@@ -414,7 +414,7 @@ namespace Game.Tests
             Assert.NotNull(Sent<CG_PassGuidePoint_Msg>());
         }
 
-        // Job 49: a chat message is sent on its channel; the channel's CD and a chat lock refuse the next ones.
+        // A chat message is sent on its channel; the channel's CD and a chat lock refuse the next ones.
         [Fact]
         public void ChatMessageIsSentWithCDAndLockHonoured()
         {
@@ -440,7 +440,7 @@ namespace Game.Tests
             Assert.Equal("again", chat.input.value);
         }
 
-        // Job 50: a page of the post XML is rendered into a UIWebView: a title, then a label, stacked down the table.
+        // A page of the post XML is rendered into a UIWebView: a title, then a label, stacked down the table.
         [Fact]
         public void PostPageIsRenderedIntoTheWebView()
         {
@@ -459,7 +459,7 @@ namespace Game.Tests
             Assert.True(label.transform.localPosition.y < title.transform.localPosition.y);
         }
 
-        // Job 50: the web browser window shows its title and loads its page.
+        // The web browser window shows its title and loads its page.
         [Fact]
         public void WebBrowserWindowShowsItsTitleAndPage()
         {
@@ -473,7 +473,7 @@ namespace Game.Tests
             Assert.True(page.toggle.value);
         }
 
-        // Job 51: a rise of the fight power opens the power window, whose rolling number reaches the new value.
+        // A rise of the fight power opens the power window, whose rolling number reaches the new value.
         [Fact]
         public void RollingNumberReachesItsValue()
         {
@@ -502,7 +502,7 @@ namespace Game.Tests
             World.RunUntil(() => win.powerLabel.curNumber == to + 68, 300, "number rolled after a hide");
         }
 
-        // Job 51: a QR code image is made from a text (UTF-8): the texture the image shows reads back as that text.
+        // A QR code image is made from a text (UTF-8): the texture the image shows reads back as that text.
         [Fact]
         public void QRCodeImageIsMadeFromAText()
         {
@@ -522,7 +522,7 @@ namespace Game.Tests
             Assert.Equal(url, new ZXing.QrCode.QRCodeReader().decode(bitmap).Text);
         }
 
-        // Job 52: the GM window sends the typed command to the gate.
+        // The GM window sends the typed command to the gate.
         [Fact]
         public void GMWindowSendsItsCommand()
         {
@@ -533,7 +533,7 @@ namespace Game.Tests
             Assert.Equal("AddItem 1 5", Sent<CG_GMCmd_Msg>().data);
         }
 
-        // Issue 11: the short-key window, opened from the settings window, takes the key pressed on a selected input (a key
+        // The short-key window, opened from the settings window, takes the key pressed on a selected input (a key
         // taken twice goes back to the other input) and OK stores it where the battle's key move reads it.
         [Fact]
         public void ShortKeyWindowChangesTheKeyTheBattleReads()
@@ -576,7 +576,7 @@ namespace Game.Tests
             input.isSelected = false;
         }
 
-        // Issue 11: after a pass-level the pass-map notice opens the level select window with the opened chapter and its levels.
+        // After a pass-level the pass-map notice opens the level select window with the opened chapter and its levels.
         [Fact]
         public void LevelSelectWindowOpensAfterAPassLevel()
         {
@@ -595,7 +595,7 @@ namespace Game.Tests
             SingletonObject<DataCenterBattle>.Get().showSelectLevelWindow = false;
         }
 
-        // Issue 11: the battle window's high wave shows its banner and starts its music.
+        // The battle window's high wave shows its banner and starts its music.
         [Fact]
         public void BattleWindowShowsTheHighWave()
         {
@@ -608,7 +608,7 @@ namespace Game.Tests
             Assert.True(win.highWaveBGM.gameObject.activeSelf);
         }
 
-        // Issue 11: each addiction prevention code shows its own tip (the night ban, the 1.5 hours, the pay limits, pay closed).
+        // Each addiction prevention code shows its own tip (the night ban, the 1.5 hours, the pay limits, pay closed).
         [Fact]
         public void AddictionWindowShowsTheTipOfEachCode()
         {
@@ -635,7 +635,7 @@ namespace Game.Tests
             Assert.Contains("关闭", texts[7]);
         }
 
-        // Issue 18: the victory's result window loads the final camera, which shows the own hero away from the level (y -1000)
+        // The victory's result window loads the final camera, which shows the own hero away from the level (y -1000)
         // and moves its camera to that hero's distance.
         [Fact]
         public void VictoryLoadsTheFinalCameraWithTheOwnHero()
@@ -651,7 +651,7 @@ namespace Game.Tests
             Assert.Equal(1, cam.GetComponentInChildren<Actor>().actorInfo.id);
         }
 
-        // Issue 18: a level NPC (the merchant, active) gets its trigger at its place; the own hero stepping in shows the NPC's guide.
+        // A level NPC (the merchant, active) gets its trigger at its place; the own hero stepping in shows the NPC's guide.
         [Fact]
         public void NPCTriggerShowsItsGuideWhenTheHeroStepsIn()
         {
@@ -670,7 +670,7 @@ namespace Game.Tests
             World.RunUntil(() => Ui.IsWindowVisible(EWindow.UIBattleNPCGuideWindow), 100, "the NPC's guide");
         }
 
-        // Issue 18: in mouse mode a press on the battle window walks the own hero to the ground under the mouse.
+        // In mouse mode a press on the battle window walks the own hero to the ground under the mouse.
         [Fact]
         public void PressOnTheBattleWindowWalksTheHeroThere()
         {
@@ -688,7 +688,7 @@ namespace Game.Tests
             World.RunUntil(() => Vector3.Distance(self.GetPos(), point) < 0.1f, 300, "the hero at " + point + " (at " + self.GetPos() + ")");
         }
 
-        // Issue 18: in the novice level the move guide shows the chosen mode's text (with keys: the direction keys').
+        // In the novice level the move guide shows the chosen mode's text (with keys: the direction keys').
         [Fact]
         public void MoveGuideShowsTheTextOfTheKeys()
         {
@@ -703,7 +703,7 @@ namespace Game.Tests
             SingletonObject<DataCenterSetting>.Get().SetMoveMouseCtrl(true);
         }
 
-        // Issue 18: a buff of the 头像 slot (战意) on the own hero shows in the battle window's buff list.
+        // A buff of the 头像 slot (战意) on the own hero shows in the battle window's buff list.
         [Fact]
         public void HeadBuffShowsInTheBattleWindow()
         {
@@ -721,7 +721,7 @@ namespace Game.Tests
                 buff_id = buffId, layer = 1, left_ms = 10000000, source_skill_index = 1 } });
         }
 
-        // Issue 18: 正向箭矢 (Buff 11) makes the hero's weapon fire two sword waves side by side in place of its one.
+        // 正向箭矢 (Buff 11) makes the hero's weapon fire two sword waves side by side in place of its one.
         [Fact]
         public void ForwardArrowBuffFiresTwoSwordWavesSideBySide()
         {

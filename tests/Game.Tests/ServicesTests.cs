@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs 53-55: sound through the audio toolkit, post effects through the renderer, the utilities.
+    // Sound through the audio toolkit, post effects through the renderer, the utilities.
     public class ServicesTests
     {
         // Login builds GlobalObject; SoundMgr loads the AudioController prefab 3 s after it starts.
@@ -92,7 +92,7 @@ namespace Game.Tests
             return line == null ? null : line.condition.Substring("AudioController: play ".Length);
         }
 
-        // Job 53: sounds and music by name, in their categories, at the volumes the settings set; music switches and comes back.
+        // Sounds and music by name, in their categories, at the volumes the settings set; music switches and comes back.
         [Fact]
         public void SoundAndMusicPlayByNameAtTheSetVolumes()
         {
@@ -171,7 +171,7 @@ namespace Game.Tests
             Assert.StartsWith("warning ", LastSound());
         }
 
-        // Job 54: each post effect, on a camera, sets its material from its fields and the scene and blits with it in the frame.
+        // Each post effect, on a camera, sets its material from its fields and the scene and blits with it in the frame.
         [Fact]
         public void PostEffectsSetTheirMaterialsAndBlit()
         {
@@ -231,7 +231,7 @@ namespace Game.Tests
             Assert.InRange(m.GetFloat("_BlendWeight"), 0.1f, 0.2f);
         }
 
-        // Job 55: net <-> local coordinates, a countdown text, an MD5, the error texts.
+        // Net <-> local coordinates, a countdown text, an MD5, the error texts.
         [Fact]
         public void UtilitiesConvertFormatHashAndName()
         {

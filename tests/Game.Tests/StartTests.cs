@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs 2-9: scene routing, config tables and their export, the Lua host, assets, player storage, version check and
+    // Scene routing, config tables and their export, the Lua host, assets, player storage, version check and
     // downloads, the platform bridge.
     public class StartTests : IDisposable
     {
@@ -69,9 +69,9 @@ namespace Game.Tests
             return stream.ToArray();
         }
 
-        // ---- job 2: scene routing ----
+        // ---- scene routing ----
 
-        // Job 2: Login builds a new GlobalObject each time it is entered; the loading scene keeps it and opens its windows.
+        // Login builds a new GlobalObject each time it is entered; the loading scene keeps it and opens its windows.
         [Fact]
         public void EachDomainSetsUpItsScene()
         {
@@ -121,9 +121,9 @@ namespace Game.Tests
             Assert.Equal(LogType.Error, found[0].type);
         }
 
-        // ---- job 3: config tables ----
+        // ---- config tables ----
 
-        // Job 3: every table of Config is loaded at the start, and looked up by id, column and key.
+        // Every table of Config is loaded at the start, and looked up by id, column and key.
         [Fact]
         public void ConfigTablesLoadAndAreLookedUp()
         {
@@ -190,9 +190,9 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 4: config export ----
+        // ---- config export ----
 
-        // Job 4: Config.BinaryExport writes every table from the text ones; the binary loader reads the same rows back.
+        // Config.BinaryExport writes every table from the text ones; the binary loader reads the same rows back.
         [Fact]
         public void BinaryExportIsReadBack()
         {
@@ -234,7 +234,7 @@ namespace Game.Tests
             Boot();
         }
 
-        // ---- job 5: Lua host ----
+        // ---- Lua host ----
 
         // A class of the game's Lua: a LuaBehaviour with code "<Name>.mono" gets its instance.
         const string ProbeLua =
@@ -261,7 +261,7 @@ namespace Game.Tests
             return behaviour;
         }
 
-        // Job 5: CallFunc calls the Lua function of the behaviour's table, false when there is none.
+        // CallFunc calls the Lua function of the behaviour's table, false when there is none.
         [Fact]
         public void LuaFunctionCalledThroughCallFunc()
         {
@@ -316,9 +316,9 @@ namespace Game.Tests
             Assert.Equal(1, probe.table.GetInPath<int>("once"));
         }
 
-        // ---- job 6: assets ----
+        // ---- assets ----
 
-        // Job 6: ResLoader makes a prefab's instance (sync and async) under the slot, at the slot's origin; in the player
+        // ResLoader makes a prefab's instance (sync and async) under the slot, at the slot's origin; in the player
         // the assets come through StarkMini by "<stream>/<asset>", in the editor through StreamMgr's streams.
         [Fact]
         public void ResLoaderLoadsPrefabsAndTexts()
@@ -362,7 +362,7 @@ namespace Game.Tests
             Assert.NotSame(b, c);
         }
 
-        // ---- job 7: player storage ----
+        // ---- player storage ----
 
         // A new process: the persistent folder's files copied to a fresh folder that the engine now uses.
         static string NewProcessStorage()
@@ -377,7 +377,7 @@ namespace Game.Tests
             return old;
         }
 
-        // Job 7: settings and the account list survive a restart; saved volumes reach the audio controller once it loads.
+        // Settings and the account list survive a restart; saved volumes reach the audio controller once it loads.
         [Fact]
         public void SettingsAndAccountsSurviveARestart()
         {
@@ -424,7 +424,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 8: version check and downloads ----
+        // ---- version check and downloads ----
 
         static string CdnFile(string relative)
         {
@@ -468,7 +468,7 @@ namespace Game.Tests
             done();
         }
 
-        // Job 8: a newer version on the CDN asks for the big update; the same or an older one does not.
+        // A newer version on the CDN asks for the big update; the same or an older one does not.
         [Fact]
         public void VersionCheckAgainstTheCdn()
         {
@@ -511,9 +511,9 @@ namespace Game.Tests
             Assert.Equal(EResDownloadStatus.Failed, missing.status);
         }
 
-        // ---- job 9: platform bridge ----
+        // ---- platform bridge ----
 
-        // Job 9: the Android answer sets the APK url (or falls back to the CDN's); a channel other than ByteDance's is the
+        // The Android answer sets the APK url (or falls back to the CDN's); a channel other than ByteDance's is the
         // standard one; the game's focus brings time back.
         [Fact]
         public void AndroidAnswersAndTheStandardChannel()
