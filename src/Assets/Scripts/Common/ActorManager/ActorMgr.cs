@@ -20,15 +20,15 @@ public class ActorMgr : SingletonObject<ActorMgr>
     {
         if (cur)
         {
-            foreach (Actor current in mActors)
+            foreach (Actor actor in mActors)
             {
-                if (!current.isDied)
+                if (!actor.isDied)
                 {
-                    if (current.motion != null)
+                    if (actor.motion != null)
                     {
-                        current.motion.StopMove();
+                        actor.motion.StopMove();
                     }
-                    current.SetCurSkillType(EActorSkill.Null);
+                    actor.SetCurSkillType(EActorSkill.Null);
                 }
             }
         }
@@ -156,13 +156,13 @@ public class ActorMgr : SingletonObject<ActorMgr>
         {
             actor.OnRemoved();
             mActorsWaitingRemove.Add(actor);
-            foreach (Actor current in mActors)
+            foreach (Actor other in mActors)
             {
-                if (current.GetAlertTarget() == actor)
+                if (other.GetAlertTarget() == actor)
                 {
-                    current.SetAlertTarget(null);
+                    other.SetAlertTarget(null);
                 }
-                current.ClearAttackTarget(actor);
+                other.ClearAttackTarget(actor);
             }
             if (SingletonObject<ActorNetMsgReceiverMgr>.Get() != null)
             {
@@ -181,26 +181,26 @@ public class ActorMgr : SingletonObject<ActorMgr>
     {
         if (mActorsWaitingRemove.Count > 0)
         {
-            foreach (Actor current in mActorsWaitingRemove)
+            foreach (Actor actor in mActorsWaitingRemove)
             {
-                if (current == mSelfActor)
+                if (actor == mSelfActor)
                 {
                     mSelfActor = null;
                 }
-                if (current.IsBoss())
+                if (actor.IsBoss())
                 {
-                    SingletonObject<BossMgr>.Get().RemoveBoss(current);
+                    SingletonObject<BossMgr>.Get().RemoveBoss(actor);
                 }
-                if (SingletonObject<SceneObjectMgr>.Get() != null && current.IsPlayerOrRobot())
+                if (SingletonObject<SceneObjectMgr>.Get() != null && actor.IsPlayerOrRobot())
                 {
-                    SingletonObject<SceneObjectMgr>.Get().OnActorRemoved(current);
+                    SingletonObject<SceneObjectMgr>.Get().OnActorRemoved(actor);
                 }
                 if (SingletonObject<ActorSelectionMgr>.Get() != null)
                 {
-                    SingletonObject<ActorSelectionMgr>.Get().OnActorRemoved(current);
+                    SingletonObject<ActorSelectionMgr>.Get().OnActorRemoved(actor);
                 }
-                ResLoader.DestroyObject(current.gameObject);
-                mActors.Remove(current);
+                ResLoader.DestroyObject(actor.gameObject);
+                mActors.Remove(actor);
             }
             mActorsWaitingRemove.Clear();
         }
@@ -212,8 +212,8 @@ public class ActorMgr : SingletonObject<ActorMgr>
         if (selectedActor != null)
         {
             ConfigSkill skillInfo = selfActor.actorInfo.GetSkillInfo(EActorSkill.Skill0);
-            float num = Util.VecDis(selfActor.GetPos(), selectedActor.GetPos());
-            if (num > (float)skillInfo.range * 1f)
+            float distance = Util.VecDis(selfActor.GetPos(), selectedActor.GetPos());
+            if (distance > skillInfo.range * 1f)
             {
                 return true;
             }
@@ -223,7 +223,7 @@ public class ActorMgr : SingletonObject<ActorMgr>
 
     public float GetSelfAutoFightRange()
     {
-        return (float)selfActor.actorInfo.GetSkillInfo(EActorSkill.Skill0).range * 1f;
+        return selfActor.actorInfo.GetSkillInfo(EActorSkill.Skill0).range * 1f;
     }
 
     public Actor FindSelfNearestEnemy()
@@ -233,8 +233,8 @@ public class ActorMgr : SingletonObject<ActorMgr>
 
     public Actor SelfAfterMoveSelectTarget()
     {
-        ETargetSelect value = SingletonObject<DataCenterSetting>.Get().attackTargetSelect.value;
-        if (value == ETargetSelect.Selected)
+        ETargetSelect targetSelect = SingletonObject<DataCenterSetting>.Get().attackTargetSelect.value;
+        if (targetSelect == ETargetSelect.Selected)
         {
             if (SingletonObject<ActorSelectionMgr>.Get().GetSelectedActor() != null && SingletonObject<ActorSelectionMgr>.Get().GetSelectedActor().IsActive() && !IsSelectedActorOutRange())
             {
@@ -243,24 +243,24 @@ public class ActorMgr : SingletonObject<ActorMgr>
         }
         else
         {
-            if (value == ETargetSelect.Nearest)
+            if (targetSelect == ETargetSelect.Nearest)
             {
                 return FindSelfNearestEnemy();
             }
-            if (value == ETargetSelect.HPPercentLowest)
+            if (targetSelect == ETargetSelect.HPPercentLowest)
             {
-                Actor actor = FindHPPercentLowestEnemy(selfActor, selfActor.GetPos(), GetSelfAutoFightRange());
-                if (actor != null)
+                Actor lowestHPPercentEnemy = FindHPPercentLowestEnemy(selfActor, selfActor.GetPos(), GetSelfAutoFightRange());
+                if (lowestHPPercentEnemy != null)
                 {
-                    return actor;
+                    return lowestHPPercentEnemy;
                 }
             }
-            else if (value == ETargetSelect.HPValueLowest)
+            else if (targetSelect == ETargetSelect.HPValueLowest)
             {
-                Actor actor2 = FindHPLowestEnemy(selfActor, selfActor.GetPos(), GetSelfAutoFightRange());
-                if (actor2 != null)
+                Actor lowestHPEnemy = FindHPLowestEnemy(selfActor, selfActor.GetPos(), GetSelfAutoFightRange());
+                if (lowestHPEnemy != null)
                 {
-                    return actor2;
+                    return lowestHPEnemy;
                 }
             }
         }
@@ -271,11 +271,11 @@ public class ActorMgr : SingletonObject<ActorMgr>
     {
         if (Time.frameCount % 10 == 0 && mSelfActor != null)
         {
-            foreach (Actor current in mActors)
+            foreach (Actor actor in mActors)
             {
-                if (current.isSelf || (current.IsRobot() && current.HaveMoveController()))
+                if (actor.isSelf || (actor.IsRobot() && actor.HaveMoveController()))
                 {
-                    current.UpdateVisibility();
+                    actor.UpdateVisibility();
                 }
             }
         }
@@ -288,22 +288,22 @@ public class ActorMgr : SingletonObject<ActorMgr>
 
     public void RemoveAllMonster()
     {
-        foreach (Actor current in mActors)
+        foreach (Actor actor in mActors)
         {
-            if (current != null && current.IsMonster() && current.IsEnemy(selfActor))
+            if (actor != null && actor.IsMonster() && actor.IsEnemy(selfActor))
             {
-                RemoveActor(current);
+                RemoveActor(actor);
             }
         }
     }
 
     public Actor FindActor(int globalID)
     {
-        foreach (Actor current in mActors)
+        foreach (Actor actor in mActors)
         {
-            if (current.GetGlobalID() == globalID)
+            if (actor.GetGlobalID() == globalID)
             {
-                return current;
+                return actor;
             }
         }
         return null;
@@ -311,11 +311,11 @@ public class ActorMgr : SingletonObject<ActorMgr>
 
     public Actor FindAMonster()
     {
-        foreach (Actor current in mActors)
+        foreach (Actor actor in mActors)
         {
-            if (current.IsMonster())
+            if (actor.IsMonster())
             {
-                return current;
+                return actor;
             }
         }
         return null;
@@ -329,20 +329,20 @@ public class ActorMgr : SingletonObject<ActorMgr>
     public Actor FindNearestEnemy(Actor center, Vector3 centerPos, float range, bool collideWall)
     {
         Actor result = null;
-        float num = float.MaxValue;
-        foreach (Actor current in mActors)
+        float nearestDistance = float.MaxValue;
+        foreach (Actor actor in mActors)
         {
-            float num2 = Util.VecDis(centerPos, current.GetPos());
-            if (center != current && current.IsEnemy(center))
+            float distance = Util.VecDis(centerPos, actor.GetPos());
+            if (center != actor && actor.IsEnemy(center))
             {
-                if (num2 < range && !current.isDied && !current.IsTrap() && current.IsVisible())
+                if (distance < range && !actor.isDied && !actor.IsTrap() && actor.IsVisible())
                 {
-                    if (result == null || num2 < num)
+                    if (result == null || distance < nearestDistance)
                     {
-                        if (!collideWall || !UtilPhy.IsCollideWall(centerPos, current.GetPos()))
+                        if (!collideWall || !UtilPhy.IsCollideWall(centerPos, actor.GetPos()))
                         {
-                            result = current;
-                            num = num2;
+                            result = actor;
+                            nearestDistance = distance;
                         }
                     }
                 }
@@ -354,16 +354,16 @@ public class ActorMgr : SingletonObject<ActorMgr>
     public Actor FindHPPercentLowestEnemy(Actor center, Vector3 centerPos, float range)
     {
         Actor result = null;
-        float num = float.MaxValue;
-        foreach (Actor current in mActors)
+        float lowestHPPercent = float.MaxValue;
+        foreach (Actor actor in mActors)
         {
-            float num2 = Util.VecDis(centerPos, current.GetPos());
-            if (center != current && current.IsAttackable(center) && num2 < range)
+            float distance = Util.VecDis(centerPos, actor.GetPos());
+            if (center != actor && actor.IsAttackable(center) && distance < range)
             {
-                if (result == null || current.GetHPPercent() < num)
+                if (result == null || actor.GetHPPercent() < lowestHPPercent)
                 {
-                    result = current;
-                    num = current.GetHPPercent();
+                    result = actor;
+                    lowestHPPercent = actor.GetHPPercent();
                 }
             }
         }
@@ -373,16 +373,16 @@ public class ActorMgr : SingletonObject<ActorMgr>
     public Actor FindHPLowestEnemy(Actor center, Vector3 centerPos, float range)
     {
         Actor result = null;
-        int num = int.MaxValue;
-        foreach (Actor current in mActors)
+        int lowestHP = int.MaxValue;
+        foreach (Actor actor in mActors)
         {
-            float num2 = Util.VecDis(centerPos, current.GetPos());
-            if (center != current && current.IsAttackable(center) && num2 < range)
+            float distance = Util.VecDis(centerPos, actor.GetPos());
+            if (center != actor && actor.IsAttackable(center) && distance < range)
             {
-                if (result == null || current.curHP.value < num)
+                if (result == null || actor.curHP.value < lowestHP)
                 {
-                    result = current;
-                    num = current.curHP.value;
+                    result = actor;
+                    lowestHP = actor.curHP.value;
                 }
             }
         }
@@ -394,21 +394,21 @@ public class ActorMgr : SingletonObject<ActorMgr>
     public bool FindEscapePoint(Actor center, float range, float maxEscapeDis, out Vector3 result)
     {
         mTmpList.Clear();
-        foreach (Actor current in mActors)
+        foreach (Actor actor in mActors)
         {
-            if (Util.VecDis(center.GetPos(), current.GetPos()) < range && current.IsAttackable(center) && !UtilPhy.IsCollideWall(center.GetPos(), current.GetPos()))
+            if (Util.VecDis(center.GetPos(), actor.GetPos()) < range && actor.IsAttackable(center) && !UtilPhy.IsCollideWall(center.GetPos(), actor.GetPos()))
             {
-                mTmpList.Add(current);
+                mTmpList.Add(actor);
             }
         }
-        Vector3 vector = Vector3.zero;
-        foreach (Actor current2 in mTmpList)
+        Vector3 escapeOffset = Vector3.zero;
+        foreach (Actor nearbyActor in mTmpList)
         {
-            float num = 1f - Util.VecDis(current2.GetPos(), center.GetPos()) / range;
-            Vector3 vector2 = (center.GetPos() - current2.GetPos()).normalized;
-            vector += vector2 * num * maxEscapeDis;
+            float weight = 1f - Util.VecDis(nearbyActor.GetPos(), center.GetPos()) / range;
+            Vector3 awayDirection = (center.GetPos() - nearbyActor.GetPos()).normalized;
+            escapeOffset += awayDirection * weight * maxEscapeDis;
         }
-        result = center.GetPos() + vector;
+        result = center.GetPos() + escapeOffset;
         return mTmpList.Count > 0;
     }
 
@@ -426,12 +426,12 @@ public class ActorMgr : SingletonObject<ActorMgr>
 
     public int GetSwitchState(int groupId)
     {
-        foreach (Actor current in mActors)
+        foreach (Actor actor in mActors)
         {
-            ConfigLevelNPC npcConfigAttr = current.npcConfigAttr;
+            ConfigLevelNPC npcConfigAttr = actor.npcConfigAttr;
             if (npcConfigAttr != null && npcConfigAttr.GetNPCType() == ENPCType.Switch && npcConfigAttr.param1 == groupId)
             {
-                return current.npcStateValue.value;
+                return actor.npcStateValue.value;
             }
         }
         return 0;
@@ -439,25 +439,25 @@ public class ActorMgr : SingletonObject<ActorMgr>
 
     public void SetSwitchState(int group_id, int state_id)
     {
-        foreach (Actor current in mActors)
+        foreach (Actor actor in mActors)
         {
-            ConfigLevelNPC npcConfigAttr = current.npcConfigAttr;
+            ConfigLevelNPC npcConfigAttr = actor.npcConfigAttr;
             if (npcConfigAttr != null && npcConfigAttr.GetNPCType() == ENPCType.Switch && npcConfigAttr.param1 == group_id)
             {
-                current.npcStateValue.value = state_id;
+                actor.npcStateValue.value = state_id;
             }
         }
     }
 
     public void SetObstacleState(int group_id, int state_id)
     {
-        foreach (Actor current in mActors)
+        foreach (Actor actor in mActors)
         {
-            ConfigLevelNPC npcConfigAttr = current.npcConfigAttr;
+            ConfigLevelNPC npcConfigAttr = actor.npcConfigAttr;
             if (npcConfigAttr != null && npcConfigAttr.GetNPCType() == ENPCType.Obstacle && npcConfigAttr.param1 == group_id)
             {
-                current.nodeModel.SetObstacleEnabled(npcConfigAttr.param2 == state_id);
-                current.npcStateValue.SetDirect(state_id);
+                actor.nodeModel.SetObstacleEnabled(npcConfigAttr.param2 == state_id);
+                actor.npcStateValue.SetDirect(state_id);
             }
         }
     }

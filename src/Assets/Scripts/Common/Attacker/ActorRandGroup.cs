@@ -14,21 +14,21 @@ public class ActorRandGroup
 
     private int Rand(int nMinValue, int nMaxValue)
     {
-        int num = nMaxValue - nMinValue;
-        return this.subGroup.GetNumber(this.curIndex++) % num + nMinValue;
+        int range = nMaxValue - nMinValue;
+        return this.subGroup.GetNumber(this.curIndex++) % range + nMinValue;
     }
 
     public void Calc(Actor attacker, Actor target)
     {
         this.startIndex = this.curIndex;
-        int num = 1000;
-        int num2 = (int)((float)num * target.property.GetDodgePercent());
-        int num3 = this.Rand(0, num);
-        this.isMissing = (num3 <= num2);
-        int num4 = 1000;
-        int num5 = (int)((float)num4 * attacker.property.GetCriticalPercent());
-        int num6 = this.Rand(0, num4);
-        this.isCritical = (num6 <= num5);
+        int dodgeScale = 1000;
+        int dodgeLine = (int)(dodgeScale * target.property.GetDodgePercent());
+        int dodgeRoll = this.Rand(0, dodgeScale);
+        this.isMissing = (dodgeRoll <= dodgeLine);
+        int criticalScale = 1000;
+        int criticalLine = (int)(criticalScale * attacker.property.GetCriticalPercent());
+        int criticalRoll = this.Rand(0, criticalScale);
+        this.isCritical = (criticalRoll <= criticalLine);
         this.damageOffset = this.Rand(-5, 5);
     }
 }

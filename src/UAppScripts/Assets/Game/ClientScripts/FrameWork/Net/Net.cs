@@ -35,25 +35,25 @@ public class Net : NetBeanBase
 
 	private string FormatTimeSpan(int nTotalSeconds)
 	{
-		int num = nTotalSeconds / 86400;
-		int num2 = nTotalSeconds - num * 3600 * 24;
-		int num3 = num2 / 3600;
-		int num4 = num2 - num3 * 3600;
-		int num5 = num4 / 60;
-		int num6 = num4 % 60;
-		if (num != 0)
+		int days = nTotalSeconds / 86400;
+		int secondsOfDay = nTotalSeconds - days * 3600 * 24;
+		int hours = secondsOfDay / 3600;
+		int secondsOfHour = secondsOfDay - hours * 3600;
+		int minutes = secondsOfHour / 60;
+		int seconds = secondsOfHour % 60;
+		if (days != 0)
 		{
-			return string.Format("{0}天{1}小时{2}分{3}秒", num, num3, num5, num6);
+			return string.Format("{0}天{1}小时{2}分{3}秒", days, hours, minutes, seconds);
 		}
-		if (num3 != 0)
+		if (hours != 0)
 		{
-			return string.Format("{0}小时{1}分{2}秒", num3, num5, num6);
+			return string.Format("{0}小时{1}分{2}秒", hours, minutes, seconds);
 		}
-		if (num5 != 0)
+		if (minutes != 0)
 		{
-			return string.Format("{0}分{1}秒", num5, num6);
+			return string.Format("{0}分{1}秒", minutes, seconds);
 		}
-		return string.Format("{0}秒", num6);
+		return string.Format("{0}秒", seconds);
 	}
 
 	public void OnLongConnectorFailed(string mServerName)
@@ -217,12 +217,12 @@ public class Net : NetBeanBase
 		UIInterface.ShowMsgError(ResponseCodeToStr.Invoke(data));
 	}
 
-	private async void ShowUIAddictionPreventionWindow(int i, bool flag)
+	private async void ShowUIAddictionPreventionWindow(int tipId, bool returnLoginUI)
 	{
-		UIAddictionPreventionWindow uIAddictionPreventionWindow = await SingletonObject<UI>.Get().ShowWindowAsync<UIAddictionPreventionWindow>();
-		if (uIAddictionPreventionWindow != null)
+		UIAddictionPreventionWindow window = await SingletonObject<UI>.Get().ShowWindowAsync<UIAddictionPreventionWindow>();
+		if (window != null)
 		{
-			uIAddictionPreventionWindow.SetWindowsInfo(i, flag);
+			window.SetWindowsInfo(tipId, returnLoginUI);
 		}
 	}
 
