@@ -25,10 +25,10 @@ public class Util
 
 	public static void ResetParticle(GameObject obj)
 	{
-		ParticleSystem[] componentsInChildren = obj.GetComponentsInChildren<ParticleSystem>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		ParticleSystem[] particles = obj.GetComponentsInChildren<ParticleSystem>();
+		for (int i = 0; i < particles.Length; i++)
 		{
-			componentsInChildren[i].Clear();
+			particles[i].Clear();
 		}
 	}
 
@@ -42,28 +42,27 @@ public class Util
 		TextAsset textAsset = Resources.Load<TextAsset>(name);
 		if (textAsset != null)
 		{
-			string[] array = textAsset.text.Split('\n');
-			List<string> list = new List<string>();
-			string[] array2 = array;
-			foreach (string text in array2)
+			string[] lines = textAsset.text.Split('\n');
+			List<string> sequence = new List<string>();
+			foreach (string line in lines)
 			{
-				list.Add(text.Trim().ToLower());
+				sequence.Add(line.Trim().ToLower());
 			}
-			return list;
+			return sequence;
 		}
 		return null;
 	}
 
 	public static string GetBigVersion(string version)
 	{
-		int num = version.LastIndexOf('.');
-		return version.Substring(0, num);
+		int lastDotIndex = version.LastIndexOf('.');
+		return version.Substring(0, lastDotIndex);
 	}
 
 	public static string GetSmallVersion(string version)
 	{
-		int num = version.LastIndexOf('.');
-		return version.Substring(num + 1);
+		int lastDotIndex = version.LastIndexOf('.');
+		return version.Substring(lastDotIndex + 1);
 	}
 
 	public static void CallAndroid(string funcName, params object[] paramList)
@@ -75,11 +74,11 @@ public class Util
 		try
 		{
 			Debug.Log("CallAndroid:" + funcName);
-			AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
-			AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("instance");
-			if (androidJavaObject != null)
+			AndroidJavaClass mainActivityClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
+			AndroidJavaObject mainActivity = mainActivityClass.GetStatic<AndroidJavaObject>("instance");
+			if (mainActivity != null)
 			{
-				androidJavaObject.Call(funcName, paramList);
+				mainActivity.Call(funcName, paramList);
 			}
 		}
 		catch (Exception ex)
@@ -97,11 +96,11 @@ public class Util
 		try
 		{
 			Debug.Log("CallAndroid:" + funcName);
-			AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
-			AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("instance");
-			if (androidJavaObject != null)
+			AndroidJavaClass mainActivityClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
+			AndroidJavaObject mainActivity = mainActivityClass.GetStatic<AndroidJavaObject>("instance");
+			if (mainActivity != null)
 			{
-				return androidJavaObject.Call<T>(funcName, paramList);
+				return mainActivity.Call<T>(funcName, paramList);
 			}
 		}
 		catch (Exception ex)
@@ -120,11 +119,11 @@ public class Util
 		try
 		{
 			Debug.Log("android InstallApk:" + path);
-			AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
-			AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("instance");
-			if (androidJavaObject != null)
+			AndroidJavaClass mainActivityClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
+			AndroidJavaObject mainActivity = mainActivityClass.GetStatic<AndroidJavaObject>("instance");
+			if (mainActivity != null)
 			{
-				androidJavaObject.Call("installAPK", path);
+				mainActivity.Call("installAPK", path);
 			}
 		}
 		catch (Exception ex)
@@ -142,11 +141,11 @@ public class Util
 		try
 		{
 			Debug.Log("android InvokeApp:" + appBundleID);
-			AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
-			AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("instance");
-			if (androidJavaObject != null)
+			AndroidJavaClass mainActivityClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
+			AndroidJavaObject mainActivity = mainActivityClass.GetStatic<AndroidJavaObject>("instance");
+			if (mainActivity != null)
 			{
-				androidJavaObject.Call("invokeApp", appBundleID);
+				mainActivity.Call("invokeApp", appBundleID);
 			}
 		}
 		catch (Exception ex)
@@ -164,11 +163,11 @@ public class Util
 		try
 		{
 			Debug.Log("android IsAppInstalled:" + appBundleID);
-			AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
-			AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("instance");
-			if (androidJavaObject != null)
+			AndroidJavaClass mainActivityClass = new AndroidJavaClass("com.pelmeto.yxlr.MainActivity");
+			AndroidJavaObject mainActivity = mainActivityClass.GetStatic<AndroidJavaObject>("instance");
+			if (mainActivity != null)
 			{
-				return androidJavaObject.Call<bool>("checkApp", appBundleID);
+				return mainActivity.Call<bool>("checkApp", appBundleID);
 			}
 			return false;
 		}
@@ -183,9 +182,9 @@ public class Util
 	{
 		try
 		{
-			byte[] array = File.ReadAllBytes(fileName);
-			md5 = CalcFileMd5(mMd5Provider, array);
-			size = array.Length;
+			byte[] fileBytes = File.ReadAllBytes(fileName);
+			md5 = CalcFileMd5(mMd5Provider, fileBytes);
+			size = fileBytes.Length;
 		}
 		catch (IOException ex)
 		{
@@ -195,8 +194,8 @@ public class Util
 
 	public static string CalcFileMd5(MD5CryptoServiceProvider mMd5Provider, byte[] bytes)
 	{
-		byte[] buffer = mMd5Provider.ComputeHash(bytes);
-		return BitConverter.ToString(buffer).Replace("-", "");
+		byte[] hash = mMd5Provider.ComputeHash(bytes);
+		return BitConverter.ToString(hash).Replace("-", "");
 	}
 
 	public static Color HexToColor(string hex)
@@ -205,47 +204,47 @@ public class Util
 		{
 			hex = hex.Substring(1, hex.Length - 1);
 		}
-		byte result = 0;
+		byte redByte = 0;
 		if (hex.Length >= 2)
 		{
-			byte.TryParse(hex.Substring(0, 2), NumberStyles.HexNumber, null, out result);
+			byte.TryParse(hex.Substring(0, 2), NumberStyles.HexNumber, null, out redByte);
 		}
-		byte result2 = 0;
+		byte greenByte = 0;
 		if (hex.Length >= 4)
 		{
-			byte.TryParse(hex.Substring(2, 2), NumberStyles.HexNumber, null, out result2);
+			byte.TryParse(hex.Substring(2, 2), NumberStyles.HexNumber, null, out greenByte);
 		}
-		byte result3 = 0;
+		byte blueByte = 0;
 		if (hex.Length >= 6)
 		{
-			byte.TryParse(hex.Substring(4, 2), NumberStyles.HexNumber, null, out result3);
+			byte.TryParse(hex.Substring(4, 2), NumberStyles.HexNumber, null, out blueByte);
 		}
-		byte result4;
+		byte alphaByte;
 		float a = 1f;
 		if (hex.Length >= 8)
 		{
-			byte.TryParse(hex.Substring(6, 2), NumberStyles.HexNumber, null, out result4);
-			a = (float)result4 / 255f;
+			byte.TryParse(hex.Substring(6, 2), NumberStyles.HexNumber, null, out alphaByte);
+			a = alphaByte / 255f;
 		}
-		float r = (float)result / 255f;
-		float g = (float)result2 / 255f;
-		float b = (float)result3 / 255f;
+		float r = redByte / 255f;
+		float g = greenByte / 255f;
+		float b = blueByte / 255f;
 		return new Color(r, g, b, a);
 	}
 
 	public static string InsertNewLine(string msg)
 	{
-		string text = "";
-		string[] array = msg.Split(new char[3] { '，', '。', '；' });
-		for (int i = 0; i < array.Length; i++)
+		string result = "";
+		string[] segments = msg.Split(new char[3] { '，', '。', '；' });
+		for (int i = 0; i < segments.Length; i++)
 		{
-			text += array[i];
-			if (i < array.Length - 1)
+			result += segments[i];
+			if (i < segments.Length - 1)
 			{
-				text += "\n";
+				result += "\n";
 			}
 		}
-		return text;
+		return result;
 	}
 
 	public static bool StringContains(string str, string token)
@@ -267,10 +266,10 @@ public class Util
 			{
 				Vector3 normal = hit.normal;
 				normal.y = 0f;
-				Vector3 vector = Vector3.ProjectOnPlane(dir, normal);
-				vector.y = 0f;
-				vector.Normalize();
-				if (NavMesh.Raycast(from, from + vector * 1000f, out hit, 16777215))
+				Vector3 slideDir = Vector3.ProjectOnPlane(dir, normal);
+				slideDir.y = 0f;
+				slideDir.Normalize();
+				if (NavMesh.Raycast(from, from + slideDir * 1000f, out hit, 16777215))
 				{
 					target = hit.position;
 					return true;
@@ -405,8 +404,8 @@ public class Util
 	{
 		if (SingletonObject<UI>.Get().uiCamera != null)
 		{
-			Vector3 val = SingletonObject<UI>.Get().uiCamera.WorldToScreenPoint(((Component)widget).transform.position);
-			if (val.x >= 0f && val.x < (float)Screen.width && val.y >= 0f && val.y < (float)Screen.height)
+			Vector3 screenPos = SingletonObject<UI>.Get().uiCamera.WorldToScreenPoint(widget.transform.position);
+			if (screenPos.x >= 0f && screenPos.x < Screen.width && screenPos.y >= 0f && screenPos.y < Screen.height)
 			{
 				return true;
 			}
@@ -436,16 +435,16 @@ public class Util
 
 	public static string FloatToString(float v)
 	{
-		string text = v.ToString("F2");
-		if (text.EndsWith(".00"))
+		string formatted = v.ToString("F2");
+		if (formatted.EndsWith(".00"))
 		{
-			text = text.Replace(".00", "");
+			formatted = formatted.Replace(".00", "");
 		}
-		else if (text.EndsWith("0"))
+		else if (formatted.EndsWith("0"))
 		{
-			text = text.Remove(text.Length - 1);
+			formatted = formatted.Remove(formatted.Length - 1);
 		}
-		return text;
+		return formatted;
 	}
 
 	public static EActorState ActorSkillToState(EActorSkill skillIndex)
@@ -488,30 +487,30 @@ public class Util
 
 	public void mergerCombine(GameObject ori, GameObject tar)
 	{
-		Component[] components = ori.GetComponents<MeshFilter>();
-		Component[] components2 = tar.GetComponents<MeshFilter>();
-		MeshFilter[] array = new MeshFilter[components.Length + components2.Length];
-		components.CopyTo(array, 0);
-		components2.CopyTo(array, components.Length);
-		CombineInstance[] array2 = new CombineInstance[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		Component[] oriFilters = ori.GetComponents<MeshFilter>();
+		Component[] tarFilters = tar.GetComponents<MeshFilter>();
+		MeshFilter[] meshFilters = new MeshFilter[oriFilters.Length + tarFilters.Length];
+		oriFilters.CopyTo(meshFilters, 0);
+		tarFilters.CopyTo(meshFilters, oriFilters.Length);
+		CombineInstance[] combine = new CombineInstance[meshFilters.Length];
+		for (int i = 0; i < meshFilters.Length; i++)
 		{
-			array2[i].mesh = array[i].sharedMesh;
-			array2[i].transform = ((Component)array[i]).transform.localToWorldMatrix;
+			combine[i].mesh = meshFilters[i].sharedMesh;
+			combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
 		}
-		((Component)ori.transform).GetComponent<MeshFilter>().mesh = new Mesh();
-		((Component)ori.transform).GetComponent<MeshFilter>().mesh.indexFormat = UnityEngine.Rendering.IndexFormat.UInt32;
-		((Component)ori.transform).GetComponent<MeshFilter>().mesh.CombineMeshes(array2);
+		ori.transform.GetComponent<MeshFilter>().mesh = new Mesh();
+		ori.transform.GetComponent<MeshFilter>().mesh.indexFormat = UnityEngine.Rendering.IndexFormat.UInt32;
+		ori.transform.GetComponent<MeshFilter>().mesh.CombineMeshes(combine);
 	}
 
 	public static void TurnTo(Transform center, Vector3 pos)
 	{
-		Vector3 val = pos - center.position;
-		val.y = 0f;
-		val.Normalize();
-		if (val.magnitude > 0f)
+		Vector3 dir = pos - center.position;
+		dir.y = 0f;
+		dir.Normalize();
+		if (dir.magnitude > 0f)
 		{
-			center.forward = val;
+			center.forward = dir;
 		}
 	}
 
@@ -530,19 +529,19 @@ public class Util
 
 	public static bool IsObstacle(Vector3 pos)
 	{
-		int num = 0;
+		int step = 0;
 		NavMeshHit hit;
-		while (num < 10)
+		while (step < 10)
 		{
-			if (NavMesh.SamplePosition(pos + Vector3.up * 0.1f * (float)num, out hit, 0.1f, -1))
+			if (NavMesh.SamplePosition(pos + Vector3.up * 0.1f * step, out hit, 0.1f, -1))
 			{
 				return false;
 			}
-			if (NavMesh.SamplePosition(pos - Vector3.up * 0.1f * (float)num, out hit, 0.1f, -1))
+			if (NavMesh.SamplePosition(pos - Vector3.up * 0.1f * step, out hit, 0.1f, -1))
 			{
 				return false;
 			}
-			num++;
+			step++;
 		}
 		return true;
 	}
@@ -566,19 +565,19 @@ public class Util
 
 	public static Vector3 ParaCurve(Vector3 mFrom, Vector3 mMiddle, Vector3 mTo, float w)
 	{
-		Vector3 val = Vector3.Lerp(mFrom, mMiddle, w);
-		Vector3 val2 = Vector3.Lerp(mMiddle, mTo, w);
-		return Vector3.Lerp(val, val2, w);
+		Vector3 fromToMiddle = Vector3.Lerp(mFrom, mMiddle, w);
+		Vector3 middleToTo = Vector3.Lerp(mMiddle, mTo, w);
+		return Vector3.Lerp(fromToMiddle, middleToTo, w);
 	}
 
 	public static int LocalToNet(float v)
 	{
-		return (int)(v * 1000f);
+		return (int)(v * FloatScaller);
 	}
 
 	public static float NetToLocal(int v)
 	{
-		return (float)v / 1000f;
+		return v / FloatScaller;
 	}
 
 	public static Position LocalToNet(Vector3 vec)
@@ -607,10 +606,10 @@ public class Util
 
 	public static Vector3 MouseToUILocal(Transform transform, Vector3 screenPos)
 	{
-		Vector3 val = SingletonObject<UI>.Get().uiCamera.ScreenToWorldPoint(screenPos);
-		Vector3 val2 = transform.parent.InverseTransformPoint(val);
-		val2.z = 0f;
-		return val2;
+		Vector3 worldPos = SingletonObject<UI>.Get().uiCamera.ScreenToWorldPoint(screenPos);
+		Vector3 localPos = transform.parent.InverseTransformPoint(worldPos);
+		localPos.z = 0f;
+		return localPos;
 	}
 
 	public static string TimeStamp()
@@ -729,20 +728,20 @@ public class Util
 		{
 			_seconds = 0;
 		}
-		int num = _seconds / 3600;
-		int num2 = _seconds % 3600;
-		int num3 = num2 / 60;
-		int num4 = num2 % 60;
-		if (num > 0)
+		int hours = _seconds / 3600;
+		int hourRemainder = _seconds % 3600;
+		int minutes = hourRemainder / 60;
+		int seconds = hourRemainder % 60;
+		if (hours > 0)
 		{
-			if (num >= 10)
+			if (hours >= 10)
 			{
-				strBuilder.Append(num);
+				strBuilder.Append(hours);
 			}
 			else
 			{
 				strBuilder.Append("0");
-				strBuilder.Append(num);
+				strBuilder.Append(hours);
 			}
 		}
 		else
@@ -750,16 +749,16 @@ public class Util
 			strBuilder.Append("00");
 		}
 		strBuilder.Append(":");
-		if (num3 > 0)
+		if (minutes > 0)
 		{
-			if (num3 >= 10)
+			if (minutes >= 10)
 			{
-				strBuilder.Append(num3);
+				strBuilder.Append(minutes);
 			}
 			else
 			{
 				strBuilder.Append("0");
-				strBuilder.Append(num3);
+				strBuilder.Append(minutes);
 			}
 		}
 		else
@@ -767,15 +766,15 @@ public class Util
 			strBuilder.Append("00");
 		}
 		strBuilder.Append(":");
-		if (num4 > 0)
+		if (seconds > 0)
 		{
-			if (num4 >= 10)
+			if (seconds >= 10)
 			{
-				strBuilder.Append(num4);
+				strBuilder.Append(seconds);
 				return;
 			}
 			strBuilder.Append("0");
-			strBuilder.Append(num4);
+			strBuilder.Append(seconds);
 		}
 		else
 		{
@@ -785,60 +784,60 @@ public class Util
 
 	public static string GetSignStr(EAppName appName)
 	{
-		string text = (DateTime.Now.Hour * 10 + DateTime.Now.Minute / 10).ToString();
-		Debug.Log(text);
-		string text2 = text + appName;
-		Debug.Log(text2);
-		string text3 = ProtocolHelper.MD5Service(text2);
-		Debug.Log(text3);
-		return text3;
+		string timeKey = (DateTime.Now.Hour * 10 + DateTime.Now.Minute / 10).ToString();
+		Debug.Log(timeKey);
+		string signSource = timeKey + appName;
+		Debug.Log(signSource);
+		string sign = ProtocolHelper.MD5Service(signSource);
+		Debug.Log(sign);
+		return sign;
 	}
 
 	public static string GetTimeLeft(int leftSeconds)
 	{
-		int num = leftSeconds - GateHelper.GetServerUTCTime();
-		if (num <= 0)
+		int remainSeconds = leftSeconds - GateHelper.GetServerUTCTime();
+		if (remainSeconds <= 0)
 		{
 			return "0";
 		}
-		if (num > 86400)
+		if (remainSeconds > 86400)
 		{
-			int num2 = num / 86400;
-			int num3 = num % 86400 / 3600;
-			if (num3 > 0)
+			int days = remainSeconds / 86400;
+			int hours = remainSeconds % 86400 / 3600;
+			if (hours > 0)
 			{
-				return num2 + "天" + num3 + "小时";
+				return days + "天" + hours + "小时";
 			}
-			return num2 + "天";
+			return days + "天";
 		}
 		StringBuilder strBuilder = new StringBuilder();
-		TimeFormat(in strBuilder, num);
+		TimeFormat(in strBuilder, remainSeconds);
 		return strBuilder.ToString();
 	}
 
 	public static string GetDayTimeLeft()
 	{
-		DateTime dateTime = DateTime.Parse(DateTime.Now.ToShortDateString() + " 23:59:59");
+		DateTime endOfDay = DateTime.Parse(DateTime.Now.ToShortDateString() + " 23:59:59");
 		DateTime now = DateTime.Now;
-		TimeSpan timeSpan = default(TimeSpan);
-		timeSpan = dateTime - now;
-		return DateTime.Parse(timeSpan.ToString()).ToString("HH:mm:ss");
+		TimeSpan timeLeft = default(TimeSpan);
+		timeLeft = endOfDay - now;
+		return DateTime.Parse(timeLeft.ToString()).ToString("HH:mm:ss");
 	}
 
 	public static int GetTodayWeekNumber()
 	{
-		double value = Convert.ToDouble(GateHelper.GetServerUTCTime());
-		DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(value);
-		if (dateTime.DayOfWeek == DayOfWeek.Sunday)
+		double serverSeconds = Convert.ToDouble(GateHelper.GetServerUTCTime());
+		DateTime serverDate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(serverSeconds);
+		if (serverDate.DayOfWeek == DayOfWeek.Sunday)
 		{
 			return 7;
 		}
-		return (int)dateTime.DayOfWeek;
+		return (int)serverDate.DayOfWeek;
 	}
 
 	public static int SortByNameAsInt(Transform a, Transform b)
 	{
-		return int.Parse(((UnityEngine.Object)a).name) - int.Parse(((UnityEngine.Object)b).name);
+		return int.Parse(a.name) - int.Parse(b.name);
 	}
 
 	public static string GetPartiallyHiddenText(string originalText, int showHeadAmount, int showTailAmount)
@@ -868,9 +867,9 @@ public class Util
 		{
 			System.Diagnostics.Process.Start(path, cmd);
 		}
-		catch (Exception message)
+		catch (Exception ex)
 		{
-			Debug.Log(message);
+			Debug.Log(ex);
 		}
 	}
 
@@ -1279,8 +1278,8 @@ public class Util
 
 	public static DateTime UtcSecondsToDateTime(double sec)
 	{
-		DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-		return dateTime.AddSeconds(sec);
+		DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+		return epoch.AddSeconds(sec);
 	}
 
 	public static double DateTimeToUtcSeconds(DateTime date)
