@@ -65,6 +65,12 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
+        public static void DeleteKey(string key)
+        {
+            if (Values.Remove(key))
+                Save();
+        }
+
         public static int GetInt(string key)
         {
             return Values.TryGetValue(key, out object v) && v is int i ? i : 0;

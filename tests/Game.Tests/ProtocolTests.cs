@@ -167,7 +167,7 @@ namespace Game.Tests
             World.RunUntil(() => info.nickName.value == "Zhong", 300, "nickname set");
         }
 
-        // A second account logged in on the same machine is saved beside the first, each with its password.
+        // A second account logged in on the same machine is saved beside the first; no password is written to the prefs.
         [Fact]
         public void TwoAccountsAreBothSaved()
         {
@@ -179,7 +179,7 @@ namespace Game.Tests
             string[] saved = PlayerPrefs.GetString("AccountNameList").Split(';');
             Assert.Contains(first, saved);
             Assert.Contains(second, saved);
-            Assert.Equal("pw", PlayerPrefs.GetString("AccountDB." + first + ".accountPwd"));
+            Assert.False(PlayerPrefs.HasKey("AccountDB." + first + ".accountPwd"));
         }
 
         // A wrong password stays on the login window and shows the code's text; anti-addiction codes open their window.

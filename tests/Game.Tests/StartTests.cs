@@ -406,11 +406,11 @@ namespace Game.Tests
                 Assert.Equal("Q", setting.GetShortKey(EShortKey.Skill1));
                 accounts = SingletonObject<AccountDBMgr>.Get();
                 Assert.Equal("second", accounts.curAccountDB.login.accountName);
-                Assert.Equal("pw2", accounts.curAccountDB.login.accountPwd);
+                Assert.Equal("", accounts.curAccountDB.login.accountPwd);   // the password isn't kept on disk
                 Assert.Contains("first", accounts.GetAccountList());
                 Assert.Contains("second", accounts.GetAccountList());
                 accounts.SetCurAccount("first");
-                Assert.Equal("pw1", accounts.curAccountDB.login.accountPwd);
+                Assert.Equal("", accounts.curAccountDB.login.accountPwd);
 
                 World.RunUntil(() => AudioController.DoesInstanceExist(), 300, "audio controller");
                 foreach (ClockStone.AudioCategory category in AudioController.Instance.AudioCategories)

@@ -17,22 +17,18 @@ public class AccountDB
 		return "AccountDB." + login.accountName + "." + field;
 	}
 
-	//读取账户数据
+	//读取账户数据 (密码不存本地, 只在本次运行中记住)
 	public void Read()
 	{
-		if (PlayerPrefs.HasKey(GetKey("accountPwd")))
-		{
-			login.accountPwd = PlayerPrefs.GetString(GetKey("accountPwd"));
-		}
 	}
 
-	//保存账户数据
+	//保存账户数据: 密码不写入PlayerPrefs, 删掉旧版本存下的密码
 	public void Write()
 	{
 		if (string.IsNullOrEmpty(login.accountName))
 		{
 			return;
 		}
-		PlayerPrefs.SetString(GetKey("accountPwd"), login.accountPwd);
+		PlayerPrefs.DeleteKey(GetKey("accountPwd"));
 	}
 };
