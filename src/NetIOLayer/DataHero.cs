@@ -56,12 +56,11 @@ public class DataHero
     // 初始化怪物id
     public bool Init(int id)
     {
-        SetActorLevel(1);
-
         ConfigActor monster = SingletonObject<Config>.Get().monster_stats.Find(id);
         if (monster != null)
         {
             Init(monster);
+            SetActorLevel(1);
         }
         else {
             return false;

@@ -159,6 +159,10 @@ namespace Game.Tests
             Assert.Same(heroes.FindHero(1), heroes.selectedHero);
             Assert.Equal(kept.Level, heroes.selectedHero.level.value);
             Assert.True(info.power.value > 0);
+            // a hero the player doesn't hold (a level's trial hero) is made at level 1 with its stats
+            heroes.SelectHero(2);
+            Assert.True(heroes.selectedHero.GetHP() > 0);
+            heroes.SelectHero(1);
             Assert.Equal(kept.Items[20], SingletonObject<DataCenterItem>.Get().GetItemCount(20));
             Assert.True(SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIMainInitialNicknameWindow));
             Assert.True(SingletonObject<UI>.Get().IsWindowVisible(EWindow.UIGameStartingAnimation));
