@@ -238,6 +238,9 @@ namespace Game.Tests
             BattleWithSelfAndMonster(out self, out monster);
             Actor pet = Spawn(3, 2001001, EActorType.Pet, 0);
             Assert.IsType<ActorNodeMotionFly>(pet.motion);
+            pet.motion.SetRotationEnable(false);     // as a skill that may not turn sets it
+            Assert.False(pet.motion.IsRotationEnabled());
+            pet.motion.SetRotationEnable(true);
             Vector3 to = new Vector3(4, 0, 4);
             MoveNotice(2, monster.GetPos(), to, 1f);
             MoveNotice(3, pet.GetPos(), to, 1f);

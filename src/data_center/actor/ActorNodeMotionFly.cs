@@ -37,6 +37,10 @@ public class ActorNodeMotionFly : ActorNodeMotion
     {
         mCanRotate = f;
     }
+    protected override bool NavIsRotationEnabled()
+    {
+        return mCanRotate;
+    }
     protected override void NavSetEnabled(bool f)
     {
         mIsEnabled = f;
