@@ -5,6 +5,7 @@ public class UIBattleFinalCamera : MonoBehaviour
 	public Camera actorCamera;
 
 	private Actor mActor;
+	private bool? mIsSuccess;	// 演员生成前设置的结果, 生成后再播放
 	
 	private void OnEnable()
 	{
@@ -33,6 +34,10 @@ public class UIBattleFinalCamera : MonoBehaviour
 				{
 					SetCameraPos(1.6f);
 				}
+				if (mIsSuccess.HasValue)
+				{
+					SetProperty(mIsSuccess.Value);
+				}
 			}
 		}
 	}
@@ -56,6 +61,7 @@ public class UIBattleFinalCamera : MonoBehaviour
 
 	public void SetProperty(bool isSuccess)
 	{
+		mIsSuccess = isSuccess;
 		if (mActor != null)
 		{
 			if (isSuccess)
