@@ -29,7 +29,7 @@ public class ConfigShop : ConfigRowAutoParse
         if (Goods.values.Count > 0)
         {
             DataItem dataItem = new DataItem();
-            dataItem.Init(Money, Price);
+            dataItem.Init(Goods.values[0].itemID, Goods.values[0].itemCount);
 
             if (dataItem.item != null)
             {
